@@ -1,0 +1,707 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+
+using ExPrD.Tools;
+using ExPrD.Properties;
+using ExPrD.Parsing;
+using ExPrD.GObjects;
+using ExPrD.Tables;
+using ExPrD.Export;
+
+
+namespace ExPrD
+{
+    /// <summary>
+    /// Rich text box that colours markup tags, finds text and resizes its font; highlighting is off
+    /// until EnableSyntaxHighlighting is set.
+    /// </summary>
+    class SyntaxRichTextBox : RichTextBox
+    {
+        // private tables
+        readonly String m_colKeyword = "Keyword";
+        readonly String m_colColor = "Color";
+        readonly String m_colFont = "Font";
+        System.Data.DataTable _keywords;
+        // controls Wndproc event
+        bool m_Paint = true;
+        // suppresses text change handling
+        bool _disableTextChange = false;
+        Color _defaultFontColor;
+        // color of the text tag
+        Color _numberColor = Color.Blue;
+        Color _tagColor = Color.Red;
+        // last searched text - so we wont show alert box again
+        String _textToSearch = String.Empty;
+        // are dialogs allowed? We need them off for print preview
+        Boolean _enableQuestions = true;
+        Boolean _enableMessages = true;
+
+        // all keywords - in format key1|key2|key... - as needed for regexp
+        string m_keywords;
+        /// <summary>
+        /// are we case sensitive using highlighting/unhighlighting search string?
+        /// </summary>
+        bool _caseSensitiveHighlight = false;
+        /// <summary>
+        /// do we highlight text at all?
+        /// </summary>
+        bool _enableSyntaxHighlighting = false;
+        // font max and min sizes
+        private const float FONT_MINSIZE = 2.0f;
+        private const float FONT_MAXSIZE = 99.0f;
+
+        private System.ComponentModel.IContainer components = null;
+
+        internal SyntaxRichTextBox()
+        {
+            InitializeComponent();
+            // just init
+            _defaultFontColor = Color.Black;
+            _keywords = new DataTable("Editor Keywords");
+            _keywords.Columns.Add(m_colKeyword);
+            // Keyword column is unique, so adding the same keyword twice makes the DataTable
+            // throw.
+            _keywords.Columns[0].Unique = true;
+            _keywords.Columns.Add(m_colColor);
+            _keywords.Columns.Add(m_colFont);
+            m_keywords = getAllKeywords();
+            _enableSyntaxHighlighting = false;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            // Message 15 is WM_PAINT; while m_Paint is false it is answered without drawing, so
+            // the many selection changes made while colouring do not repaint each time.
+            if (m.Msg == 15) // WM_PAINT
+            {
+                if (m_Paint)
+                {
+                    base.WndProc(ref m);
+                }
+                else
+                {
+                    // A zero result marks the paint message as handled without passing it to the
+                    // base control.
+                    m.Result = IntPtr.Zero;
+                }
+            }
+            else
+            {
+                // Let the form process the message
+                base.WndProc(ref m);
+            }
+        }
+
+        bool DisableTextChange
+        {
+            get
+            {
+                return _disableTextChange;
+            }
+            set
+            {
+                _disableTextChange = value;
+            }
+        }
+
+        /// <summary>
+        /// Regular expression built from all the keywords list. Gets all keywords and concats them into single string
+        /// added that way to be faster
+        /// </summary>
+        /// <returns>regexp for finding all the keywords</returns>
+        string getAllKeywords()
+        {
+            // Every keyword is followed by "|", so the keywords "a" and "b" give "a|b|" and an
+            // empty table gives an empty string; the trailing bar adds an empty alternative to the
+            // pattern.
+            StringBuilder regRet = new StringBuilder(1024);
+
+            foreach (DataRow dataRow in _keywords.Rows)
+            {
+                regRet.Append((dataRow[m_colKeyword] == null ? null : dataRow[m_colKeyword].ToString()) + "|");
+            }
+            return regRet.ToString();
+        }
+
+        /// <summary>
+        /// Colour is stored by name and font by its ToString text; only the keyword text is used
+        /// when building the pattern.
+        /// </summary>
+        internal void AddKeyword(String keyword, Color color, Font font)
+        {
+            DataRow row = _keywords.NewRow();
+
+            row[m_colKeyword] = keyword;
+            row[m_colColor] = color.Name;
+            row[m_colFont] = font.ToString();
+
+            // Rows.Add throws for a duplicate keyword before the pattern string is rebuilt.
+            _keywords.Rows.Add(row);
+            // synchronize string
+            m_keywords = getAllKeywords();
+        }
+
+        internal void ClearKeywords()
+        {
+            // The pattern string is not rebuilt here, so the cleared keywords stay in the pattern
+            // until the next AddKeyword.
+            _keywords.Clear();
+        }
+
+        /// <summary>
+        /// Sets editor's font
+        /// </summary>
+        /// <param name="font">Font structure to set up, non - null</param>
+        internal void SetEditorFont(Font font)
+        {
+            if (font != null)
+            {
+                // Caret, selection and the Modified flag are saved because setting the font and
+                // recolouring move the selection and would mark the text as changed.
+                int ind = this.SelectionStart;
+                int len = this.SelectionLength;
+                bool modified = this.Modified;
+
+                // The control is disabled and URL detection and text-change handling are turned
+                // off while the font is applied, so the change does not set off per-line
+                // highlighting.
+                this.Enabled = false;
+                DetectUrls = false;
+                DisableTextChange = true;
+
+                this.Font = font;
+
+                DisableTextChange = false;
+                this.Enabled = true;
+
+                // Highlighting runs after the control is enabled again; it does nothing unless
+                // EnableSyntaxHighlighting is set.
+                this.SyntaxHighlight();
+                DetectUrls = true;
+
+                this.SelectionStart = ind;
+                this.SelectionLength = len;
+
+                this.Modified = modified;
+            }
+        } // SetEditorFont
+
+        /// <summary>
+        /// Do we use case-sensitive search/highlight?
+        /// </summary>
+        internal bool CaseSensitiveHighlighting
+        {
+            get
+            {
+                return _caseSensitiveHighlight;
+            }
+            set
+            {
+                // Recolouring runs only when the value actually changes.
+                if (value != _caseSensitiveHighlight)
+                {
+                    _caseSensitiveHighlight = value;
+                    SyntaxHighlight();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Replacement for "Lines = lines" to disable highlighting while loading large files
+        /// DANGER: needs to be called from MAIN thread
+        /// </summary>
+        /// <param name="lines">text to load</param>
+        internal void LoadLines(string[] lines)
+        {
+            // Setting Lines raises TextChanged; the flag makes the handler skip per-line
+            // highlighting for the whole load.
+            DisableTextChange = true;
+            Lines = lines;
+            DisableTextChange = false;
+        } // LoadLines
+
+        internal void LoadLines(ref List<String> lines)
+        {
+            DisableTextChange = true;
+            Lines = lines.ToArray();
+            DisableTextChange = false;
+        }
+
+        internal Color NumberColor
+        {
+            get
+            {
+                return _numberColor;
+            }
+            set
+            {
+                if (value != _numberColor)
+                {
+                    _numberColor = value;
+                    // Recolours only when text is present.
+                    if (Lines != null && Lines.Length != 0)
+                    {
+                        SyntaxHighlight();
+                    }
+                }
+            }
+        }
+
+        internal Color TagColor
+        {
+            get
+            {
+                return _tagColor;
+            }
+            set
+            {
+                if (value != _tagColor)
+                {
+                    _tagColor = value;
+                    if (Lines != null && Lines.Length != 0)
+                    {
+                        SyntaxHighlight();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Highlights one non null line
+        /// </summary>
+        /// <param name="line">NN line</param>
+        /// <param name="start">line index in text</param>
+        /// <param name="end">first char after end of line</param>
+        private void highlightLine(string line, int start, int end)
+        {
+            // Colours one line: first resets the whole line to the default colour, then paints
+            // every keyword match purple.
+            int ind = start;
+
+            SelectionStart = start;
+            SelectionLength = end - start;
+            SelectionColor = _defaultFontColor;
+            // The keyword pattern is compiled anew on every call, honouring the case-sensitivity
+            // setting.
+            string temp_keyWordList = m_keywords;
+            Regex regrex;
+
+            if (!_caseSensitiveHighlight)
+            {
+                regrex = new Regex(temp_keyWordList, RegexOptions.IgnoreCase);
+            }
+            else
+            {
+                regrex = new Regex(temp_keyWordList);
+            }
+
+            for (Match match = regrex.Match(line); match.Success; match = match.NextMatch())
+            {
+                // display 'tags'
+                int i = start + match.Index;
+                int j = match.Length;
+
+                SelectionStart = i;
+                SelectionLength = j;
+                SelectionColor = Color.Purple;
+            } // for
+        }
+
+        /// <summary>
+        /// do actual syntax processing
+        /// </summary>
+        private void newSyntax()
+        {
+            // Start of the open tag, or -1 when no '<' is waiting for its '>'.
+            int start = -1;
+            int pos = 0;
+
+            DateTime start_time = DateTime.Now;
+
+            // vars
+            DateTime t1, t2, t4;
+            List<TimeSpan> durs = new List<TimeSpan>(8000);
+
+            t1 = DateTime.Now;
+
+            int cnt = 0;
+
+            CausesValidation = false;
+
+            // Text is read once into a local string, because each Text read copies the whole
+            // content out of the control.
+            String ptr = Text;
+
+            // walk through all text
+            for (int i = 0; i < ptr.Length; i++, pos++)
+            {
+                char curChar = ptr[i];
+
+                // get all tags
+                if (curChar == '<')
+                {
+                    // A later '<' replaces an earlier unclosed one, so with "<a<b>" only "<b" is
+                    // coloured.
+                    start = pos;
+                }
+                else if (curChar == '>')
+                {
+                    if (start != -1)
+                    {
+                        start_time = DateTime.Now;
+
+                        SelectionStart = start;
+                        // The length ends before the '>', so "<b>" at 0 colours "<b" and leaves
+                        // '>' in its old colour; a '>' with no open '<' is ignored.
+                        SelectionLength = pos - start;
+
+                        SelectionColor = Color.Purple;
+
+                        start = -1;
+
+                        t4 = DateTime.Now;
+                        durs.Add(t4 - start_time);
+
+                        cnt += 1;
+                    }
+                }
+            } // for
+
+            t2 = DateTime.Now;
+
+            // The last entry is the time of the whole pass, written after the per-tag times.
+            durs.Add(t2 - t1);
+
+            CausesValidation = true;
+
+            System.IO.FileStream fs = new System.IO.FileStream(@"w:\ExPrint\spans.out", System.IO.FileMode.Create);
+            System.IO.StreamWriter sw = new System.IO.StreamWriter(fs);
+
+            // Counts how many zero-tick spans came before the current one; it goes back to 0 after
+            // any non-zero span.
+            cnt = 0;
+
+            foreach (TimeSpan dur in durs)
+            {
+                sw.Write(dur.Ticks);
+                sw.Write("\t");
+                sw.Write(dur.Milliseconds);
+                sw.Write("\t");
+                sw.WriteLine(cnt);
+
+                if (dur.Ticks == 0)
+                {
+                    cnt++;
+                }
+                else
+                {
+                    cnt = 0;
+                }
+            } // for
+
+            sw.Close();
+            fs.Close();
+        } // newSyntax
+
+        /// <summary>
+        /// Text highlighting
+        /// Main function basically does -> parse text -> delegate to hightlightLine
+        /// </summary>
+        internal void SyntaxHighlight()
+        {
+            if (EnableSyntaxHighlighting)
+            {
+                // The Modified flag is saved because recolouring counts as an edit.
+                bool modified = Modified;
+
+                // Painting is held off for the whole pass and text-change handling is turned off
+                // so colouring does not start itself again.
+                m_Paint = false;
+
+                DisableTextChange = true;
+
+                // do actual syntax processing
+                newSyntax();
+
+                DisableTextChange = false;
+
+                m_Paint = true;
+
+                // The undo history is cleared so undo cannot step back through the colour changes.
+                ClearUndo();
+                Modified = modified;
+            }
+        } // SyntaxHighlight
+
+        // only stubs
+        internal ExportResult SaveHtml(string filename)
+        {
+            // stub
+            return ExportResult.RESULT_OK;
+        } // SaveHtml
+
+        internal ExportResult SavePdf(string filename)
+        {
+            // stub
+            return ExportResult.RESULT_OK;
+        } // SavePdf
+
+        /// <summary>
+        /// clear temporary text for searching function
+        /// </summary>
+        internal void ClearSearching()
+        {
+            _textToSearch = string.Empty;
+            SelectionLength = 0;
+        } // ClearSearching
+
+        #region Other properties
+
+        internal Boolean EnableQuestions
+        {
+            get
+            {
+                return _enableQuestions;
+            }
+            set
+            {
+                _enableQuestions = value;
+            }
+        } // EnableQuestions
+
+        internal Boolean EnableMessages
+        {
+            get
+            {
+                return _enableMessages;
+            }
+            set
+            {
+                _enableMessages = value;
+            }
+        } // EnableMessages
+
+        /// <summary>
+        /// Search for next occurence of text
+        /// </summary>
+        /// <param name="text">text to search for</param>
+        /// <returns>true -> text found, else not found</returns>
+        internal Boolean FindNext(String text)
+        {
+            // find next should by able to continue down!
+            int pos = SelectionStart;
+            // The search starts after the current selection, so a match already selected is not
+            // found again.
+            int findPos = Find(text, pos + SelectionLength, RichTextBoxFinds.None);
+
+            if (findPos == -1)
+            {
+                // With questions turned off the answer is taken as Yes, so the search wraps to the
+                // top without a dialog.
+                DialogResult dlgRes = DialogResult.Yes;
+                if (EnableQuestions)
+                {
+                    dlgRes = Procedures.ShowQuestion((String)Questions.findTextAgain, MessageBoxButtons.YesNoCancel);
+                }
+
+                if (dlgRes == DialogResult.Yes)
+                {
+                    findPos = Find(text, 0, RichTextBoxFinds.None);
+
+                    if (findPos == -1)
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            return true;    // true -> Search Found
+        } // FindNext
+
+        /// <summary>
+        /// find text
+        /// </summary>
+        internal Boolean FindText(string text)
+        {
+            // Repeating the last searched text continues down from the current match instead of
+            // starting again.
+            if (text.Equals(_textToSearch))                         // go down
+            {
+                return FindNext(text);
+            }
+
+            _textToSearch = text;                                    // else let std search occur
+
+            // A new text is searched from the start of the document.
+            int findPos = Find(text);                     // reset search;
+
+            // find first
+            if (findPos == -1)
+            {
+                if (EnableMessages)
+                {
+                    Procedures.ShowWarning(String.Format((String)Errors.textNotFound, text), MessageBoxButtons.OK);
+                }
+                return false;
+            }
+
+            Refresh();
+
+            return true;
+        } // FindText
+
+        /// <summary>
+        /// scrolls to the beginning
+        /// </summary>
+        internal void ScrollToBegin()
+        {
+            SelectionStart = 0;
+            SelectionLength = 0;
+
+            ScrollToCaret();
+        }
+
+        /// <summary>
+        /// Increments editor's font size and set it
+        /// </summary>
+        internal void IncreaseEditorFontSize()
+        {
+            // The size goes up only while it stays at most FONT_MAXSIZE, for example 98 to 99 but
+            // not from 98.5.
+            if (Font.Size <= FONT_MAXSIZE - 1.0f)
+            {
+                Font ptrFont = new Font(Font.FontFamily, Font.Size + 1.0f, Font.Style);
+                SetEditorFont(ptrFont);
+            }
+        } // IncreaseEditorFontSize
+
+        /// <summary>
+        /// Decreases editor's font size and set it
+        /// </summary>
+        internal void DecreaseEditorFontSize()
+        {
+            // The size goes down only while it stays at least FONT_MINSIZE, for example 3 to 2 but
+            // not from 2.5.
+            if (Font.Size >= FONT_MINSIZE + 1.0f)
+            {
+                Font ptrFont = new Font(Font.FontFamily, Font.Size - 1.0f, Font.Style);
+                SetEditorFont(ptrFont);
+            }
+        } // DecreaseEditorFontSize
+
+        /// <summary>
+        /// Do we do syntax highlighting?
+        /// </summary>
+        internal bool EnableSyntaxHighlighting
+        {
+            get
+            {
+                return _enableSyntaxHighlighting;
+            }
+            set
+            {
+                if (value != _enableSyntaxHighlighting)
+                {
+                    _enableSyntaxHighlighting = value;
+
+                    // Painting is held off and the selection is saved, because both branches move
+                    // the selection over the text.
+                    m_Paint = false;
+
+                    int ind = SelectionStart;
+                    int len = SelectionLength;
+
+                    if (value)
+                    {
+                        SyntaxHighlight();
+                    }
+                    else
+                    {
+                        // works, but looks ugly by flickering
+                        bool modified = Modified;
+
+                        // Turning highlighting off paints the whole text in the default colour and
+                        // keeps the Modified flag.
+                        SelectionStart = 0;
+                        SelectionLength = TextLength;
+                        SelectionColor = _defaultFontColor;
+
+                        Modified = modified;
+                    }
+
+                    SelectionStart = ind;
+                    SelectionLength = len;
+
+                    m_Paint = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Main handle for syntax highlighting
+        /// </summary>
+        private void SyntaxRichTextBox_TextChanged(object sender, EventArgs e)
+        {
+            // Colours only the line holding the caret, not the whole document, on each edit.
+            if (!DisableTextChange && EnableSyntaxHighlighting)
+            {
+                m_Paint = false;
+                // The selection is protected while colouring runs.
+                SelectionProtected = true;
+
+                int currentIndex = SelectionStart;
+                int line;
+                int firstchar;
+
+                line = GetLineFromCharIndex(currentIndex);
+                firstchar = GetFirstCharIndexOfCurrentLine();
+
+                // GetLineFromCharIndex can return a line that is not in Lines, so the index is
+                // checked before use.
+                if ((line >= 0) && (line < Lines.Length))
+                {
+                    highlightLine(Lines[line], firstchar, firstchar + Lines[line].Length);
+                    // Only the caret position is restored; the selection length from highlightLine
+                    // is dropped.
+                    SelectionStart = currentIndex;
+                }
+
+                m_Paint = true;
+                SelectionProtected = false;
+            }
+        } // SyntaxRichTextBox_TextChanged
+
+        #endregion Other properties
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // SyntaxRichTextBox
+            // 
+            this.TextChanged += new System.EventHandler(this.SyntaxRichTextBox_TextChanged);
+            this.ResumeLayout(false);
+
+        }
+    }
+}

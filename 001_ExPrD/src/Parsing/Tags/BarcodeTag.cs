@@ -1,0 +1,220 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace ExPrD.Parsing.Tags
+{
+    /// <summary>
+    /// Barcode or QR code settings, placed between a bookmark and the current position.
+    /// </summary>
+    internal class BarcodeTag : BaseTag
+    {
+        private PointF _startPosition, _endPosition;
+        private List<string> _values;
+        private BarcodeType _barcodeType;
+
+        /// <summary>
+        /// These defaults, -1, Int32.MinValue and empty text, remain when the tag omits the
+        /// property.
+        /// </summary>
+        internal int Version { get; } = -1;
+        internal int Scale { get; } = -1;
+        internal int TextOffset { get; } = Int32.MinValue;
+
+        public string BarcodeText { get; } = string.Empty;
+
+        internal string ErrorCorrection { get; } = string.Empty;
+        internal string Encode { get; } = string.Empty;
+        internal TextAlign TextAlign { get; } = TextAlign.Justify;
+        internal Color TextColor { get; } = Color.Black;
+
+
+        internal BarcodeTag(string text, Hashtable bookmarks, PointF currentPosition, PointF fromPosition)
+            : base(TagType.BarcodeTag)
+        {
+            // Skips the first eight characters before the properties are parsed.
+            string strTail = text.Substring(8);
+
+            _endPosition = currentPosition;
+            _startPosition = fromPosition;
+            object oTmp;
+            oTmp = null;
+
+            // Exceptions from parsing and from the Convert calls below are not caught in this
+            // constructor, so they reach the caller.
+            TagProperties oTagProperties = new TagProperties(strTail);
+
+            string anchor = oTagProperties.GetAnchor();
+            // This always replaces fromPosition with the bookmark lookup, using an empty name when
+            // the tag has no anchor.
+            _startPosition = Procedures.getBookmark(bookmarks, anchor);
+
+            oTmp = oTagProperties.GetProperty("ANGLE");
+
+            oTmp = oTagProperties.GetProperty("CHECKSUM");
+
+            oTmp = oTagProperties.GetProperty("ENCODE");
+            if (oTmp != null) {
+                Encode = oTmp.ToString();
+            }
+
+            oTmp = oTagProperties.GetProperty("ERRCORRECTION");
+            if (oTmp != null) {
+                ErrorCorrection = oTmp.ToString();
+            }
+
+            oTmp = oTagProperties.GetProperty("SHOWMODE");
+            if (oTmp != null) {
+                // Any SHOWMODE other than CODETEXT, including unknown text, means barcode only.
+                // When SHOWMODE is absent, ShowMode keeps the enum default.
+                switch (oTmp.ToString().ToUpper())
+                {
+                    case "CODETEXT":
+                        ShowMode = BarcodeShowMode.BarcodeWithText;
+                        break;
+                    default: // "CODE":
+                        ShowMode = BarcodeShowMode.BarcodeOnly;
+                        break;
+                }
+            }
+
+            oTmp = oTagProperties.GetProperty("SCALE");
+            if (oTmp != null) {
+                // Convert.ToInt32 throws FormatException on non-numeric text, which aborts the
+                // whole tag.
+                Scale = Convert.ToInt32(oTmp);
+            }
+
+            oTmp = oTagProperties.GetProperty("TEXTALIGN");
+            if (oTmp != null) {
+                TextAlign = ParseFileClass.GetTextAlign(oTmp);
+            }
+
+            oTmp = oTagProperties.GetProperty("TEXTOFFSET");
+            if (oTmp != null) {
+                TextOffset = Convert.ToInt32(oTmp);
+            }
+
+            oTmp = oTagProperties.GetProperty("TEXTCOLOR");
+            if (oTmp != null) {
+                TextColor = Procedures.getColorFromParams(oTmp.ToString().ToUpper());
+            }
+
+            oTmp = oTagProperties.GetProperty("TYPE");
+            if (oTmp != null) {
+                // TYPE is matched in any case. Unknown names become Unsupported, and an absent
+                // TYPE leaves the enum default.
+                switch (oTmp.ToString().ToUpper())
+                {
+                    case ("EAN13"):
+                        {
+                            _barcodeType = BarcodeType.EAN13;
+                            break;
+                        }
+                    case ("GS1_128"):
+                        {
+                            _barcodeType =  BarcodeType.GS1_128;
+                            break;
+                        }
+                    case ("GS1_128A"):
+                        {
+                            _barcodeType = BarcodeType.GS1_128A;
+                            break;
+                        }
+                    case ("GS1_128B"):
+                        {
+                            _barcodeType = BarcodeType.GS1_128B;
+                            break;
+                        }
+                    case ("GS1_128C"):
+                        {
+                            _barcodeType = BarcodeType.GS1_128C;
+                            break;
+                        }
+                    case ("39EXTENDED"):
+                        {
+                            _barcodeType = BarcodeType.Code39Extended;
+                            break;
+                        }
+                    case ("39"):
+                        {
+                            _barcodeType = BarcodeType.Code39;
+                            break;
+                        }
+                    case ("2_5_INTERLEAVED"):
+                    // Both spellings map to the same type.
+                    case ("INTERLEAVED_2_OF_5"):
+                        {
+                            _barcodeType = BarcodeType.Interleaved2of5;
+                            break;
+                        }
+                    case ("QR"):
+                    {
+                        _barcodeType = BarcodeType.QR_Code;
+                        break;
+                    }
+                    default:
+                        {
+                            _barcodeType = BarcodeType.Unsupported;
+                            break;
+                        }
+                }
+            }
+
+            oTmp = oTagProperties.GetProperty("VALUE");
+            if (oTmp != null) {
+                _values = new List<string>();
+                _values.Add(oTmp.ToString());
+            }
+
+            // Read after VALUE, so VALUES wins when both are given. The cast needs the {a,b} array
+            // form; a plain VALUES=x is a string and throws InvalidCastException.
+            oTmp = oTagProperties.GetProperty("VALUES");
+            if (oTmp != null) {
+                _values = (List<string>)oTmp;
+            }
+
+            oTmp = oTagProperties.GetProperty("VERSION");
+            if (oTmp != null) {
+                Version = Convert.ToInt32(oTmp);
+            }
+
+        }
+
+        internal BarcodeShowMode ShowMode { get; }
+
+        internal List<string> GetValues()
+        {
+            return _values;
+        }
+
+        /// <summary>
+        /// Returns an empty string when neither VALUE nor VALUES was given.
+        /// </summary>
+        internal string GetFirstValue()
+        {
+            if (_values != null && _values.Count > 0) {
+                return _values[0];
+            }
+            else {
+                return string.Empty;
+            }
+        }
+
+        internal BarcodeType GetBarcodeType()
+        {
+            return _barcodeType;
+        }
+
+        internal PointF GetStartPosition()
+        {
+            return _startPosition;
+        }
+
+        internal PointF GetEndPosition()
+        {
+            return _endPosition;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Drawing;
+using ExPrD.Constant;
+
+namespace ExPrD.Parsing.Tags
+{
+    class FontTag : BaseTag
+    {
+        private Font _font;
+
+        internal FontTag(string text, float fontHeight, FontStyle fontStyle) : base(TagType.FontTag)
+        {
+            string value = text.Substring(2).TrimEnd(new char[] { '>' });
+
+            // Regular Arial and Times New Roman reuse the shared font objects; every other name or
+            // style creates a new Font.
+            if (fontStyle == FontStyle.Regular && value.Equals("ARIAL"))
+            {
+                _font = Constants.fontArial;
+            }
+            else if (fontStyle == FontStyle.Regular && value.Equals("TIMES NEW ROMAN"))
+            {
+                _font = Constants.fontTimesNewRoman;
+            }
+            else
+            {
+                _font = new Font(value, fontHeight, fontStyle);
+            }
+        }
+
+        internal Font getFont() => _font;
+    }
+}

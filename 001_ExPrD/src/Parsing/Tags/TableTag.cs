@@ -1,0 +1,192 @@
+using System;
+using System.Drawing;
+
+namespace ExPrD.Parsing.Tags
+{
+    /// <summary>
+    /// Applies the properties of a table tag to the given table. Each property has its own try
+    /// block, so a bad value is logged and skipped while the others still apply. A property that is
+    /// absent leaves the table's current value unchanged.
+    /// </summary>
+    internal class TableTag : BaseTag
+    {
+        internal TableTag(string text, TagType tagType, PointF startPoint, TableClass oTable) : base(tagType)
+        {
+
+            // Strips the closing tag bound characters so they do not end up in the last property
+            // value.
+            text = text.TrimEnd(Constants.tagBounds);
+
+
+            // This is set before any parsing. The start column is therefore recorded even when
+            // every property below fails.
+            oTable.StartColumnX = startPoint.X;
+            try {
+                int iTmp; object oTmp;
+                // TagProperties upper-cases property names, so the lookups below do not depend on
+                // how the template spells the case. If the constructor throws, for example on an
+                // unclosed quote or brace, no property is applied, but the start column is already
+                // set.
+                TagProperties oTagProperties = new TagProperties(text);
+
+                oTmp = oTagProperties.GetProperty("BORDERS");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        // Convert.ToInt32 throws on text that is not a plain integer, such as
+                        // "2px". The catch below logs it and the table is left as it was.
+                        iTmp = Convert.ToInt32(oTmp.ToString());
+                        // SetBorders receives the raw integer and decides what it means.
+                        oTable.Borders.SetBorders(iTmp);
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDERS: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("BORDER_WIDTH");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        iTmp = Convert.ToInt32(oTmp.ToString());
+                        oTable.Borders.BorderWidth = iTmp;
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("INNER_BORDER_WIDTH");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        iTmp = Convert.ToInt32(oTmp.ToString());
+                        oTable.BorderWidthInner = iTmp;
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("INNER_BORDER_COLOR");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorHeader = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+
+                oTmp = oTagProperties.GetProperty("HEADER_BORDER_WIDTH");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        iTmp = Convert.ToInt32(oTmp.ToString());
+                        oTable.BorderWidthHeader = iTmp;
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing HEADER_BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("HEADER_BORDER_COLOR");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorHeader = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+
+                // The colour text is handed to getColorFromParams unchanged. If that call throws,
+                // only this one colour is skipped.
+                oTmp = oTagProperties.GetProperty("BORDER_COLOR");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColor = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("BORDER_COLOR_LEFT");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorLeft = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_LEFT: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("BORDER_COLOR_RIGHT");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorRight = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_RIGHT: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("BORDER_COLOR_TOP");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorTop = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_TOP: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+
+                oTmp = oTagProperties.GetProperty("BORDER_COLOR_BOTTOM");
+                if (oTmp != null)
+                {
+                    try
+                    {
+                        oTable.BorderColorBottom = Procedures.getColorFromParams(oTmp.ToString());
+                    }
+                    catch (Exception x)
+                    {
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_BOTTOM: '" + oTmp.ToString() + "' failed with an exception:", x);
+                    }
+                }
+            } catch (Exception ex) {
+                // This reaches only failures outside the per-property blocks. The properties
+                // applied before the failure stay applied.
+                DebugClass.debugError("[TableTag] Processing '" + text + "' failed with an exception:", ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,465 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Excel
+{
+    /// <summary>
+    /// Wraps one worksheet of a spreadsheet application. The selection methods set a current range
+    /// that the font and alignment methods use. Each of those methods does nothing while no range
+    /// is selected.
+    /// </summary>
+    public class Export2
+    {
+        public const int TotalFlagBits = 8;
+        public const int MAX_EXCEL_ROWS = 65536;
+        public const int MAX_EXCEL_COLUMNS = 256;
+
+        private static readonly char[] _alphabet = new char[] { 
+            'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z'
+         };
+        private Microsoft.Office.Interop.Excel.Application m_objExcel;
+        private Microsoft.Office.Interop.Excel.Workbooks m_objBooks;
+        private Microsoft.Office.Interop.Excel._Workbook m_objBook;
+        private Microsoft.Office.Interop.Excel.Sheets m_objSheets;
+        private Microsoft.Office.Interop.Excel._Worksheet m_objSheet;
+        private Microsoft.Office.Interop.Excel.Range m_objRange;
+        private Microsoft.Office.Interop.Excel.Range m_objCells;
+        private object m_objOpt;
+        private int colMax;
+        private int rowMax;
+
+        public void AddText(int row, int column, string text)
+        {
+            this.addText(row, column, text);
+        }
+
+        public void CloseExcel()
+        {
+            this.closeExcel();
+        }
+
+        public void AutoFit()
+        {
+            this.autoFit();
+        }
+
+        public void ShowExcel()
+        {
+            this.showExcel();
+        }
+        public void ApplyFont(Font font)
+        {
+            this.applyFont(font);
+        }
+
+        public void ApplyFont(int flags, int size)
+        {
+            this.applyFont(flags, size);
+        }
+        /// <summary>
+        /// Each selection replaces m_objRange, which the font and alignment methods then act on.
+        /// </summary>
+        public void SelectRange(string start, string end) {
+            this.m_objRange = this.m_objSheet.Range[start, end];
+        }
+
+
+        public void SelectRange(string range) {
+            // m_objOpt fills the optional second corner argument, so a single string such as
+            // "A1:C5" or "B2" selects the range.
+            this.m_objRange = this.m_objSheet.Range[range, this.m_objOpt];
+        }
+
+        public void SetFontBold(bool bold) {
+            if (this.m_objRange != null) {
+                this.m_objRange.Font.Bold = bold;
+            }
+        }
+
+        /// <summary>
+        /// Numbers out of range turn into "A1", so a bad corner shrinks the selection instead of
+        /// throwing.
+        /// </summary>
+        public void SelectRange(int rowStart, int columnStart, int rowEnd, int columnEnd)
+        {
+            this.selectRange(rowStart, columnStart, rowEnd, columnEnd);
+        }
+
+        public void ApplyHAlignment(Alignment align)
+        {
+            this.applyHAlignment(align);
+        }
+
+        public static string GetExcelLocation(int row, int column)
+        {
+            return getExcelLocation(row, column);
+        }
+
+        public static int GetColumnNumber(string column)
+        {
+            return getColumnNumber(column);
+        }
+
+        public bool SaveAs(string output)
+        {
+            return this.saveAs(output);
+        }
+
+        /// <summary>
+        /// Fits every column from A1 to the furthest cell passed to addText. If nothing was added,
+        /// rowMax and colMax are 0 and the address falls back to "A1", so only column A is fitted.
+        /// </summary>
+        private void autoFit()
+        {
+            string start = getExcelLocation(1, 1);
+            string end = getExcelLocation(this.rowMax, this.colMax);
+            this.m_objRange = this.m_objSheet.Range[start, end];
+            if (this.m_objRange != null)
+            {
+                this.m_objRange.EntireColumn.AutoFit();
+            }
+        }
+
+        /// <summary>
+        /// Hides the application and closes the active window without saving. Alerts are turned off
+        /// first so no save prompt blocks the close.
+        /// </summary>
+        private void closeExcel()
+        {
+            try
+            {
+                if (this.m_objExcel != null)
+                {
+                    if (this.m_objExcel.Visible && (this.m_objExcel.ActiveWindow != null))
+                    {
+                        this.m_objExcel.Visible = false;
+                        this.m_objExcel.UserControl = false;
+                        this.m_objExcel.DisplayAlerts = false;
+                        this.m_objExcel.ActiveWindow.Close(false, null, null);
+                    }
+                    // References are released from the innermost object, the cells, out to the
+                    // application.
+                    if (this.m_objCells != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objCells);
+                    }
+                    if (this.m_objRange != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objRange);
+                    }
+                    if (this.m_objSheet != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objSheet);
+                    }
+                    if (this.m_objSheets != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objSheets);
+                    }
+                    if (this.m_objBook != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objBook);
+                    }
+                    if (this.m_objBooks != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objBooks);
+                    }
+                    if (this.m_objExcel != null)
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_objExcel);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                // All fields are cleared, so a second call does nothing and later calls to the
+                // other methods find null references.
+                this.m_objCells = null;
+                this.m_objRange = null;
+                this.m_objSheet = null;
+                this.m_objSheets = null;
+                this.m_objBook = null;
+                this.m_objBooks = null;
+                this.m_objExcel = null;
+            }
+        }
+
+        /// <summary>
+        /// Any failure, such as having no active window, is swallowed and leaves the application
+        /// state as it was.
+        /// </summary>
+        private void showExcel()
+        {
+            try
+            {
+                if (this.m_objExcel != null)
+                {
+                    this.m_objExcel.Visible = true;
+                    this.m_objExcel.ActiveWindow.Activate();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void addText(int row, int column, string text)
+        {
+            // The highest row and column are tracked before the bounds check, so autoFit covers
+            // every requested cell even when the write below is skipped.
+            if (row > this.rowMax)
+            {
+                this.rowMax = row;
+            }
+            if (column > this.colMax)
+            {
+                this.colMax = column;
+            }
+            // Text is written only when row < 65536 and column < 256. Any other cell is skipped
+            // without an error.
+            if (((((this.m_objSheet != null) && (this.m_objSheet.Cells != null)) && (row < 0x10000)) && (column < 0x100)))
+            {
+                this.m_objSheet.Cells[row, column] = text;
+            }
+        }
+
+        private void selectRange(int rowStart, int columnStart, int rowEnd, int columnEnd)
+        {
+            string start = getExcelLocation(rowStart, columnStart);
+            string end = getExcelLocation(rowEnd, columnEnd);
+            this.m_objRange = this.m_objSheet.Range[start, end];
+        }
+
+        /// <summary>
+        /// Copies style, size and the strikeout flag from a System.Drawing font. The font name is
+        /// not applied.
+        /// </summary>
+        private void applyFont(Font font)
+        {
+            if (this.m_objRange != null)
+            {
+                this.m_objRange.Font.Bold = font.Bold;
+                this.m_objRange.Font.Italic = font.Italic;
+                this.m_objRange.Font.Size = font.Size;
+                this.m_objRange.Font.Strikethrough = font.Strikeout;
+                this.m_objRange.Font.Underline = font.Underline;
+            }
+        }
+
+        /// <summary>
+        /// flags follows FontFlags: 1 bold, 2 italic, 4 underline, 8 strikethrough. The masked int
+        /// is assigned as is rather than as 0 or 1; flags 5 sets Bold to 1 and Underline to 4.
+        /// </summary>
+        private void applyFont(int flags, int size)
+        {
+            if (this.m_objRange != null)
+            {
+                this.m_objRange.Font.Bold = flags & 1;
+                this.m_objRange.Font.Italic = flags & 2;
+                this.m_objRange.Font.Size = size;
+                this.m_objRange.Font.Strikethrough = flags & 8;
+                this.m_objRange.Font.Underline = flags & 4;
+            }
+        }
+
+        /// <summary>
+        /// An Alignment value not listed below leaves the range unchanged.
+        /// </summary>
+        private void applyHAlignment(Alignment align)
+        {
+            if (this.m_objRange != null)
+            {
+                switch (align)
+                {
+                    case Alignment.Left:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
+                        return;
+
+                    case Alignment.Right:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight;
+                        return;
+
+                    case Alignment.Center:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        return;
+
+                    case Alignment.Justify:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignJustify;
+                        return;
+
+                    case Alignment.Fill:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignFill;
+                        return;
+
+                    case Alignment.General:
+                        this.m_objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignGeneral;
+                        return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// SaveCopyAs writes a copy to output while the open workbook keeps its current file.
+        /// Returns false when there is no workbook or when the save throws.
+        /// </summary>
+        private bool saveAs(string output)
+        {
+            bool flag = false;
+            if (this.m_objBook != null)
+            {
+                try
+                {
+                    this.m_objBook.SaveCopyAs(output);
+                    flag = true;
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Converts a 1-based row and column into a cell address such as "B7". Any row or column
+        /// outside 1..65536 and 1..256 yields "A1" rather than an error. Column 27 gives index 0
+        /// and num2 1, so "AA"; column 256 gives index 21 and num2 9, so "IV".
+        /// </summary>
+        private static string getExcelLocation(int row, int column)
+        {
+            string str = "A1";
+            if ((((row > 0) && (column > 0)) && (row <= 0x10000)) && (column <= 0x100))
+            {
+                if (column <= _alphabet.Length)
+                {
+                    str = _alphabet[column - 1].ToString() + row.ToString();
+                }
+                else
+                {
+                    // Only the two-letter form is built here. index is the last letter and num2
+                    // the first; column 52 gives 25 and 1, so "AZ".
+                    int index = (column - 1) % _alphabet.Length;
+                    int num2 = (column - 1) / _alphabet.Length;
+                    if (num2 > _alphabet.Length)
+                    {
+                        return str;
+                    }
+                    str = _alphabet[num2 - 1].ToString() + _alphabet[index].ToString() + row.ToString();
+                }
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// Inverse of the column part of getExcelLocation: "A" gives 1, "AA" gives 1*26+1 = 27,
+        /// "IV" gives 9*26+22 = 256. Returns -1 for an empty string, more than two characters, or
+        /// any non-letter. A null argument throws on ToUpper.
+        /// </summary>
+        private static int getColumnNumber(string column)
+        {
+            int num = 0;
+            // Upper-casing first lets "ab" and "AB" map to the same number, since the arithmetic
+            // subtracts 'A'.
+            column = column.ToUpper();
+            if ((column.Length > 2) || (column.Length == 0))
+            {
+                return -1;
+            }
+            foreach (char ch in column)
+            {
+                if (char.IsLetter(ch))
+                {
+                    num *= _alphabet.Length;
+                    num += (ch - 'A') + 1;
+                    continue;
+                }
+                return -1;
+            }
+            return num;
+        }
+
+        /// <summary>
+        /// Sets alignment on the entire column that contains location, not just that cell. An
+        /// alignment not listed, such as NotSet, changes nothing.
+        /// </summary>
+        private static void alignExcelColumn(Microsoft.Office.Interop.Excel.Worksheet worksheet, string location, DataGridViewCellStyle style)
+        {
+            if (worksheet != null)
+            {
+                Microsoft.Office.Interop.Excel.Range range = worksheet.Range[location, location];
+                switch (style.Alignment)
+                {
+                    case DataGridViewContentAlignment.BottomCenter:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignBottom;
+                        return;
+
+                    case DataGridViewContentAlignment.BottomLeft:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignBottom;
+                        return;
+
+                    case DataGridViewContentAlignment.BottomRight:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignBottom;
+                        return;
+
+                    case DataGridViewContentAlignment.MiddleCenter:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignCenter;
+                        return;
+
+                    case DataGridViewContentAlignment.MiddleLeft:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignCenter;
+                        return;
+
+                    case DataGridViewContentAlignment.MiddleRight:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignCenter;
+                        return;
+
+                    case DataGridViewContentAlignment.TopCenter:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
+                        return;
+
+                    case DataGridViewContentAlignment.TopLeft:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignLeft;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
+                        return;
+
+                    case DataGridViewContentAlignment.TopRight:
+                        range.EntireColumn.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight;
+                        range.EntireColumn.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
+                        return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// General is 10, not 6, so a caller cannot treat these values as a contiguous sequence.
+        /// </summary>
+        public enum Alignment
+        {
+            Left = 1,
+            Right = 2,
+            Center = 3,
+            Justify = 4,
+            Fill = 5,
+            General = 10
+        }
+        /// <summary>
+        /// Bit values combined into the flags argument of ApplyFont(int, int).
+        /// </summary>
+        public enum FontFlags
+        {
+            Bold = 1,
+            Italic = 2,
+            Underline = 4,
+            StrikeThrough = 8
+        }
+    }
+}
