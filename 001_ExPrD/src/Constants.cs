@@ -14,6 +14,9 @@ namespace ExPrD
         internal const string numberFormat = "{0:N0}";
         internal const string EncodingWindows1250 = "windows-1250";
         internal const string EncodingUTF8 = "utf-8";
+        // the names of the foreground and background colour tags
+        internal const string strFGCOLOR = "FGCOLOR";
+        internal const string strBGCOLOR = "BGCOLOR";
         /// <summary>
         /// Centimetres per inch, so 3 inches converts to 7.62 cm.
         /// </summary>

@@ -132,6 +132,7 @@ namespace ExPrD
          FileStream fs;
          // FileMode.Open throws when the file does not exist.
          fs = new FileStream(DBFFilePath, System.IO.FileMode.Open);
+         m_filePath = DBFFilePath;
 
          BinaryReader r = new BinaryReader(fs);
 

@@ -8,11 +8,9 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using ExPrD.Tools;
 using ExPrD.Properties;
 using ExPrD.Parsing;
 using ExPrD.GObjects;
-using ExPrD.Tables;
 using ExPrD.Export;
 
 

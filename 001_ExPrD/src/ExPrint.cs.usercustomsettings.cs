@@ -3,11 +3,9 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Text;
 using ExPrD.Constant;
-using ExPrD.Tools;
 using ExPrD.Properties;
 using ExPrD.Parsing;
 using ExPrD.GObjects;
-using ExPrD.Tables;
 using ExPrD.Export;
 
 using Newtonsoft.Json.Linq;

@@ -11,9 +11,7 @@ using System.Threading;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using TalroNex;
 using ExPrD.Common;
-using ExPrD.Resources.Localization;
 using System.Reflection;
 
 namespace ExPrD {

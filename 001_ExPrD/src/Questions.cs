@@ -1,5 +1,4 @@
 using System;
-using ExPrD.Resources.Localization;
 namespace ExPrD
 {
     /// <summary>

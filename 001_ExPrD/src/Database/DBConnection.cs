@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Data.SQLite;
-using ExPrD.Log;
 using ExPrD.Communication;
 using ExPrD.License;
 
@@ -265,6 +264,11 @@ namespace ExPrD.Database
                     // Path.GetFullPath turns a relative path into an absolute one. The two fields
                     // below concatenate to "Version=3;Password=" followed by the password.
                     this._dbConn = new SQLiteConnection("Data Source=" + Path.GetFullPath(pathToDB) + ";" + this.dbVersion + this.version + dbPassword);
+                    // A database that does not exist yet is created from the schema shipped beside it.
+                    if (!File.Exists(Path.GetFullPath(pathToDB)))
+                    {
+                        createDatabase(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(pathToDB)), "schema.sql"));
+                    }
 
                 }
                 else
@@ -279,6 +283,24 @@ namespace ExPrD.Database
                 // to the database now in use. getDbUserId takes the lock itself.
                 _dbUserId = getDbUserId();
             }
+        }
+
+        /// <summary>
+        /// Creates the tables and views of a new database from the schema file.
+        /// </summary>
+        private void createDatabase(string schemaFile)
+        {
+            try
+            {
+                _dbConn.Open();
+                using (SQLiteCommand command = _dbConn.CreateCommand())
+                {
+                    command.CommandText = File.ReadAllText(schemaFile);
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception ex) { DebugClass.debugError("DBConnection.createDatabase", ex); }
+            finally { _dbConn.Close(); }
         }
 
         /// <summary>

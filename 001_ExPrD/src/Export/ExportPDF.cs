@@ -313,7 +313,7 @@ namespace ExPrD.Export
                     DebugClass.debugMessage( "GObjectFillRectangleL: " + fillRectangle.PositionStart.ToString() + " " + fillRectangle.PositionEnd.ToString() );
                     // The fill colour is restored to black so later drawing does not inherit this
                     // rectangle's fill.
-                    cb.SetColorFill( BaseColor.BLACK );
+                    cb.SetColorFill( BaseColor.Black );
                     break;
 
                 case GObjectType.Line:
@@ -403,7 +403,7 @@ namespace ExPrD.Export
                 float x = Math.Abs(this.getPositionX(image.PositionEnd) - this.getPositionX(image.PositionStart));
                 float y = Math.Abs(this.getPositionY(image.PositionEnd) - this.getPositionY(image.PositionStart));
 
-                iTextSharp.text.Image image1 = iTextSharp.text.Image.GetInstance(image.getImage(), this.getColor(image.Color));
+                iTextSharp.text.Image image1 = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(image.getImage(), typeof(byte[])));
 
                     float dx = Math.Max(1, image1.Width / x);
                     float dy = Math.Max(1, image1.Height / y);

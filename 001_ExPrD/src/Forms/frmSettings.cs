@@ -5,7 +5,6 @@ namespace ExPrD.Forms
     using System.Configuration;
     using System.Linq;
     using System.Windows.Forms;
-    using ExPrD.Enums;
     using System.Resources;
 
     /// <summary>

@@ -280,7 +280,7 @@ namespace ExPrD.GObjects
                 _screenTransform = null;
             }
         }
-        internal virtual void ToExcel(ref Export exportClass)
+        internal virtual void ToExcel(ref Excel.Export exportClass)
         {
 
         }

@@ -1,5 +1,4 @@
 using System;
-using ExPrD.Classes;
 
 namespace ExPrD.Parsing.Tags
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using ExPrD.Excel;
+using Excel;
 
 namespace ExPrD.Parsing.Tags
 {

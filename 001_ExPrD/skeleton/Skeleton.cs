@@ -1,0 +1,224 @@
+// TEMPORARY: see README.md in this folder. Delete a class here when its real one lands.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ExPrD.Parsing { internal class ParseFileClass {
+        internal ParseFileClass(ref string[] lines) { }
+        internal ParseFileClass(params object[] a) { }
+        internal dynamic parse(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic EnableTimeAnalysis { get; set; }
+        internal static dynamic GetTextAlign(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic LastParseFileTimeMS { get; set; }
+        internal static dynamic Margins { get; set; }
+        internal static dynamic MaxNormalParsingTime { get; set; }
+        internal static dynamic SetDefaultMargins(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic currentDPI { get; set; } = 100F;
+        internal static dynamic defaultFontFamily { get; set; } = "Courier New";
+        internal static dynamic defaultFontSize { get; set; } = 10F;
+        internal static dynamic orientationLandscape { get; set; }
+        internal static dynamic textWithoutTags { get; set; }
+        internal static dynamic useWordWrap { get; set; }
+ } }
+namespace ExPrD.GObjects
+{
+    internal class TextGO : BaseGO {
+        internal dynamic ExcelColumn { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ExcelColumnLast { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ExcelRow { get { throw new NotImplementedException(); } set { } }
+        internal dynamic IsLink { get { throw new NotImplementedException(); } set { } }
+        internal dynamic Text { get { throw new NotImplementedException(); } set { } }
+        internal dynamic TextAlign { get { throw new NotImplementedException(); } set { } }
+        internal dynamic TextFont { get { throw new NotImplementedException(); } set { } }
+        internal dynamic clearFocusedItems(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic findText(params object[] a) { throw new NotImplementedException(); }
+ internal TextGO() : base(GObjectType.Text, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
+    internal class ImageGO : BaseGO {
+        internal ImageGO(params object[] a) : this() { }
+        internal dynamic FileName { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ImageHeight { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ImageWidth { get { throw new NotImplementedException(); } set { } }
+        internal dynamic getImage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic hasImage { get { throw new NotImplementedException(); } set { } }
+ internal ImageGO() : base(GObjectType.Image, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
+    internal class LineGO : BaseGO {
+        internal dynamic Width { get { throw new NotImplementedException(); } set { } }
+ internal LineGO() : base(GObjectType.Line, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
+    internal class RectangleGO : BaseGO {
+        internal dynamic BorderWidth { get { throw new NotImplementedException(); } set { } }
+ internal RectangleGO() : base(GObjectType.Rectangle, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
+}
+namespace ExPrD
+{
+    internal class ExprdViewControl : UserControl {
+        internal void LoadLines(ref string[] l) { throw new NotImplementedException(); }
+        internal delegate void ZoomChangedEventHandler(object sender, EventArgs e);
+        internal delegate void CurrentPageChangedEventHandler(object sender, EventArgs e);
+        internal event ZoomChangedEventHandler ZoomChanged;
+        internal event CurrentPageChangedEventHandler CurrentPageChanged;
+        internal dynamic ApplyMouseWheel(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ClearSearching(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic CurrentPage { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ExportToExcel(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic FileName { get { throw new NotImplementedException(); } set { } }
+        internal dynamic FileReloaded { get { throw new NotImplementedException(); } set { } }
+        internal dynamic FindText(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic FocusColor { get { throw new NotImplementedException(); } set { } }
+        internal dynamic HideFileName { get { throw new NotImplementedException(); } set { } }
+                internal void LoadLinesDB(ref string[] l) { throw new NotImplementedException(); }
+        internal dynamic PagesCount { get { throw new NotImplementedException(); } set { } }
+        internal dynamic PrintRawInput(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic SaveHtml(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic SavePdf(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ScreenVisible { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ShowMargins { get { throw new NotImplementedException(); } set { } }
+        internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic UseDotPrinter { get { throw new NotImplementedException(); } set { } }
+        internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
+        internal dynamic Zoom { get { throw new NotImplementedException(); } set { } }
+        internal dynamic firstPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic getPrintDocumentAllPages(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic getPrintDocumentCurrentPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic getZoomString(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic goToPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic lastPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic moveDown(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic moveLeft(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic moveRight(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic moveUp(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic nextPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic previousPage(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic rotate(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic setZoomManually(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic showDebugMessages(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic zoomFitHeight(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic zoomFitWidth(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic zoomIn(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic zoomOut(params object[] a) { throw new NotImplementedException(); }
+        internal static bool SaveRecentFiles = true;
+ }
+    internal class ExprdEditor : UserControl {
+        internal void LoadLines(ref List<string> l) { throw new NotImplementedException(); }
+        internal delegate void EditorKeyDownEventHandler(object sender, KeyEventArgs e);
+        internal event EditorKeyDownEventHandler EditorKeyDown;
+        internal dynamic AddExprintTagKeywords(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic CanRedo { get { throw new NotImplementedException(); } set { } }
+        internal dynamic CanUndo { get { throw new NotImplementedException(); } set { } }
+        internal dynamic CaseSensitiveHighlighting { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ClearAll(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ClearSearching(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ClearText(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ClearUndo(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic Copy(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic Cut(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic DecreaseEditorFontSize(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic EditorContextMenuStrip { get { throw new NotImplementedException(); } set { } }
+        internal dynamic EditorFont { get { throw new NotImplementedException(); } set { } }
+        internal dynamic EnableSyntaxHighlighting { get { throw new NotImplementedException(); } set { } }
+        internal dynamic FindText(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic GetLines(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic IncreaseEditorFontSize(params object[] a) { throw new NotImplementedException(); }
+                internal dynamic Modified { get { throw new NotImplementedException(); } set { } }
+        internal dynamic Paste(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ReadOnly { get { throw new NotImplementedException(); } set { } }
+        internal dynamic Redo(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic SaveHtml(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic SaveTxt(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic ScrollToBegin(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic SyntaxHighlight(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic Undo(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
+ }
+    internal class frmWaiting : Form {
+        internal static dynamic SetMainForm(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic StartWaiting(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic StopWaiting(params object[] a) { throw new NotImplementedException(); }
+ }
+    internal class frmAboutBox : Form { }
+    internal class frmDefaultPrinter : Form { }
+    internal class frmShowBorders : Form {
+        internal dynamic SettingsChanged { get { throw new NotImplementedException(); } set { } }
+ }
+    internal class frmDebug : Form {
+        internal dynamic ClearMessages(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic Messages { get { throw new NotImplementedException(); } set { } }
+        internal dynamic addError(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic addMessage(params object[] a) { throw new NotImplementedException(); }
+ }
+    internal class dlgSelectCandidate : Form {
+        internal dlgSelectCandidate(params object[] a) { }
+        internal dynamic SelectedBaseGO { get { throw new NotImplementedException(); } set { } }
+ }
+}
+namespace ExPrD.Forms { internal class dlgOptions : Form {
+        internal dynamic EnableNetworkCalls { get { throw new NotImplementedException(); } set { } }
+        internal dynamic EncodingType { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ServerExprintURL { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ShowEditor { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ShowPrintCurrent { get { throw new NotImplementedException(); } set { } }
+        internal dynamic ShowPrintRaw { get { throw new NotImplementedException(); } set { } }
+ } }
+namespace ExPrD.Printing { internal class PrintOnlyClass {
+        internal PrintOnlyClass(params object[] a) { }
+        internal dynamic PrintDocument(params object[] a) { throw new NotImplementedException(); }
+ } }
+namespace ExPrD.PdfForms { internal class PdfFieldsImporter {
+        internal PdfFieldsImporter(params object[] a) { }
+        internal dynamic ImportData(params object[] a) { throw new NotImplementedException(); }
+ } internal enum PdfDataType { XML } }
+namespace ExPrD.Barcodes
+{
+    internal class EAN13 {
+        internal static dynamic centerGuard { get { throw new NotImplementedException(); } set { } }
+        internal static dynamic getLeftEncoding(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic getRightEncoding(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic leftGuard { get { throw new NotImplementedException(); } set { } }
+        internal static dynamic rightGuard { get { throw new NotImplementedException(); } set { } }
+ }
+    internal class Barcode39 {
+        internal static dynamic asterisk { get { throw new NotImplementedException(); } set { } }
+        internal static dynamic getEncoding(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic getExtendedEncoding(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic validate(params object[] a) { throw new NotImplementedException(); }
+ }
+    internal class Interleaved2of5 {
+        internal static dynamic GetEncoding(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic START_CODE { get { throw new NotImplementedException(); } set { } }
+        internal static dynamic STOP_CODE3 { get { throw new NotImplementedException(); } set { } }
+ }
+    internal class GS1_128 {
+        internal GS1_128(params object[] a) { }
+        internal dynamic GenerateBitmap(params object[] a) { throw new NotImplementedException(); }
+        internal dynamic NumberOfBarsNeeded { get { throw new NotImplementedException(); } set { } }
+        internal static dynamic GetTextValue(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic IsGS1_128(params object[] a) { throw new NotImplementedException(); }
+ }
+    internal class QR_Codes {
+        internal static Image CreateQRCode(ref ExPrD.Parsing.Tags.BarcodeTag t) { throw new NotImplementedException(); }
+ }
+}
+namespace MessagingToolkit.QRCode.Codec { public class QRCodeEncoder {
+        internal dynamic Encode(params object[] a) { throw new NotImplementedException(); }
+ } }
+namespace MessagingToolkit.QRCode.Codec.Data { }
+namespace MessagingToolkit.QRCode.Codec.Reader { }
+namespace MessagingToolkit.QRCode.ExceptionHandler { }
+namespace ExPrStD { internal static class ParseControl { internal static dynamic CreateFileFromControl(params object[] a) { throw new NotImplementedException(); } }
+ internal static class Procedures {
+        internal static dynamic loadFromXml(params object[] a) { throw new NotImplementedException(); }
+        internal static dynamic parseXMLListLite(params object[] a) { throw new NotImplementedException(); }
+ } }
+namespace ExPrStD.Paging { internal class DocumentPages {
+        internal static dynamic Pages { get { throw new NotImplementedException(); } set { } }
+ } }
+namespace ExPrStD.Objects.Xml { internal class XmlFile { } internal class XmlItemESTB : XmlItem { internal dynamic text; } internal class XmlItemETB : XmlItem { internal dynamic text; } internal class XmlItemET : XmlItem { internal dynamic tabulka; } internal class XmlItem {
+        internal dynamic ItemName { get { throw new NotImplementedException(); } set { } }
+ } }
+namespace ExPrStD.Objects.Data { public class DataItem { } public class DataItemRegular : DataItem { public string name, value; } public class DataItemTable : DataItem { public string name; public List<DataItemTableCell> cells; } public class DataItemTableCell { public int row, col; public string value; } public class DataXml {
+        internal dynamic DataItems { get { throw new NotImplementedException(); } set { } }
+ } }
+
+namespace ExPrD { internal static class SkeletonMain { [STAThread] static void Main() { } } }
+namespace ExPrD { internal static partial class ProceduresSkeleton { } }
