@@ -164,10 +164,6 @@ namespace ExPrD.Printing { internal class PrintOnlyClass {
         internal PrintOnlyClass(params object[] a) { }
         internal dynamic PrintDocument(params object[] a) { throw new NotImplementedException(); }
  } }
-namespace ExPrD.PdfForms { internal class PdfFieldsImporter {
-        internal PdfFieldsImporter(params object[] a) { }
-        internal dynamic ImportData(params object[] a) { throw new NotImplementedException(); }
- } internal enum PdfDataType { XML } }
 namespace ExPrD.Barcodes
 {
     internal class EAN13 {
