@@ -32,6 +32,7 @@ namespace ExPrD
 		Dictionary<Color, SolidBrush> dicBrushes = new Dictionary<Color, SolidBrush>();
 		Dictionary<Tuple<Brush, float>, Pen> dicPens = new Dictionary<Tuple<Brush, float>, Pen>();
 		Dictionary<Tuple<Color, float>, Pen> dicPensColor = new Dictionary<Tuple<Color, float>, Pen>();
+		Dictionary<Color, Pen> dicPensSimple = new Dictionary<Color, Pen>();
 
 		internal Font GetFontForDPI(Font textFont, float DpiY, float fontSize = 0)
 		{
@@ -97,6 +98,20 @@ namespace ExPrD
 			}
 
 			return dicPensColor[keyTuple];
+		}
+
+		/// <summary>
+		/// A pen of width 1 kept apart from the pens of GetPen(Color, float): its holder
+		/// (FillRectangleGO) changes the width while painting, which must not reach those pens.
+		/// </summary>
+		internal Pen GetPen(Color color)
+		{
+			if (!dicPensSimple.ContainsKey(color))
+			{
+				dicPensSimple.Add(color, new Pen(color, 1f));
+			}
+
+			return dicPensSimple[color];
 		}
 
 		internal SolidBrush GetSolidBrush(Color color)
