@@ -1223,8 +1223,9 @@ namespace ExPrD.Parsing
                 copy.MovePositionsWithOffset(0, dy);
                 addObject(copy);
             }
+            float right = header.LastRightBottom.X;
             header.SetLastLeftTop(header.LastLeftTop.X, top);
-            header.SetLastRightBottom(header.LastRightBottom.X == 0 ? header.LastLeftTop.X : header.LastRightBottom.X, top + lineHeight);
+            header.SetLastRightBottom(right, top + lineHeight);
 
             List<KeyValuePair<TableCellClass, string>> cells = new List<KeyValuePair<TableCellClass, string>>();
             for (int i = 0; i < _table.CellSettings.Count; i++)

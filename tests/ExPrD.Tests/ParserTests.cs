@@ -1,0 +1,231 @@
+/*
+ * Tests of the parser (ParseFileClass) through ExprdClass, the way the program loads a file or
+ * lines: the example file and small inputs, checked on the pages and objects they give.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using ExPrD;
+using ExPrD.GObjects;
+using ExPrD.Parsing;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    [Collection("ParseSettings")]
+    public class ParserTests
+    {
+        private static ExprdClass loadLines(params string[] lines)
+        {
+            ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
+            exprd.LoadLines(ref lines);
+            return exprd;
+        }
+
+        private static List<TextGO> texts(int pageIndex)
+        {
+            return ParseSettings.getPage(pageIndex).getGObjects().OfType<TextGO>()
+                .Where(t => t.TextAlign != TextAlign.Special).ToList();
+        }
+
+        private static TextGO text(int pageIndex, string value)
+        {
+            return texts(pageIndex).Single(t => t.Text == value);
+        }
+
+        private static string examplePath()
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr");
+        }
+
+        [Fact]
+        public void ExampleFileLoadsIntoPagesAndObjects()
+        {
+            ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
+            exprd.FileName = examplePath();
+
+            Assert.Equal(3, exprd.PagesCount);
+            Assert.False(ParseFileClass.textWithoutTags);
+            Assert.Equal(ZoomActionOption.ZoomToWidth, Settings.UserSettingsFromFile.ZoomAction);
+
+            // header PAGES=1;3, footer on every page with its page number
+            Assert.True(ParseSettings.getPage(0).HasHeader());
+            Assert.False(ParseSettings.getPage(1).HasHeader());
+            Assert.True(ParseSettings.getPage(2).HasHeader());
+            TextGO footerText = ParseSettings.getPage(1).footer.Objects.OfType<TextGO>().Single();
+            footerText.ExplicitPageNumber = 2;
+            Assert.Equal("Page 2 of 3", footerText.Text);
+            footerText.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
+
+            // windows-1250 input, text below the header
+            TextGO czech = text(0, "Príliš žluťoučký kůň úpěl ďábelské ódy (windows-1250).");
+            Assert.True(czech.PositionStart.Y >= ParseSettings.getPage(0).PageCustomArea.Y + ParseSettings.getPage(0).header.Height);
+
+            List<BaseGO> page1 = ParseSettings.getPage(0).getGObjects();
+            Assert.Equal(3, page1.OfType<FillRectangleGO>().Count());
+            Assert.True(page1.OfType<ImageGO>().All(i => i.hasImage));
+            Assert.Equal(2, page1.OfType<ImageGO>().Count());
+            Assert.Single(page1.OfType<BarcodeGO>());
+
+            // table cells on page 2 with their borders
+            TextGO amount = text(1, "100");
+            Assert.Equal(TextAlign.Right, amount.TextAlign);
+            Assert.Equal(TextAlign.Center, text(1, "pcs").TextAlign);
+            Assert.NotEmpty(ParseSettings.getPage(1).getGObjects().OfType<LineGO>());
+
+            // spreadsheet column map C1@A,C20@B,C40@C
+            Assert.True(Settings.exportExcelAvailable);
+            Assert.Equal(2, text(0, "Quantity").ExcelColumn);
+            Assert.Equal(3, text(0, "Price").ExcelColumn);
+        }
+
+        [Fact]
+        public void TextSitsOnTheGridAfterRowColumnAndAtTags()
+        {
+            loadLines("abc", "<R3><C11>x", "<AT=1,2>y", "<C+2>z");
+            PageClass page = ParseSettings.getPage(0);
+            float x0 = page.PageCustomArea.X, y0 = page.PageCustomArea.Y;
+            double m = Settings.GetUnitsMultiplier();
+
+            Assert.Equal(new PointF(x0, y0), text(0, "abc").PositionStart);
+            Assert.Equal(x0 + 100, text(0, "x").PositionStart.X, 3);
+            Assert.Equal(y0 + 2 * 100f / 6, text(0, "x").PositionStart.Y, 3);
+            Assert.Equal((float)(2 * m), text(0, "y").PositionStart.X, 3);
+            Assert.Equal((float)(1 * m), text(0, "y").PositionStart.Y, 3);
+            // the next line starts at column 1 and C+2 moves two columns on
+            Assert.Equal(x0 + 20, text(0, "z").PositionStart.X, 3);
+        }
+
+        [Fact]
+        public void FontAndColourTagsChangeTheFollowingText()
+        {
+            loadLines("a<FGCOLOR=RED><FARIAL><P12><B>b</B><FGCOLOR=0,0,255>c");
+
+            TextGO a = text(0, "a"), b = text(0, "b"), c = text(0, "c");
+            Assert.Equal(Color.Black.ToArgb(), a.Color.ToArgb());
+            Assert.Equal(ParseFileClass.defaultFontSize, a.TextFont.Size);
+            Assert.Equal(Color.Red.ToArgb(), b.Color.ToArgb());
+            Assert.Equal(12, b.TextFont.Size);
+            Assert.True(b.TextFont.Bold);
+            Assert.False(c.TextFont.Bold);
+            Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), c.Color.ToArgb());
+        }
+
+        [Fact]
+        public void PageNumberAndCountShowOnEachPage()
+        {
+            ExprdClass exprd = loadLines("Page <#PAGENUM>/<#PAGES>", "\fPage <#PAGENUM>/<#PAGES>", "\f");
+
+            // a form feed at the end leaves no empty page
+            Assert.Equal(2, exprd.PagesCount);
+            Assert.Equal("Page 1/2", texts(0).Single().Text);
+            Assert.Equal("Page 2/2", texts(1).Single().Text);
+        }
+
+        [Fact]
+        public void FullPageContinuesOnNextPage()
+        {
+            ExprdClass exprd = loadLines(Enumerable.Range(1, 100).Select(i => "line " + i).ToArray());
+
+            Assert.Equal(2, exprd.PagesCount);
+            TextGO first = texts(1).First();
+            Assert.Equal(ParseSettings.getPage(1).PageCustomArea.Y, first.PositionStart.Y);
+            Assert.Equal(100, texts(0).Count + texts(1).Count);
+        }
+
+        [Fact]
+        public void FillRectangleFromBookmarkLiesBehindTheText()
+        {
+            loadLines("<#a>boxed text", "<C11><FILLRECT#a,BORDERS=1010>");
+
+            List<BaseGO> objects = ParseSettings.getPage(0).getGObjects();
+            FillRectangleGO fill = (FillRectangleGO)objects[0];
+            TextGO boxed = text(0, "boxed text");
+            Assert.Equal(boxed.PositionStart, fill.PositionStart);
+            Assert.Equal(boxed.PositionStart.X + 100, fill.PositionEnd.X, 3);
+            Assert.Equal(boxed.PositionEnd.Y, fill.PositionEnd.Y, 3);
+            Assert.Equal(1, fill.Borders.Top);
+            Assert.Equal(0, fill.Borders.Right);
+        }
+
+        [Fact]
+        public void ImageFromBase64HasItsPixels()
+        {
+            loadLines("<#i><R+2><C5><IMAGEBINARY#i=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">");
+
+            ImageGO image = ParseSettings.getPage(0).getGObjects().OfType<ImageGO>().Single();
+            Assert.True(image.hasImage);
+            Assert.Equal(4, image.ImageWidth);
+            Assert.Equal(ParseSettings.getPage(0).PageCustomArea.Location, image.PositionStart);
+        }
+
+        [Fact]
+        public void WordWrapContinuesLongTextOnTheNextRow()
+        {
+            bool wrap = ParseFileClass.useWordWrap;
+            try
+            {
+                ParseFileClass.useWordWrap = true;
+                loadLines("<C70>alpha beta gamma delta");
+                List<TextGO> parts = texts(0);
+                Assert.True(parts.Count >= 2);
+                Assert.Equal(ParseSettings.getPage(0).PageCustomArea.X, parts[1].PositionStart.X);
+                Assert.True(parts[1].PositionStart.Y > parts[0].PositionStart.Y);
+                Assert.Equal("alpha beta gamma delta", string.Join(" ", parts.Select(p => p.Text)));
+            }
+            finally
+            {
+                ParseFileClass.useWordWrap = wrap;
+            }
+        }
+
+        [Fact]
+        public void WithoutValidLicenceOnlyTenPagesWithWatermark()
+        {
+            bool valid = Settings.ValidLicense;
+            try
+            {
+                Settings.ValidLicense = false;
+                ExprdClass exprd = loadLines(Enumerable.Range(1, 12).Select(i => "\fpage " + i).ToArray());
+                Assert.Equal(ParseFileClass.MaxPagesInvalidLicense, exprd.PagesCount);
+                Assert.All(ParseSettings.Pages, p => Assert.Single(p.getGObjects().OfType<TextGO>().Where(t => t.TextAlign == TextAlign.Special)));
+            }
+            finally
+            {
+                Settings.ValidLicense = valid;
+            }
+        }
+
+        [Fact]
+        public void PlainTextIsMarkedAsWithoutTags()
+        {
+            loadLines("just text", "more text");
+            Assert.True(ParseFileClass.textWithoutTags);
+        }
+
+        [Fact]
+        public void BadTagStopsLoadingWithItsLine()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllLines(file, new[] { "fine", "<LPI=6>", "<NOSUCHTAG>" });
+                ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
+                ParseErrorException ex = Assert.Throws<ParseErrorException>(() => exprd.FileName = file);
+                Assert.Contains(Errors.badTag, ex.Message);
+                Assert.Contains("3: <NOSUCHTAG>", ex.Message);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
