@@ -92,16 +92,16 @@ namespace ExPrD
                     width = settings.PaperSize.Width;
                     height = settings.PaperSize.Height;
                 }
-                // Margins are divided by 100 to turn hundredths of an inch into inches; a left
-                // margin of 50 draws at 0.5. The four lines form the rectangle inside the margins.
-                p1 = new PointF((float)ParseFileClass.Margins.Left / 100, (float)ParseFileClass.Margins.Top / 100);
-                p2 = new PointF(width - (float)ParseFileClass.Margins.Right / 100, (float)ParseFileClass.Margins.Top / 100);
+                // Paper and margins are both in hundredths of an inch, the unit the graphics is
+                // expected in. The four lines form the rectangle inside the margins.
+                p1 = new PointF((float)ParseFileClass.Margins.Left, (float)ParseFileClass.Margins.Top);
+                p2 = new PointF(width - (float)ParseFileClass.Margins.Right, (float)ParseFileClass.Margins.Top);
                 screen.DrawLine(pen, p1, p2);
-                p2 = new PointF((float)ParseFileClass.Margins.Left / 100, height - (float)ParseFileClass.Margins.Bottom / 100);
+                p2 = new PointF((float)ParseFileClass.Margins.Left, height - (float)ParseFileClass.Margins.Bottom);
                 screen.DrawLine(pen, p1, p2);
-                p1 = new PointF(width - (float)ParseFileClass.Margins.Right / 100, height - (float)ParseFileClass.Margins.Bottom / 100);
+                p1 = new PointF(width - (float)ParseFileClass.Margins.Right, height - (float)ParseFileClass.Margins.Bottom);
                 screen.DrawLine(pen, p1, p2);
-                p2 = new PointF(width - (float)ParseFileClass.Margins.Right / 100, (float)ParseFileClass.Margins.Top / 100);
+                p2 = new PointF(width - (float)ParseFileClass.Margins.Right, (float)ParseFileClass.Margins.Top);
                 screen.DrawLine(pen, p1, p2);
             }
         }
