@@ -1,0 +1,323 @@
+/*
+ * Tests of the preview control (ExprdViewControl) driven the way frmMain drives it, and of the
+ * no-window print (PrintOnlyClass). A small three-page print file is written to a temporary folder
+ * for each test. The print tests need the CUPS scheduler with the cups-pdf queue as the default
+ * printer (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the
+ * expected page count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
+ */
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ExPrD;
+using ExPrD.Printing;
+using ExPrD.RecentFiles;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    public class ViewControlTests : IDisposable
+    {
+        private readonly string _dir;
+        private readonly string _file;
+
+        public ViewControlTests()
+        {
+            _dir = Path.Combine(Path.GetTempPath(), "exprd-view-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_dir);
+            _file = Path.Combine(_dir, "example.prn");
+            // Page 1 and 3 hold plain lines, only page 2 holds the word "Zebra"; pages are split by
+            // form feeds.
+            StringBuilder sb = new StringBuilder();
+            sb.Append("First page line one\r\nFirst page line two\r\n\f");
+            sb.Append("Second page with Zebra inside\r\n\f");
+            sb.Append("Third page line\r\n");
+            File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// Runs the body on its own STA thread, the way a WinForms UI thread runs, and rethrows
+        /// what it throws.
+        /// </summary>
+        private static void RunUi(Action body)
+        {
+            Exception error = null;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    Settings.InitPreviewDefaultPrinter();
+                    body();
+                }
+                catch (Exception ex) { error = ex; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (error != null)
+            {
+                throw new Exception("UI thread failed: " + error.Message, error);
+            }
+        }
+
+        /// <summary>
+        /// A control sized like the preview tab, with its handle created.
+        /// </summary>
+        private static ExprdViewControl NewControl()
+        {
+            ExprdViewControl view = new ExprdViewControl();
+            view.Size = new Size(800, 600);
+            view.CreateControl();
+            return view;
+        }
+
+        /// <summary>
+        /// Closes the message boxes the code under test opens, after they have been shown.
+        /// </summary>
+        private static System.Windows.Forms.Timer CloseMessageBoxes()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 300;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.Modal)
+                    {
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static string CupsPdfFolder()
+        {
+            string folder = "${HOME}/PDF";
+            foreach (string line in File.ReadAllLines("/etc/cups/cups-pdf.conf"))
+            {
+                if (line.StartsWith("Out "))
+                {
+                    folder = line.Substring(4).Trim();
+                }
+            }
+            return folder.Replace("${HOME}", Environment.GetEnvironmentVariable("HOME"));
+        }
+
+        /// <summary>
+        /// Waits for a PDF written after <paramref name="since"/> and returns its page count.
+        /// </summary>
+        private static int WaitForPrintedPdf(DateTime since)
+        {
+            string folder = CupsPdfFolder();
+            for (int i = 0; i < 120; i++)
+            {
+                if (Directory.Exists(folder))
+                {
+                    foreach (string pdf in Directory.GetFiles(folder, "*.pdf"))
+                    {
+                        if (File.GetLastWriteTimeUtc(pdf) >= since)
+                        {
+                            Thread.Sleep(500);
+                            string text = Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+                            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(text, @"/Type\s*/Pages\b[^>]*?/Count\s+(\d+)|/Count\s+(\d+)[^>]*?/Type\s*/Pages\b");
+                            if (m.Success)
+                            {
+                                File.Delete(pdf);
+                                return int.Parse(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+                            }
+                        }
+                    }
+                }
+                Thread.Sleep(250);
+            }
+            return 0;
+        }
+
+        [Fact]
+        public void OpenedFileShowsItsPagesAndTurnsThem()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                int changes = 0;
+                view.CurrentPageChanged += (s, e) => changes++;
+
+                view.FileName = _file;
+                view.ScreenVisible = true;
+
+                Assert.Equal(3, view.PagesCount);
+                Assert.Equal(1, view.CurrentPage);
+                view.nextPage();
+                Assert.Equal(2, view.CurrentPage);
+                view.lastPage();
+                Assert.Equal(3, view.CurrentPage);
+                view.nextPage();
+                Assert.Equal(3, view.CurrentPage);
+                view.previousPage();
+                Assert.Equal(2, view.CurrentPage);
+                view.firstPage();
+                view.previousPage();
+                Assert.Equal(1, view.CurrentPage);
+                view.goToPage(3);
+                Assert.Equal(3, view.CurrentPage);
+                Assert.Equal(6, changes);
+
+                // The sheet is painted: the shown page holds dark text pixels.
+                using (Bitmap bmp = new Bitmap(view.Width, view.Height))
+                {
+                    view.DrawToBitmap(bmp, new Rectangle(0, 0, view.Width, view.Height));
+                    bool dark = false;
+                    for (int x = 0; x < bmp.Width && !dark; x += 2)
+                        for (int y = 0; y < bmp.Height && !dark; y += 2)
+                            dark = bmp.GetPixel(x, y).GetBrightness() < 0.2f && x > 20 && y > 20;
+                    Assert.True(dark);
+                }
+
+                view.FileName = string.Empty;
+                Assert.Equal(0, view.CurrentPage);
+                Assert.Equal(_file, RecentFilesClass.GetInstance().GetRecentFilesList()[0]);
+            });
+        }
+
+        [Fact]
+        public void ZoomStringRoundTripsWithTheTypedZoom()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                int changes = 0;
+                view.ZoomChanged += (s, e) => changes++;
+                Assert.Equal("100%", view.getZoomString());
+
+                view.zoomIn();
+                Assert.Equal("110%", view.getZoomString());
+                view.zoomOut();
+                view.zoomOut();
+                Assert.Equal("90%", view.getZoomString());
+
+                // frmMain's parse of the zoom box
+                view.setZoomManually(Convert.ToDouble("150%".Replace("%", "")) / 100);
+                Assert.Equal("150%", view.getZoomString());
+                Assert.Equal(4, changes);
+            });
+        }
+
+        [Fact]
+        public void FitWidthAndHeightFollowTheSheet()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                view.FileName = _file;
+                view.ScreenVisible = true;
+
+                view.zoomFitWidth(false);
+                double width = view.Zoom;
+                view.zoomFitHeight(false);
+                double height = view.Zoom;
+                // An A4 portrait sheet is taller than wide, so in an 800x600 control the height
+                // fit is the smaller zoom, and the sheet then fits without a vertical scroll bar.
+                Assert.True(width > height, width + " / " + height);
+                Assert.False(view.VerticalScroll.Visible);
+
+                // A kept fit follows a resize; a one-shot fit does not.
+                view.zoomFitWidth(true);
+                view.Width = 400;
+                Assert.True(view.Zoom < width);
+                double kept = view.Zoom;
+                view.zoomFitWidth(false);
+                view.Width = 800;
+                Assert.Equal(kept, view.Zoom);
+            });
+        }
+
+        [Fact]
+        public void FindTextGoesToThePageHoldingTheWord()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                view.FileName = _file;
+                view.ScreenVisible = true;
+
+                Assert.True(view.FindText("Zebra"));
+                Assert.Equal(2, view.CurrentPage);
+
+                view.firstPage();
+                System.Windows.Forms.Timer timer = CloseMessageBoxes();
+                try
+                {
+                    Assert.False(view.FindText("Giraffe"));
+                }
+                finally
+                {
+                    timer.Stop();
+                }
+                Assert.Equal(1, view.CurrentPage);
+            });
+        }
+
+        [Fact]
+        public void PrintsAllPagesAndTheCurrentPage()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                view.FileName = _file;
+
+                DateTime since = DateTime.UtcNow.AddSeconds(-1);
+                PrintDocument all = view.getPrintDocumentAllPages();
+                all.PrintController = new StandardPrintController();
+                all.Print();
+                Assert.Equal(3, WaitForPrintedPdf(since));
+
+                view.goToPage(2);
+                since = DateTime.UtcNow.AddSeconds(-1);
+                PrintDocument current = view.getPrintDocumentCurrentPage();
+                current.PrintController = new StandardPrintController();
+                current.Print();
+                Assert.Equal(1, WaitForPrintedPdf(since));
+            });
+        }
+
+        [Fact]
+        public void RawPrintSendsTheInputText()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                view.FileName = _file;
+                DateTime since = DateTime.UtcNow.AddSeconds(-1);
+                Assert.True(view.PrintRawInput(new PrinterSettings()));
+                Assert.True(WaitForPrintedPdf(since) > 0);
+
+                PrinterSettings missing = new PrinterSettings();
+                missing.PrinterName = "NoSuchPrinter";
+                Assert.False(view.PrintRawInput(missing));
+            });
+        }
+
+        [Fact]
+        public void PrintOnlyPrintsTheFileToTheDefaultPrinter()
+        {
+            RunUi(() =>
+            {
+                Settings.InitPrintDefaultPrinter();
+                DateTime since = DateTime.UtcNow.AddSeconds(-1);
+                Assert.Equal(3, new PrintOnlyClass(_file).PrintDocument());
+                Assert.Equal(3, WaitForPrintedPdf(since));
+            });
+        }
+    }
+}
