@@ -4,100 +4,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ExPrD.Parsing { internal class ParseFileClass {
-        internal ParseFileClass(ref string[] lines) { }
-        internal ParseFileClass(params object[] a) { }
-        internal dynamic parse(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic EnableTimeAnalysis { get; set; }
-        internal static dynamic GetTextAlign(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic LastParseFileTimeMS { get; set; }
-        internal static dynamic Margins { get; set; }
-        internal static dynamic MaxNormalParsingTime { get; set; }
-        internal static dynamic SetDefaultMargins(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic currentDPI { get; set; } = 100F;
-        internal static dynamic defaultFontFamily { get; set; } = "Courier New";
-        internal static dynamic defaultFontSize { get; set; } = 10F;
-        internal static dynamic orientationLandscape { get; set; }
-        internal static dynamic textWithoutTags { get; set; }
-        internal static dynamic useWordWrap { get; set; }
- } }
-namespace ExPrD.GObjects
-{
-    internal class TextGO : BaseGO {
-        internal dynamic ExcelColumn { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ExcelColumnLast { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ExcelRow { get { throw new NotImplementedException(); } set { } }
-        internal dynamic IsLink { get { throw new NotImplementedException(); } set { } }
-        internal dynamic Text { get { throw new NotImplementedException(); } set { } }
-        internal dynamic TextAlign { get { throw new NotImplementedException(); } set { } }
-        internal dynamic TextFont { get { throw new NotImplementedException(); } set { } }
-        internal dynamic clearFocusedItems(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic findText(params object[] a) { throw new NotImplementedException(); }
- internal TextGO() : base(GObjectType.Text, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class ImageGO : BaseGO {
-        internal ImageGO(params object[] a) : this() { }
-        internal dynamic FileName { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ImageHeight { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ImageWidth { get { throw new NotImplementedException(); } set { } }
-        internal dynamic getImage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic hasImage { get { throw new NotImplementedException(); } set { } }
- internal ImageGO() : base(GObjectType.Image, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class LineGO : BaseGO {
-        internal dynamic Width { get { throw new NotImplementedException(); } set { } }
- internal LineGO() : base(GObjectType.Line, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class RectangleGO : BaseGO {
-        internal dynamic BorderWidth { get { throw new NotImplementedException(); } set { } }
- internal RectangleGO() : base(GObjectType.Rectangle, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-}
 namespace ExPrD
 {
-    internal class ExprdViewControl : UserControl {
-        internal void LoadLines(ref string[] l) { throw new NotImplementedException(); }
-        internal delegate void ZoomChangedEventHandler(object sender, EventArgs e);
-        internal delegate void CurrentPageChangedEventHandler(object sender, EventArgs e);
-        internal event ZoomChangedEventHandler ZoomChanged;
-        internal event CurrentPageChangedEventHandler CurrentPageChanged;
-        internal dynamic ApplyMouseWheel(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ClearSearching(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic CurrentPage { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ExportToExcel(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic FileName { get { throw new NotImplementedException(); } set { } }
-        internal dynamic FileReloaded { get { throw new NotImplementedException(); } set { } }
-        internal dynamic FindText(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic FocusColor { get { throw new NotImplementedException(); } set { } }
-        internal dynamic HideFileName { get { throw new NotImplementedException(); } set { } }
-                internal void LoadLinesDB(ref string[] l) { throw new NotImplementedException(); }
-        internal dynamic PagesCount { get { throw new NotImplementedException(); } set { } }
-        internal dynamic PrintRawInput(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic SaveHtml(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic SavePdf(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ScreenVisible { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowMargins { get { throw new NotImplementedException(); } set { } }
-        internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic UseDotPrinter { get { throw new NotImplementedException(); } set { } }
-        internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
-        internal dynamic Zoom { get { throw new NotImplementedException(); } set { } }
-        internal dynamic firstPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic getPrintDocumentAllPages(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic getPrintDocumentCurrentPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic getZoomString(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic goToPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic lastPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic moveDown(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic moveLeft(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic moveRight(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic moveUp(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic nextPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic previousPage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic rotate(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic setZoomManually(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic showDebugMessages(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic zoomFitHeight(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic zoomFitWidth(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic zoomIn(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic zoomOut(params object[] a) { throw new NotImplementedException(); }
-        internal static bool SaveRecentFiles = true;
- }
     internal class ExprdEditor : UserControl {
         internal void LoadLines(ref List<string> l) { throw new NotImplementedException(); }
         internal delegate void EditorKeyDownEventHandler(object sender, KeyEventArgs e);
@@ -159,10 +67,6 @@ namespace ExPrD.Forms { internal class dlgOptions : Form {
         internal dynamic ShowEditor { get { throw new NotImplementedException(); } set { } }
         internal dynamic ShowPrintCurrent { get { throw new NotImplementedException(); } set { } }
         internal dynamic ShowPrintRaw { get { throw new NotImplementedException(); } set { } }
- } }
-namespace ExPrD.Printing { internal class PrintOnlyClass {
-        internal PrintOnlyClass(params object[] a) { }
-        internal dynamic PrintDocument(params object[] a) { throw new NotImplementedException(); }
  } }
 namespace ExPrD.Barcodes
 {
