@@ -220,5 +220,4 @@ namespace ExPrStD.Objects.Data { public class DataItem { } public class DataItem
         internal dynamic DataItems { get { throw new NotImplementedException(); } set { } }
  } }
 
-namespace ExPrD { internal static class SkeletonMain { [STAThread] static void Main() { } } }
 namespace ExPrD { internal static partial class ProceduresSkeleton { } }
