@@ -131,35 +131,7 @@ namespace ExPrD
         internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
         internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
  }
-    internal class frmWaiting : Form {
-        internal static dynamic SetMainForm(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic StartWaiting(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic StopWaiting(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class frmAboutBox : Form { }
-    internal class frmDefaultPrinter : Form { }
-    internal class frmShowBorders : Form {
-        internal dynamic SettingsChanged { get { throw new NotImplementedException(); } set { } }
- }
-    internal class frmDebug : Form {
-        internal dynamic ClearMessages(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic Messages { get { throw new NotImplementedException(); } set { } }
-        internal dynamic addError(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic addMessage(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class dlgSelectCandidate : Form {
-        internal dlgSelectCandidate(params object[] a) { }
-        internal dynamic SelectedBaseGO { get { throw new NotImplementedException(); } set { } }
- }
 }
-namespace ExPrD.Forms { internal class dlgOptions : Form {
-        internal dynamic EnableNetworkCalls { get { throw new NotImplementedException(); } set { } }
-        internal dynamic EncodingType { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ServerExprintURL { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowEditor { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowPrintCurrent { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowPrintRaw { get { throw new NotImplementedException(); } set { } }
- } }
 namespace ExPrD.Printing { internal class PrintOnlyClass {
         internal PrintOnlyClass(params object[] a) { }
         internal dynamic PrintDocument(params object[] a) { throw new NotImplementedException(); }
