@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ExPrD;
+using ExPrD.Forms;
+using ExPrD.GObjects;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    /// <summary>
+    /// The dialogs are driven without ShowDialog: their controls are set and the handler their OK
+    /// button calls is invoked, as the click would. The settings they change are put back
+    /// afterwards, so that no border, printer or encoding leaks into other tests.
+    /// </summary>
+    public class DialogTests : IDisposable
+    {
+        public DialogTests()
+        {
+            Constants.applicationDir = AppDomain.CurrentDomain.BaseDirectory;
+        }
+
+        public void Dispose()
+        {
+            Settings.ObjectsWithBorders = new List<string>();
+            Settings.ObjectBorderColor = Color.Red;
+            Settings.ObjectBorderWidth = 1;
+            Settings.PreviewPrinterNameFromSettings = String.Empty;
+            Settings.PrintPrinterNameFromSettings = String.Empty;
+            Settings.DefaultEncoding = Constants.EncodingWindows1250;
+        }
+
+        private static T control<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void clickOK(Form form)
+        {
+            form.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void OptionsDialogShowsTheSavedSettingsAndReturnsTheChangedOnes()
+        {
+            ExPrD.Properties.Settings.Default.ShowPrintRAW = true;
+            ExPrD.Properties.Settings.Default.ShowPrintCurrent = false;
+            ExPrD.Properties.Settings.Default.ShowEditor = true;
+            ExPrD.Properties.Settings.Default.EnableNetworkCalls = false;
+            Settings.DefaultEncoding = Constants.EncodingUTF8;
+
+            using (dlgOptions dlg = new dlgOptions())
+            {
+                Assert.True(dlg.ShowPrintRaw);
+                Assert.False(dlg.ShowPrintCurrent);
+                Assert.True(dlg.ShowEditor);
+                Assert.False(dlg.EnableNetworkCalls);
+                Assert.Equal(Settings.ExPrintServerURL, dlg.ServerExprintURL);
+                Assert.Equal(Constants.EncodingUTF8, dlg.EncodingType);
+
+                control<CheckBox>(dlg, "chkEnableNetworkCalls").Checked = true;
+                control<ComboBox>(dlg, "cmbEncoding").SelectedItem = Constants.EncodingWindows1250;
+                Assert.True(dlg.EnableNetworkCalls);
+                Assert.Equal(Constants.EncodingWindows1250, dlg.EncodingType);
+            }
+        }
+
+        [Fact]
+        public void OptionsDialogKeepsAStoredEncodingItDoesNotOffer()
+        {
+            Settings.DefaultEncoding = "iso-8859-2";
+            using (dlgOptions dlg = new dlgOptions())
+            {
+                Assert.Equal("iso-8859-2", dlg.EncodingType);
+            }
+        }
+
+        [Fact]
+        public void ShowBordersDialogChangesTheObjectTypesDrawnWithBorders()
+        {
+            Settings.ObjectsWithBorders = new List<string>();
+            Settings.ObjectBorderColor = Color.Red;
+            Settings.ObjectBorderWidth = 1;
+
+            using (frmShowBorders dlg = new frmShowBorders())
+            {
+                CheckedListBox objects = control<CheckedListBox>(dlg, "lstObjects");
+                objects.SetItemChecked(Array.IndexOf(Settings.ObjectsWithApplicableBorders, GObjectType.Image.ToString()), true);
+                control<NumericUpDown>(dlg, "numBorderWidth").Value = 3;
+                clickOK(dlg);
+
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.True(dlg.SettingsChanged);
+            }
+            Assert.True(Settings.DrawBorders(GObjectType.Image));
+            Assert.False(Settings.DrawBorders(GObjectType.Text));
+            Assert.Equal(3f, Settings.DrawBordersPen.Width);
+            Assert.Equal(Color.Red.ToArgb(), Settings.DrawBordersPen.Color.ToArgb());
+        }
+
+        [Fact]
+        public void ShowBordersDialogReportsNoChangeWhenOKLeavesTheValues()
+        {
+            Settings.ObjectsWithBorders = new List<string> { GObjectType.Text.ToString() };
+            Settings.ObjectBorderWidth = 2;
+
+            using (frmShowBorders dlg = new frmShowBorders())
+            {
+                clickOK(dlg);
+                Assert.False(dlg.SettingsChanged);
+            }
+            Assert.True(Settings.DrawBorders(GObjectType.Text));
+            Assert.Equal(2, Settings.ObjectBorderWidth);
+        }
+
+        [Fact]
+        public void DefaultPrinterDialogSetsTheProgramsPrinters()
+        {
+            Settings.InitPreviewDefaultPrinter();
+            Settings.PreviewPrinterNameFromSettings = String.Empty;
+            Settings.PrintPrinterNameFromSettings = "Removed printer";
+            string installed = null;
+            foreach (string printer in PrinterSettings.InstalledPrinters)
+            {
+                installed = printer;
+            }
+            Assert.NotNull(installed);
+
+            using (frmDefaultPrinter dlg = new frmDefaultPrinter())
+            {
+                ComboBox preview = control<ComboBox>(dlg, "cmbPreviewPrinter");
+                ComboBox print = control<ComboBox>(dlg, "cmbPrintPrinter");
+                Assert.Equal(Constants.DefaultPrinterName, preview.SelectedItem);
+                // A stored printer that is not installed is offered so that it is kept.
+                Assert.Equal("Removed printer", print.SelectedItem);
+
+                preview.SelectedItem = installed;
+                print.SelectedIndex = 0;
+                clickOK(dlg);
+            }
+            Assert.Equal(installed, Settings.PreviewPrinterNameFromSettings);
+            Assert.Equal(String.Empty, Settings.PrintPrinterNameFromSettings);
+            Assert.Equal(installed, Settings.DefaultPrinterSettings.PrinterName);
+        }
+
+        [Fact]
+        public void DebugWindowHoldsDebugClassMessagesUntilCleared()
+        {
+            string log = Path.GetTempFileName();
+            try
+            {
+                DebugClass.ClearDebugMessages();
+                DebugClass.debugMessage("first message");
+                DebugClass.debugError("broken thing");
+                DebugClass.saveLogPlain(log);
+                string[] lines = File.ReadAllLines(log);
+                Assert.Equal("Messages count: 2", lines[0]);
+                Assert.Equal("first message", lines[1]);
+                Assert.Equal("ERROR: broken thing", lines[2]);
+
+                DebugClass.ClearDebugMessages();
+                DebugClass.saveLogPlain(log);
+                Assert.Equal("Messages count: 0", File.ReadAllLines(log)[0]);
+            }
+            finally
+            {
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void SelectCandidateDialogReturnsTheChosenObject()
+        {
+            List<BaseGO> candidates = new List<BaseGO> {
+                new FillRectangleGO(new PointF(0, 0), new PointF(100, 100), Color.Black, Color.White, new BordersClass(), 0),
+                new FillRectangleGO(new PointF(50, 50), new PointF(150, 150), Color.Black, Color.Blue, new BordersClass(), 0)
+            };
+
+            using (dlgSelectCandidate dlg = new dlgSelectCandidate(candidates))
+            {
+                control<ListBox>(dlg, "lstCandidates").SelectedIndex = 1;
+                clickOK(dlg);
+
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Same(candidates[1], dlg.SelectedBaseGO);
+            }
+        }
+
+        [Fact]
+        public void WaitingWindowRunsOnItsThreadAndClosesWhenStopped()
+        {
+            Procedures.StartWaitingThread(true);
+            frmWaiting waiting = null;
+            for (int i = 0; i < 100 && waiting == null; i++)
+            {
+                Thread.Sleep(50);
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is frmWaiting && form.Visible)
+                        waiting = (frmWaiting)form;
+                }
+            }
+            Assert.NotNull(waiting);
+
+            Procedures.StopWaitingThread();
+            for (int i = 0; i < 100 && !waiting.IsDisposed; i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(waiting.IsDisposed);
+            Assert.Null(Procedures.tWaitingForm);
+        }
+    }
+}
