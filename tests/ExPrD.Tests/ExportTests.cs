@@ -1,0 +1,279 @@
+/*
+ * Tests of the exports (PDF, HTML, spreadsheet, objects XML), the mail paths and the PDF form fill,
+ * each run through the code frmMain and the command line call, on a small print file written to a
+ * temporary folder and opened the way the program opens a file. Mail goes to the MAPI stand-in's
+ * outbox (EXPRD_MAIL_OUTBOX), the spreadsheet to the Excel stand-in, which prints the path of the
+ * sheet it writes when the export shows it.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using ExPrD;
+using ExPrD.Export;
+using ExPrD.Parsing;
+using ExPrD.PdfForms;
+using ExPrint;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    [Collection("ParseSettings")]
+    public class ExportTests : IDisposable
+    {
+        private readonly string _dir;
+        private readonly string _file;
+
+        public ExportTests()
+        {
+            _dir = Path.Combine(Path.GetTempPath(), "exprd-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_dir);
+            _file = Path.Combine(_dir, "report.xpr");
+            // Two pages split by a form feed; the first maps grid columns 1 and 20 to the
+            // spreadsheet's columns A and B and holds an image and a filled rectangle.
+            StringBuilder sb = new StringBuilder();
+            sb.Append("<XLS_MAP=C1@A,C20@B>\r\n");
+            sb.Append("Item<C20>Quantity\r\n");
+            sb.Append("Apple<C20>3\r\n");
+            sb.Append("<#box>Boxed text\r\n<C40><FILLRECT#box,BORDERS=1111>\r\n");
+            sb.Append("<#img><R+2><C5><IMAGEBINARY#img=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">\r\n");
+            sb.Append("\fSecond page Zebra\r\n");
+            File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
+            Settings.mailMessage = null;
+        }
+
+        public void Dispose()
+        {
+            ExportSettings.PdfUserPassword = ExportSettings.PdfOwnerPassword = string.Empty;
+            ExportExcel.UseHeuristics = false;
+            Settings.mailMessage = null;
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        private void open()
+        {
+            ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
+            exprd.FileName = _file;
+            Assert.Equal(2, ParseSettings.PagesCount);
+        }
+
+        /// <summary>
+        /// The text shown on a page of the PDF, taken from the literal strings of its content.
+        /// </summary>
+        private static string pdfPageText(PdfReader reader, int page)
+        {
+            string content = Encoding.GetEncoding(1250).GetString(reader.GetPageContent(page));
+            return string.Concat(System.Text.RegularExpressions.Regex.Matches(content, @"\(((?:\\.|[^\\)])*)\)\s*Tj")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value + "\n"));
+        }
+
+        [Fact]
+        public void PdfExportWritesEveryPageWithItsText()
+        {
+            open();
+            string pdf = Path.Combine(_dir, "report.pdf");
+            string error;
+
+            Assert.Equal(ExportResult.RESULT_OK, Procedures.savePdfFile(pdf, out error));
+
+            PdfReader reader = new PdfReader(pdf);
+            Assert.Equal(2, reader.NumberOfPages);
+            Assert.False(reader.IsEncrypted());
+            Assert.Contains("Boxed text", pdfPageText(reader, 1));
+            Assert.Contains("Second page Zebra", pdfPageText(reader, 2));
+            reader.Close();
+        }
+
+        [Fact]
+        public void PdfWithAPasswordIsEncrypted()
+        {
+            open();
+            ExportSettings.PdfOwnerPassword = "owner";
+            string pdf = Path.Combine(_dir, "secret.pdf");
+            string error;
+
+            Assert.Equal(ExportResult.RESULT_OK, Procedures.savePdfFile(pdf, out error));
+
+            PdfReader reader = new PdfReader(pdf, Encoding.ASCII.GetBytes("owner"));
+            Assert.True(reader.IsEncrypted());
+            Assert.NotNull(reader.Trailer.Get(PdfName.Encrypt));
+            Assert.Equal(2, reader.NumberOfPages);
+            reader.Close();
+        }
+
+        [Fact]
+        public void HtmlExportWritesIndexAndAPageFilePerPage()
+        {
+            open();
+            string folder = Path.Combine(_dir, "html");
+            string error;
+
+            Assert.Equal(ExportResult.RESULT_OK, Procedures.saveHtmlFile(folder, out error));
+
+            Assert.Contains("page1.html", File.ReadAllText(Path.Combine(folder, "index.html")));
+            Assert.Contains("Boxed&nbsp;text", File.ReadAllText(Path.Combine(folder, "page1.html")));
+            Assert.Contains("Second&nbsp;page&nbsp;Zebra", File.ReadAllText(Path.Combine(folder, "page2.html")));
+        }
+
+        [Fact]
+        public void HtmlExportToAFolderThatCannotBeWrittenFails()
+        {
+            open();
+            // A folder below a plain file can be neither created nor written.
+            string folder = Path.Combine(_file, "html");
+            string error;
+
+            Assert.Equal(ExportResult.RESULT_FAILED, Procedures.saveHtmlFile(folder, out error));
+            Assert.StartsWith(string.Format(Errors.htmlExportFailedError, string.Empty).Trim(), error);
+        }
+
+        /// <summary>
+        /// Runs the spreadsheet export and returns the cells of the sheet it shows.
+        /// </summary>
+        private static string[][] exportExcel()
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            string error;
+            Console.SetOut(output);
+            try
+            {
+                Assert.Equal(ExportResult.RESULT_OK, Procedures.ExportExcel(string.Empty, out error));
+            }
+            finally
+            {
+                Console.SetOut(console);
+                ExportExcel.ExportExcelClass.CloseExcel();
+            }
+            string sheet = output.ToString().Split('\n').Select(l => l.Trim()).Last(l => l.EndsWith(".tsv"));
+            return File.ReadAllLines(sheet).Select(l => l.Split('\t')).ToArray();
+        }
+
+        [Fact]
+        public void SpreadsheetExportPutsMappedTextInItsCells()
+        {
+            open();
+
+            string[][] cells = exportExcel();
+
+            Assert.Equal(new[] { "Item", "Quantity" }, cells[0].Take(2));
+            Assert.Equal(new[] { "Apple", "3" }, cells[1].Take(2));
+        }
+
+        [Fact]
+        public void HeuristicSpreadsheetExportMakesColumnsFromPositions()
+        {
+            open();
+            ExportExcel.UseHeuristics = true;
+
+            string[][] cells = exportExcel();
+
+            // Columns are the grid positions that hold text (1, 5 from the image row is empty, 20),
+            // rows follow each other over both pages.
+            Assert.Equal(new[] { "Item", "Quantity" }, cells[0].Take(2));
+            Assert.Equal(new[] { "Apple", "3" }, cells[1].Take(2));
+            Assert.Equal("Second page Zebra", cells.Last(r => r.Any(c => c.Length > 0))[0]);
+        }
+
+        [Fact]
+        public void ObjectsExportWritesPagesAndTheirObjects()
+        {
+            open();
+            string xml = Path.Combine(_dir, "objects.xml");
+
+            Assert.Equal(ExportResult.RESULT_OK, ParseSettings.ExportObjects(xml));
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(xml);
+            Assert.Equal("2", doc.SelectSingleNode("/data/settings/PagesCount").InnerText);
+            Assert.Equal(2, doc.SelectSingleNode("/data/pages").ChildNodes.Count);
+            Assert.Contains("Second page Zebra", doc.SelectSingleNode("/data/pages").LastChild.InnerXml);
+        }
+
+        [Fact]
+        public void CommandLineExportWritesThePdf()
+        {
+            ParseSettings.ClearSettings();
+            string pdf = Path.Combine(_dir, "cli.pdf");
+            ExPrintArguments ea = new ExPrintArguments { InputFilename = _file, OutputFilename = pdf, ExportType = ExportType.PdfExport };
+
+            ExportFileOnly.export(ea, true);
+
+            PdfReader reader = new PdfReader(pdf);
+            Assert.Equal(2, reader.NumberOfPages);
+            reader.Close();
+        }
+
+        /// <summary>
+        /// The messages the stand-in dropped in a fresh outbox while body ran.
+        /// </summary>
+        private string[] mailsSent(Action body)
+        {
+            string outbox = Path.Combine(_dir, "outbox");
+            Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", outbox);
+            try
+            {
+                body();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", null);
+            }
+            return Directory.GetFiles(outbox, "*.eml").Select(f => File.ReadAllText(f)).ToArray();
+        }
+
+        [Fact]
+        public void MailFromTheMenuAttachesTheFile()
+        {
+            open();
+
+            string mail = mailsSent(() => Procedures.sendMail(Path.GetFileName(_file), IntPtr.Zero, AttachmentType.attachmentXPR, false)).Single();
+
+            Assert.Contains("filename=report.xpr", mail);
+        }
+
+        [Fact]
+        public void CommandLineMailAttachesThePdfAndRemovesIt()
+        {
+            ParseSettings.ClearSettings();
+            ExPrintArguments ea = new ExPrintArguments { InputFilename = _file, MailAttachmentType = AttachmentType.attachmentPDF, ProgramMode = ProgramMode.SendMail };
+
+            string mail = mailsSent(() => Procedures.SendMailOnly(ea, IntPtr.Zero, false)).Single();
+
+            Assert.Contains("filename=" + Path.GetFileName(ea.OutputFilename), mail);
+            Assert.Contains("application/pdf", mail);
+            Assert.False(File.Exists(ea.OutputFilename));
+        }
+
+        [Fact]
+        public void PdfFormFieldsAreFilledFromTheDataXml()
+        {
+            string template = Path.Combine(_dir, "form.pdf");
+            using (FileStream fs = new FileStream(template, FileMode.Create))
+            {
+                iTextSharp.text.Document doc = new iTextSharp.text.Document();
+                PdfWriter writer = PdfWriter.GetInstance(doc, fs);
+                doc.Open();
+                foreach (string name in new[] { "name", "city" })
+                {
+                    TextField field = new TextField(writer, new iTextSharp.text.Rectangle(50, 700, 250, 720), name);
+                    writer.AddAnnotation(field.GetTextField());
+                }
+                doc.Add(new iTextSharp.text.Paragraph("Form"));
+                doc.Close();
+            }
+            string data = Path.Combine(_dir, "data.xml");
+            File.WriteAllText(data, "<data><person><name>Ján Novák</name></person><city>Bratislava</city><unknown>x</unknown></data>");
+            string output = Path.Combine(_dir, "filled.pdf");
+
+            new PdfFieldsImporter(template).ImportData(data, PdfDataType.XML, output);
+
+            PdfReader reader = new PdfReader(output);
+            Assert.Equal("Ján Novák", reader.AcroFields.GetField("name"));
+            Assert.Equal("Bratislava", reader.AcroFields.GetField("city"));
+            reader.Close();
+        }
+    }
+}
