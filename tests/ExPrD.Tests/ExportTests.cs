@@ -32,16 +32,20 @@ namespace ExPrD.Tests
             Directory.CreateDirectory(_dir);
             _file = Path.Combine(_dir, "report.xpr");
             // Two pages split by a form feed; the first maps grid columns 1 and 20 to the
-            // spreadsheet's columns A and B and holds an image and a filled rectangle.
+            // spreadsheet's columns A and B and holds an image and a filled rectangle. The texts
+            // start at column 3, clear of the watermark an unlicensed run puts at each page's
+            // top left corner.
             StringBuilder sb = new StringBuilder();
             sb.Append("<XLS_MAP=C1@A,C20@B>\r\n");
-            sb.Append("Item<C20>Quantity\r\n");
-            sb.Append("Apple<C20>3\r\n");
+            sb.Append("<C3>Item<C20>Quantity\r\n");
+            sb.Append("<C3>Apple<C20>3\r\n");
             sb.Append("<#box>Boxed text\r\n<C40><FILLRECT#box,BORDERS=1111>\r\n");
             sb.Append("<#img><R+2><C5><IMAGEBINARY#img=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">\r\n");
-            sb.Append("\fSecond page Zebra\r\n");
+            sb.Append("\f<C3>Second page Zebra\r\n");
             File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
             Settings.mailMessage = null;
+            // The program picks its printer at the start, before any export sets the paper size.
+            Settings.InitPreviewDefaultPrinter();
         }
 
         public void Dispose()
@@ -76,12 +80,14 @@ namespace ExPrD.Tests
             string pdf = Path.Combine(_dir, "report.pdf");
             string error;
 
-            Assert.Equal(ExportResult.RESULT_OK, Procedures.savePdfFile(pdf, out error));
+            Assert.True(ExportResult.RESULT_OK == Procedures.savePdfFile(pdf, out error), error);
 
             PdfReader reader = new PdfReader(pdf);
             Assert.Equal(2, reader.NumberOfPages);
             Assert.False(reader.IsEncrypted());
             Assert.Contains("Boxed text", pdfPageText(reader, 1));
+            // the image is drawn inline
+            Assert.Matches(@"\bBI\b[\s\S]*\bID\b[\s\S]*\bEI\b", Encoding.ASCII.GetString(reader.GetPageContent(1)));
             Assert.Contains("Second page Zebra", pdfPageText(reader, 2));
             reader.Close();
         }
@@ -98,9 +104,9 @@ namespace ExPrD.Tests
 
             PdfReader reader = new PdfReader(pdf, Encoding.ASCII.GetBytes("owner"));
             Assert.True(reader.IsEncrypted());
-            Assert.NotNull(reader.Trailer.Get(PdfName.Encrypt));
             Assert.Equal(2, reader.NumberOfPages);
             reader.Close();
+            Assert.Matches(@"trailer\s*<<[^>]*/Encrypt\s+\d+ 0 R", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
         }
 
         [Fact]
@@ -126,7 +132,7 @@ namespace ExPrD.Tests
             string error;
 
             Assert.Equal(ExportResult.RESULT_FAILED, Procedures.saveHtmlFile(folder, out error));
-            Assert.StartsWith(string.Format(Errors.htmlExportFailedError, string.Empty).Trim(), error);
+            Assert.StartsWith(Errors.htmlExportFailedError.Substring(0, Errors.htmlExportFailedError.IndexOf("{0}")), error);
         }
 
         /// <summary>
@@ -170,11 +176,13 @@ namespace ExPrD.Tests
 
             string[][] cells = exportExcel();
 
-            // Columns are the grid positions that hold text (1, 5 from the image row is empty, 20),
-            // rows follow each other over both pages.
-            Assert.Equal(new[] { "Item", "Quantity" }, cells[0].Take(2));
-            Assert.Equal(new[] { "Apple", "3" }, cells[1].Take(2));
-            Assert.Equal("Second page Zebra", cells.Last(r => r.Any(c => c.Length > 0))[0]);
+            // Texts at one height share a row, texts at one grid column share a column, and the
+            // rows of the second page follow those of the first.
+            int row = Array.FindIndex(cells, r => r.Contains("Item"));
+            int column = Array.IndexOf(cells[row], "Item");
+            Assert.Equal("Quantity", cells[row][column + 1]);
+            Assert.Equal(new[] { "Apple", "3" }, cells[row + 1].Skip(column).Take(2));
+            Assert.True(Array.FindIndex(cells, r => r[column] == "Second page Zebra") > row + 1);
         }
 
         [Fact]
