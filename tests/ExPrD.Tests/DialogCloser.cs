@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace ExPrD.Tests
+{
+    /// <summary>
+    /// Answers the program's modal message boxes while a test runs the program's own code, as a
+    /// user would press the default button, and keeps their texts.
+    /// </summary>
+    internal sealed class DialogCloser : IDisposable
+    {
+        private readonly System.Threading.Timer timer;
+        internal readonly List<string> Texts = new List<string>();
+
+        internal DialogCloser()
+        {
+            timer = new System.Threading.Timer(_ => closeMessageBoxes(), null, 200, 200);
+        }
+
+        private void closeMessageBoxes()
+        {
+            List<Form> forms = new List<Form>();
+            try
+            {
+                foreach (Form f in Application.OpenForms)
+                    forms.Add(f);
+            }
+            catch (InvalidOperationException) { return; }
+            foreach (Form f in forms)
+            {
+                if (!f.GetType().Name.Contains("MessageBox") || !f.IsHandleCreated)
+                    continue;
+                try
+                {
+                    f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        lock (Texts)
+                        {
+                            Texts.Add(f.Text);
+                            foreach (Control c in f.Controls)
+                                if (c.Text.Length > 0) Texts.Add(c.Text);
+                        }
+                        f.Close();
+                    }));
+                }
+                catch (Exception) { }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
