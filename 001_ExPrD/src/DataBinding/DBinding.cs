@@ -87,7 +87,7 @@ namespace ExPrD.DataBinding {
                 }
                 // Must run after all values are merged so the pages are built from the filled
                 // template.
-                Procedures.parseXMLListLite(informacie);
+                ExPrStD.Procedures.parseXMLListLite(informacie);
                 // An empty output name means render to text lines instead of a file.
                 if (menoVystupnehoSuboru != string.Empty)
                 {

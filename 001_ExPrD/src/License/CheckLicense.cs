@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using ExPrD.Database;
 using ExPrint;
-using ExPrintSTD;
 
 namespace ExPrD.License
 {
