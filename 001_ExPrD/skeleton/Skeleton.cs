@@ -205,20 +205,6 @@ namespace MessagingToolkit.QRCode.Codec { public class QRCodeEncoder {
 namespace MessagingToolkit.QRCode.Codec.Data { }
 namespace MessagingToolkit.QRCode.Codec.Reader { }
 namespace MessagingToolkit.QRCode.ExceptionHandler { }
-namespace ExPrStD { internal static class ParseControl { internal static dynamic CreateFileFromControl(params object[] a) { throw new NotImplementedException(); } }
- internal static class Procedures {
-        internal static dynamic loadFromXml(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic parseXMLListLite(params object[] a) { throw new NotImplementedException(); }
- } }
-namespace ExPrStD.Paging { internal class DocumentPages {
-        internal static dynamic Pages { get { throw new NotImplementedException(); } set { } }
- } }
-namespace ExPrStD.Objects.Xml { internal class XmlFile { } internal class XmlItemESTB : XmlItem { internal dynamic text; } internal class XmlItemETB : XmlItem { internal dynamic text; } internal class XmlItemET : XmlItem { internal dynamic tabulka; } internal class XmlItem {
-        internal dynamic ItemName { get { throw new NotImplementedException(); } set { } }
- } }
-namespace ExPrStD.Objects.Data { public class DataItem { } public class DataItemRegular : DataItem { public string name, value; } public class DataItemTable : DataItem { public string name; public List<DataItemTableCell> cells; } public class DataItemTableCell { public int row, col; public string value; } public class DataXml {
-        internal dynamic DataItems { get { throw new NotImplementedException(); } set { } }
- } }
 
 namespace ExPrD { internal static class SkeletonMain { [STAThread] static void Main() { } } }
 namespace ExPrD { internal static partial class ProceduresSkeleton { } }
