@@ -206,5 +206,4 @@ namespace MessagingToolkit.QRCode.Codec.Data { }
 namespace MessagingToolkit.QRCode.Codec.Reader { }
 namespace MessagingToolkit.QRCode.ExceptionHandler { }
 
-namespace ExPrD { internal static class SkeletonMain { [STAThread] static void Main() { } } }
 namespace ExPrD { internal static partial class ProceduresSkeleton { } }
