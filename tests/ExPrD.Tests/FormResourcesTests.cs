@@ -42,7 +42,8 @@ namespace ExPrD.Tests
             Assert.Equal(DockStyle.Fill, tabControlView.Dock);
             Assert.Equal("Editor", tabEditor.Text);
             Assert.Equal(3, imgListTabPages.Images.Count);
-            Assert.True((bool)resources.GetObject("$this.ShowHelp"));
+            // F1 zooms the page to its width (commonShortcuts_KeyDown), so the help provider must not take it.
+            Assert.False((bool)resources.GetObject("$this.ShowHelp"));
         }
 
         [Fact]
