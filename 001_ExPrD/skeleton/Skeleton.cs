@@ -4,51 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ExPrD.Parsing { internal class ParseFileClass {
-        internal ParseFileClass(ref string[] lines) { }
-        internal ParseFileClass(params object[] a) { }
-        internal dynamic parse(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic EnableTimeAnalysis { get; set; }
-        internal static dynamic GetTextAlign(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic LastParseFileTimeMS { get; set; }
-        internal static dynamic Margins { get; set; }
-        internal static dynamic MaxNormalParsingTime { get; set; }
-        internal static dynamic SetDefaultMargins(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic currentDPI { get; set; } = 100F;
-        internal static dynamic defaultFontFamily { get; set; } = "Courier New";
-        internal static dynamic defaultFontSize { get; set; } = 10F;
-        internal static dynamic orientationLandscape { get; set; }
-        internal static dynamic textWithoutTags { get; set; }
-        internal static dynamic useWordWrap { get; set; }
- } }
-namespace ExPrD.GObjects
-{
-    internal class TextGO : BaseGO {
-        internal dynamic ExcelColumn { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ExcelColumnLast { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ExcelRow { get { throw new NotImplementedException(); } set { } }
-        internal dynamic IsLink { get { throw new NotImplementedException(); } set { } }
-        internal dynamic Text { get { throw new NotImplementedException(); } set { } }
-        internal dynamic TextAlign { get { throw new NotImplementedException(); } set { } }
-        internal dynamic TextFont { get { throw new NotImplementedException(); } set { } }
-        internal dynamic clearFocusedItems(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic findText(params object[] a) { throw new NotImplementedException(); }
- internal TextGO() : base(GObjectType.Text, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class ImageGO : BaseGO {
-        internal ImageGO(params object[] a) : this() { }
-        internal dynamic FileName { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ImageHeight { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ImageWidth { get { throw new NotImplementedException(); } set { } }
-        internal dynamic getImage(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic hasImage { get { throw new NotImplementedException(); } set { } }
- internal ImageGO() : base(GObjectType.Image, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class LineGO : BaseGO {
-        internal dynamic Width { get { throw new NotImplementedException(); } set { } }
- internal LineGO() : base(GObjectType.Line, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-    internal class RectangleGO : BaseGO {
-        internal dynamic BorderWidth { get { throw new NotImplementedException(); } set { } }
- internal RectangleGO() : base(GObjectType.Rectangle, Color.Black, 0F) { } internal override BaseGO Clone() { throw new NotImplementedException(); } }
-}
 namespace ExPrD
 {
     internal class ExprdViewControl : UserControl {

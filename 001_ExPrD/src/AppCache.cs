@@ -88,11 +88,6 @@ namespace ExPrD
 			return dicPens[keyTuple];
 		}
 
-		internal Pen GetPen(Color color)
-		{
-			return GetPen(color, 1F);
-		}
-
 		internal Pen GetPen(Color color, float width)
 		{
 			Tuple<Color, float> keyTuple = new Tuple<Color, float>(color, width);

@@ -43,12 +43,6 @@ namespace ExPrD
         internal const float DefaultCPI = 10f;
         internal const string DefaultPrinterName = "{Default Printer}";
         internal const int USER_ID_NOT_SET = -1;
-        /// <summary>
-        /// Names of the colour tags &lt;FGCOLOR=...&gt; and &lt;BGCOLOR=...&gt;. ColorTag skips
-        /// the foreground name's length for both, so the two names must stay equally long.
-        /// </summary>
-        internal const string strFGCOLOR = "FGCOLOR";
-        internal const string strBGCOLOR = "BGCOLOR";
 
         /// <summary>
         /// Splits the value into groups of eight characters separated by dashes.

@@ -61,7 +61,8 @@ namespace ExPrD
     internal enum TagType
     {
         NoneTag, ATTag, AngleTag, BarcodeTag, BookmarkTag, ColorTag, FillRectTag, FontTag, ImageStretchTag,
-        ImageTag, JustifyTag, LPICPItag, LeftTopTag, MarginsTag, PitchCharTag, PreviewTag, RowColTag, XlsMapTag
+        ImageTag, JustifyTag, LPICPItag, LeftTopTag, MarginsTag, PitchCharTag, PreviewTag, RowColTag, XlsMapTag,
+        HeaderTag, FooterTag, TableTag
     }
 }
 
