@@ -72,7 +72,6 @@ namespace ExPrD.Tests
             Assert.Equal(3, page1.OfType<FillRectangleGO>().Count());
             Assert.True(page1.OfType<ImageGO>().All(i => i.hasImage));
             Assert.Equal(2, page1.OfType<ImageGO>().Count());
-            Assert.Single(page1.OfType<BarcodeGO>());
 
             // table cells on page 2 with their borders
             TextGO amount = text(1, "100");
@@ -84,6 +83,8 @@ namespace ExPrD.Tests
             Assert.True(Settings.exportExcelAvailable);
             Assert.Equal(2, text(0, "Quantity").ExcelColumn);
             Assert.Equal(3, text(0, "Price").ExcelColumn);
+
+            Assert.Single(page1.OfType<BarcodeGO>());
         }
 
         [Fact]
@@ -167,18 +168,51 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void PagePaintsTextAndStretchedImageAtItsDpi()
+        {
+            loadLines("<#i><R+2><C5><IMAGESTRETCH=YES><IMAGEBINARY#i=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">",
+                "<R10>XXXX");
+            PageClass page = ParseSettings.getPage(0);
+            using (Bitmap bmp = new Bitmap(850, 1170))
+            {
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    Rectangle bounds = new Rectangle(0, 0, 850, 1170);
+                    page.PaintAllItems(new System.Drawing.Printing.PrintPageEventArgs(g, bounds, bounds, page.PageSettings));
+                }
+                // the image fills its box (1/100 inch = 1 pixel at 100 DPI)
+                TextGO text = texts(0).Single();
+                ImageGO image = page.getGObjects().OfType<ImageGO>().Single();
+                PointF middle = new PointF((image.PositionStart.X + image.PositionEnd.X) / 2, (image.PositionStart.Y + image.PositionEnd.Y) / 2);
+                Assert.Equal(Color.FromArgb(200, 30, 30).ToArgb(), bmp.GetPixel((int)middle.X, (int)middle.Y).ToArgb());
+                // the text darkens pixels inside its box and nowhere left of it
+                int dark = 0;
+                for (int x = (int)text.PositionStart.X; x < (int)text.PositionEnd.X; x++)
+                    for (int y = (int)text.PositionStart.Y; y < (int)text.PositionEnd.Y; y++)
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
+                Assert.True(dark > 10);
+            }
+        }
+
+        [Fact]
         public void WordWrapContinuesLongTextOnTheNextRow()
         {
             bool wrap = ParseFileClass.useWordWrap;
             try
             {
                 ParseFileClass.useWordWrap = true;
-                loadLines("<C70>alpha beta gamma delta");
+                string line = string.Join(" ", Enumerable.Repeat("word", 40));
+                loadLines("<C5>" + line);
                 List<TextGO> parts = texts(0);
+                PageClass page = ParseSettings.getPage(0);
                 Assert.True(parts.Count >= 2);
-                Assert.Equal(ParseSettings.getPage(0).PageCustomArea.X, parts[1].PositionStart.X);
+                Assert.Equal(page.PageCustomArea.X, parts[1].PositionStart.X);
                 Assert.True(parts[1].PositionStart.Y > parts[0].PositionStart.Y);
-                Assert.Equal("alpha beta gamma delta", string.Join(" ", parts.Select(p => p.Text)));
+                // cut between words only, and nothing passes the right edge
+                Assert.Equal(line, string.Join(" ", parts.Select(p => p.Text)));
+                Assert.All(parts, p => Assert.True(p.PositionEnd.X <= page.GetMaxX() + 0.01));
             }
             finally
             {

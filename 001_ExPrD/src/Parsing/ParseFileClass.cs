@@ -619,14 +619,16 @@ namespace ExPrD.Parsing
                     int fits = (int)Math.Floor((_page.GetMaxX() - _position.X) / charWidth + 0.001);
                     if (fits < field.Length)
                     {
-                        if (fits <= 0 && _position.X > getLineStartX())
-                        {
-                            newRow();
-                            continue;
-                        }
-                        int cut = field.LastIndexOf(' ', Math.Max(fits, 1) - 1 < field.Length ? Math.Max(fits, 1) : field.Length - 1);
+                        // Cut at the last space that fits; a word that does not fit goes whole to
+                        // the next row, and only a word longer than a row is cut.
+                        int cut = (fits > 0) ? field.LastIndexOf(' ', Math.Min(fits, field.Length - 1)) : -1;
                         if (cut <= 0)
                         {
+                            if (_position.X > getLineStartX())
+                            {
+                                newRow();
+                                continue;
+                            }
                             cut = Math.Max(fits, 1);
                         }
                         part = field.Substring(0, cut).TrimEnd();
