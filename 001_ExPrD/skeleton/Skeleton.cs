@@ -86,35 +86,7 @@ namespace ExPrD
         internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
         internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
  }
-    internal class frmWaiting : Form {
-        internal static dynamic SetMainForm(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic StartWaiting(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic StopWaiting(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class frmAboutBox : Form { }
-    internal class frmDefaultPrinter : Form { }
-    internal class frmShowBorders : Form {
-        internal dynamic SettingsChanged { get { throw new NotImplementedException(); } set { } }
- }
-    internal class frmDebug : Form {
-        internal dynamic ClearMessages(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic Messages { get { throw new NotImplementedException(); } set { } }
-        internal dynamic addError(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic addMessage(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class dlgSelectCandidate : Form {
-        internal dlgSelectCandidate(params object[] a) { }
-        internal dynamic SelectedBaseGO { get { throw new NotImplementedException(); } set { } }
- }
 }
-namespace ExPrD.Forms { internal class dlgOptions : Form {
-        internal dynamic EnableNetworkCalls { get { throw new NotImplementedException(); } set { } }
-        internal dynamic EncodingType { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ServerExprintURL { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowEditor { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowPrintCurrent { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ShowPrintRaw { get { throw new NotImplementedException(); } set { } }
- } }
 namespace ExPrD.Printing { internal class PrintOnlyClass {
         internal PrintOnlyClass(params object[] a) { }
         internal dynamic PrintDocument(params object[] a) { throw new NotImplementedException(); }
@@ -160,20 +132,5 @@ namespace MessagingToolkit.QRCode.Codec { public class QRCodeEncoder {
 namespace MessagingToolkit.QRCode.Codec.Data { }
 namespace MessagingToolkit.QRCode.Codec.Reader { }
 namespace MessagingToolkit.QRCode.ExceptionHandler { }
-namespace ExPrStD { internal static class ParseControl { internal static dynamic CreateFileFromControl(params object[] a) { throw new NotImplementedException(); } }
- internal static class Procedures {
-        internal static dynamic loadFromXml(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic parseXMLListLite(params object[] a) { throw new NotImplementedException(); }
- } }
-namespace ExPrStD.Paging { internal class DocumentPages {
-        internal static dynamic Pages { get { throw new NotImplementedException(); } set { } }
- } }
-namespace ExPrStD.Objects.Xml { internal class XmlFile { } internal class XmlItemESTB : XmlItem { internal dynamic text; } internal class XmlItemETB : XmlItem { internal dynamic text; } internal class XmlItemET : XmlItem { internal dynamic tabulka; } internal class XmlItem {
-        internal dynamic ItemName { get { throw new NotImplementedException(); } set { } }
- } }
-namespace ExPrStD.Objects.Data { public class DataItem { } public class DataItemRegular : DataItem { public string name, value; } public class DataItemTable : DataItem { public string name; public List<DataItemTableCell> cells; } public class DataItemTableCell { public int row, col; public string value; } public class DataXml {
-        internal dynamic DataItems { get { throw new NotImplementedException(); } set { } }
- } }
 
-namespace ExPrD { internal static class SkeletonMain { [STAThread] static void Main() { } } }
 namespace ExPrD { internal static partial class ProceduresSkeleton { } }
