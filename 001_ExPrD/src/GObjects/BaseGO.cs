@@ -263,9 +263,8 @@ namespace ExPrD.GObjects
                 _screenTransform = screen.Transform;
                 //rotate
                 Matrix rotateMatrix = new Matrix();
-                // Rotates by a fixed 45 degrees about the start point whenever Angle is non-zero,
-                // whatever its value.
-                rotateMatrix.RotateAt(45, PositionStart);
+                // Rotates by Angle degrees about the start point.
+                rotateMatrix.RotateAt(Angle, PositionStart);
                 rotateMatrix.Translate(PositionStart.X, PositionStart.Y);
                 screen.Transform = rotateMatrix;
             }

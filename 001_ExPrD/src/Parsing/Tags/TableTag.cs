@@ -79,7 +79,7 @@ namespace ExPrD.Parsing.Tags
                 {
                     try
                     {
-                        oTable.BorderColorHeader = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorInner = Procedures.getColorFromParams(oTmp.ToString());
                     }
                     catch (Exception x)
                     {
