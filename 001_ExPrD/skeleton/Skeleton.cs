@@ -168,43 +168,6 @@ namespace ExPrD.PdfForms { internal class PdfFieldsImporter {
         internal PdfFieldsImporter(params object[] a) { }
         internal dynamic ImportData(params object[] a) { throw new NotImplementedException(); }
  } internal enum PdfDataType { XML } }
-namespace ExPrD.Barcodes
-{
-    internal class EAN13 {
-        internal static dynamic centerGuard { get { throw new NotImplementedException(); } set { } }
-        internal static dynamic getLeftEncoding(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic getRightEncoding(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic leftGuard { get { throw new NotImplementedException(); } set { } }
-        internal static dynamic rightGuard { get { throw new NotImplementedException(); } set { } }
- }
-    internal class Barcode39 {
-        internal static dynamic asterisk { get { throw new NotImplementedException(); } set { } }
-        internal static dynamic getEncoding(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic getExtendedEncoding(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic validate(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class Interleaved2of5 {
-        internal static dynamic GetEncoding(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic START_CODE { get { throw new NotImplementedException(); } set { } }
-        internal static dynamic STOP_CODE3 { get { throw new NotImplementedException(); } set { } }
- }
-    internal class GS1_128 {
-        internal GS1_128(params object[] a) { }
-        internal dynamic GenerateBitmap(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic NumberOfBarsNeeded { get { throw new NotImplementedException(); } set { } }
-        internal static dynamic GetTextValue(params object[] a) { throw new NotImplementedException(); }
-        internal static dynamic IsGS1_128(params object[] a) { throw new NotImplementedException(); }
- }
-    internal class QR_Codes {
-        internal static Image CreateQRCode(ref ExPrD.Parsing.Tags.BarcodeTag t) { throw new NotImplementedException(); }
- }
-}
-namespace MessagingToolkit.QRCode.Codec { public class QRCodeEncoder {
-        internal dynamic Encode(params object[] a) { throw new NotImplementedException(); }
- } }
-namespace MessagingToolkit.QRCode.Codec.Data { }
-namespace MessagingToolkit.QRCode.Codec.Reader { }
-namespace MessagingToolkit.QRCode.ExceptionHandler { }
 namespace ExPrStD { internal static class ParseControl { internal static dynamic CreateFileFromControl(params object[] a) { throw new NotImplementedException(); } }
  internal static class Procedures {
         internal static dynamic loadFromXml(params object[] a) { throw new NotImplementedException(); }

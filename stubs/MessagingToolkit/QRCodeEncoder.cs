@@ -2,6 +2,8 @@
 // library, which no package registry serves. Only the members that ExPrD calls are here; the
 // encoding itself is done by the QRCoder package.
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 using QRCoder;
 
 namespace MessagingToolkit.QRCode.Codec
@@ -59,10 +61,40 @@ namespace MessagingToolkit.QRCode.Codec
             using (QRCodeData data = generator.CreateQrCode(content, eccLevel,
                 QRCodeEncodeMode == ENCODE_MODE.BYTE, false, QRCodeGenerator.EciMode.Default,
                 QRCodeVersion > 0 ? QRCodeVersion : -1))
-            using (QRCoder.QRCode code = new QRCoder.QRCode(data))
             {
-                return code.GetGraphic(QRCodeScale, Color.Black, Color.White, false);
+                return draw(data);
             }
+        }
+
+        /// <summary>
+        /// Sets every pixel of the symbol directly, QRCodeScale pixels a module, so that each module
+        /// keeps its exact size whatever the graphics library's anti-aliasing.
+        /// </summary>
+        private Bitmap draw(QRCodeData data)
+        {
+            // A version V symbol is 4V + 17 modules a side.
+            int modules = 4 * data.Version + 17;
+            // The module matrix holds the quiet zone around the symbol; it is left out.
+            int quiet = (data.ModuleMatrix.Count - modules) / 2;
+            int size = modules * QRCodeScale;
+            int[] pixels = new int[size * size];
+            for (int y = 0; y < size; y++)
+            {
+                for (int x = 0; x < size; x++)
+                {
+                    bool dark = data.ModuleMatrix[quiet + y / QRCodeScale][quiet + x / QRCodeScale];
+                    pixels[y * size + x] = dark ? Color.Black.ToArgb() : Color.White.ToArgb();
+                }
+            }
+
+            Bitmap bitmap = new Bitmap(size, size, PixelFormat.Format32bppArgb);
+            BitmapData bits = bitmap.LockBits(new Rectangle(0, 0, size, size), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            for (int y = 0; y < size; y++)
+            {
+                Marshal.Copy(pixels, y * size, bits.Scan0 + y * bits.Stride, size);
+            }
+            bitmap.UnlockBits(bits);
+            return bitmap;
         }
     }
 }

@@ -106,9 +106,8 @@ namespace ExPrD.Tests
             // Version 1 has 21 modules a side, drawn at SCALE=3 pixels per module.
             BarcodeGO go = Build("TYPE=QR,VALUE=HELLO,SCALE=3,VERSION=1,ERRCORRECTION=H,ENCODE=BYTE");
 
-            Image image = go.BarcodeImageGO.getImage();
-            Assert.Equal(63, image.Width);
-            Assert.Equal(63, image.Height);
+            object image = go.BarcodeImageGO.getImage();
+            Assert.Equal(new Size(63, 63), ((Image)image).Size);
         }
 
         [Theory]

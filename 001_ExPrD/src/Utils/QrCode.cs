@@ -1,7 +1,4 @@
 using MessagingToolkit.QRCode.Codec;
-using MessagingToolkit.QRCode.ExceptionHandler;
-using MessagingToolkit.QRCode.Codec.Reader;
-using MessagingToolkit.QRCode.Codec.Data;
 using System.Drawing;
 
 namespace ExPrD.Utils
