@@ -101,6 +101,8 @@ namespace ExPrD
                 return 2;
             }
 
+            ExPrintInterface.loadSettings();
+
             // The maintenance options run their task alone, as a host calls them.
             if (actions.Count > 0)
             {
@@ -116,7 +118,6 @@ namespace ExPrD
                 return ok ? 0 : 1;
             }
 
-            ExPrintInterface.loadSettings();
             ExPrintInterface.StartProgram(ea);
 
             if (logPlain != null) ExPrintInterface.SaveDebugLogPlain(logPlain);

@@ -38,9 +38,10 @@ namespace ExPrD.Tests
                     {
                         lock (Texts)
                         {
-                            Texts.Add(f.Text);
-                            foreach (Control c in f.Controls)
-                                if (c.Text.Length > 0) Texts.Add(c.Text);
+                            // Mono's message box draws its text itself and keeps it in this field.
+                            System.Reflection.FieldInfo text = f.GetType().GetField("msgbox_text",
+                                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                            Texts.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
                         }
                         f.Close();
                     }));

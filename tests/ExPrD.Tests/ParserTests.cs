@@ -35,7 +35,7 @@ namespace ExPrD.Tests
             return texts(pageIndex).Single(t => t.Text == value);
         }
 
-        private static string examplePath()
+        internal static string ExamplePath()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr")))
@@ -49,7 +49,7 @@ namespace ExPrD.Tests
         public void ExampleFileLoadsIntoPagesAndObjects()
         {
             ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
-            exprd.FileName = examplePath();
+            exprd.FileName = ExamplePath();
 
             Assert.Equal(3, exprd.PagesCount);
             Assert.False(ParseFileClass.textWithoutTags);

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    /// <summary>
+    /// The program's start, run through its own Main as a command line runs it.
+    /// </summary>
+    public class ProgramTests
+    {
+        private static int run(params string[] args)
+        {
+            MethodInfo main = typeof(ExPrD.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            using (new DialogCloser())
+                return (int)main.Invoke(null, new object[] { args });
+        }
+
+        private static string example()
+        {
+            return ParserTests.ExamplePath();
+        }
+
+        private static string registered()
+        {
+            Assert.Equal(0, run("--register"));
+            return Path.Combine(Path.GetTempPath(), "exprd-program-" + Guid.NewGuid().ToString("N"));
+        }
+
+        [Fact]
+        public void BadOptionIsReportedWithTheUsage()
+        {
+            TextWriter saved = Console.Error;
+            StringWriter err = new StringWriter();
+            Console.SetError(err);
+            try
+            {
+                Assert.Equal(2, run("--export=doc"));
+                Assert.Equal(2, run("--papersize=A4"));
+                Assert.Equal(2, run("--bogus"));
+            }
+            finally { Console.SetError(saved); }
+            Assert.Contains("--export does not take 'doc'", err.ToString());
+            Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
+            Assert.Contains("unknown option --bogus", err.ToString());
+            Assert.Contains("usage:", err.ToString());
+        }
+
+        [Fact]
+        public void NoWindowExportWritesThePdf()
+        {
+            string output = registered() + ".pdf";
+            Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output));
+            Assert.True(File.Exists(output));
+            using (StreamReader r = new StreamReader(output))
+                Assert.StartsWith("%PDF", r.ReadLine());
+            File.Delete(output);
+        }
+
+        [Fact]
+        public void MaintenanceOptionExportsTheUsersLog()
+        {
+            string output = registered() + ".csv";
+            Assert.Equal(0, run("--export-users-log=" + output));
+            string[] lines = File.ReadAllLines(output);
+            // A demo install has no licence in the database, so the header row comes first.
+            Assert.StartsWith("UserId,Username,Hostname,", lines[0]);
+            File.Delete(output);
+        }
+    }
+}
