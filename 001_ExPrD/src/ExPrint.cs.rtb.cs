@@ -376,47 +376,21 @@ namespace ExPrD
 
             t2 = DateTime.Now;
 
-            // The last entry is the time of the whole pass, written after the per-tag times.
+            // The last entry is the time of the whole pass, after the per-tag times.
             durs.Add(t2 - t1);
 
             CausesValidation = true;
-
-            System.IO.FileStream fs = new System.IO.FileStream(@"w:\ExPrint\spans.out", System.IO.FileMode.Create);
-            System.IO.StreamWriter sw = new System.IO.StreamWriter(fs);
-
-            // Counts how many zero-tick spans came before the current one; it goes back to 0 after
-            // any non-zero span.
-            cnt = 0;
-
-            foreach (TimeSpan dur in durs)
-            {
-                sw.Write(dur.Ticks);
-                sw.Write("\t");
-                sw.Write(dur.Milliseconds);
-                sw.Write("\t");
-                sw.WriteLine(cnt);
-
-                if (dur.Ticks == 0)
-                {
-                    cnt++;
-                }
-                else
-                {
-                    cnt = 0;
-                }
-            } // for
-
-            sw.Close();
-            fs.Close();
         } // newSyntax
 
         /// <summary>
         /// Text highlighting
         /// Main function basically does -> parse text -> delegate to hightlightLine
         /// </summary>
-        internal void SyntaxHighlight()
+        /// <param name="always">colour the text now even while EnableSyntaxHighlighting is off
+        /// (the one pass over a freshly loaded file)</param>
+        internal void SyntaxHighlight(bool always = false)
         {
-            if (EnableSyntaxHighlighting)
+            if (always || EnableSyntaxHighlighting)
             {
                 // The Modified flag is saved because recolouring counts as an edit.
                 bool modified = Modified;
@@ -440,12 +414,105 @@ namespace ExPrD
             }
         } // SyntaxHighlight
 
-        // only stubs
+        /// <summary>
+        /// Writes the text as an HTML page: a pre block in the editor's font, each run of one
+        /// colour in a span of that colour, so the tags keep their highlighting. A failure is
+        /// logged, shown when messages are allowed, and returned as RESULT_FAILED.
+        /// </summary>
+        /// <param name="filename">file to write; an existing one is overwritten</param>
         internal ExportResult SaveHtml(string filename)
         {
-            // stub
-            return ExportResult.RESULT_OK;
+            // Reading colours moves the selection, so caret, selection and Modified are kept and
+            // painting is held off.
+            int ind = SelectionStart;
+            int len = SelectionLength;
+            bool modified = Modified;
+
+            m_Paint = false;
+            try
+            {
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(filename, false, Encoding.GetEncoding(Settings.DefaultEncoding)))
+                {
+                    sw.WriteLine("<html>\n<head>\n<meta http-equiv=\"Content-Type\" content=\"text/html; charset=" + Settings.DefaultEncoding + "\"/>");
+                    sw.WriteLine("<title>" + System.Net.WebUtility.HtmlEncode(System.IO.Path.GetFileNameWithoutExtension(filename)) + "</title>\n</head>\n<body>");
+                    sw.Write("<pre style=\"font-family: '" + Font.FontFamily.Name + "'; font-size: " + Font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt;\">");
+
+                    string[] lines = Lines;
+                    int lineStart = 0;
+
+                    for (int l = 0; l < lines.Length; l++)
+                    {
+                        if (l > 0)
+                        {
+                            sw.Write("\n");
+                        }
+                        writeHtmlLine(sw, lines[l], lineStart);
+                        // Every line but the last is followed by one newline character in the text.
+                        lineStart += lines[l].Length + 1;
+                    }
+
+                    sw.WriteLine("</pre>\n</body>\n</html>");
+                }
+                return ExportResult.RESULT_OK;
+            }
+            catch (Exception ex)
+            {
+                DebugClass.debugError("Error saving html file from editor: " + ex.ToString());
+                if (EnableMessages)
+                {
+                    Procedures.ShowError(String.Format(Errors.exportFailed, ex.Message), MessageBoxButtons.OK);
+                }
+                return ExportResult.RESULT_FAILED;
+            }
+            finally
+            {
+                SelectionStart = ind;
+                SelectionLength = len;
+                Modified = modified;
+                m_Paint = true;
+            }
         } // SaveHtml
+
+        /// <summary>
+        /// Writes one line, HTML-encoded, as runs of one colour; runs in the default colour get no
+        /// span.
+        /// </summary>
+        /// <param name="start">index of the line's first character in the text</param>
+        private void writeHtmlLine(System.IO.StreamWriter sw, string line, int start)
+        {
+            int runStart = 0;
+            Color runColor = Color.Empty;
+
+            for (int i = 0; i <= line.Length; i++)
+            {
+                Color charColor = Color.Empty;
+                if (i < line.Length)
+                {
+                    SelectionStart = start + i;
+                    SelectionLength = 1;
+                    charColor = SelectionColor;
+                }
+
+                // A run ends where the colour changes and at the end of the line.
+                if (i > runStart && (i == line.Length || charColor.ToArgb() != runColor.ToArgb()))
+                {
+                    string text = System.Net.WebUtility.HtmlEncode(line.Substring(runStart, i - runStart));
+                    if (runColor.ToArgb() == _defaultFontColor.ToArgb())
+                    {
+                        sw.Write(text);
+                    }
+                    else
+                    {
+                        sw.Write("<span style=\"color: #" + runColor.R.ToString("X2") + runColor.G.ToString("X2") + runColor.B.ToString("X2") + "\">" + text + "</span>");
+                    }
+                    runStart = i;
+                }
+                if (i == runStart)
+                {
+                    runColor = charColor;
+                }
+            }
+        } // writeHtmlLine
 
         internal ExportResult SavePdf(string filename)
         {
@@ -526,6 +593,11 @@ namespace ExPrD
                 }
             }
 
+            // Mono's Find returns the position without selecting the match; selecting it here
+            // shows it and lets the next search start after it.
+            Select(findPos, text.Length);
+            ScrollToCaret();
+
             return true;    // true -> Search Found
         } // FindNext
 
@@ -556,6 +628,8 @@ namespace ExPrD
                 return false;
             }
 
+            Select(findPos, text.Length);
+            ScrollToCaret();
             Refresh();
 
             return true;
