@@ -98,39 +98,6 @@ namespace ExPrD
         internal dynamic zoomOut(params object[] a) { throw new NotImplementedException(); }
         internal static bool SaveRecentFiles = true;
  }
-    internal class ExprdEditor : UserControl {
-        internal void LoadLines(ref List<string> l) { throw new NotImplementedException(); }
-        internal delegate void EditorKeyDownEventHandler(object sender, KeyEventArgs e);
-        internal event EditorKeyDownEventHandler EditorKeyDown;
-        internal dynamic AddExprintTagKeywords(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic CanRedo { get { throw new NotImplementedException(); } set { } }
-        internal dynamic CanUndo { get { throw new NotImplementedException(); } set { } }
-        internal dynamic CaseSensitiveHighlighting { get { throw new NotImplementedException(); } set { } }
-        internal dynamic ClearAll(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ClearSearching(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ClearText(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ClearUndo(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic Copy(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic Cut(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic DecreaseEditorFontSize(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic EditorContextMenuStrip { get { throw new NotImplementedException(); } set { } }
-        internal dynamic EditorFont { get { throw new NotImplementedException(); } set { } }
-        internal dynamic EnableSyntaxHighlighting { get { throw new NotImplementedException(); } set { } }
-        internal dynamic FindText(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic GetLines(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic IncreaseEditorFontSize(params object[] a) { throw new NotImplementedException(); }
-                internal dynamic Modified { get { throw new NotImplementedException(); } set { } }
-        internal dynamic Paste(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ReadOnly { get { throw new NotImplementedException(); } set { } }
-        internal dynamic Redo(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic SaveHtml(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic SaveTxt(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic ScrollToBegin(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic SyntaxHighlight(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic Undo(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic UpdateObjectReference(params object[] a) { throw new NotImplementedException(); }
-        internal dynamic WordWrap { get { throw new NotImplementedException(); } set { } }
- }
 }
 namespace ExPrD.Printing { internal class PrintOnlyClass {
         internal PrintOnlyClass(params object[] a) { }
