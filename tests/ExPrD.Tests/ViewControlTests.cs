@@ -1,7 +1,6 @@
 /*
  * Tests of the preview control (ExprdViewControl) driven the way frmMain drives it, and of the
- * no-window print (PrintOnlyClass). A small three-page print file is written to a temporary folder
- * for each test. The print tests need the CUPS scheduler with the cups-pdf queue as the default
+ * no-window print (PrintOnlyClass), on the repository's three-page example file. The print tests need the CUPS scheduler with the cups-pdf queue as the default
  * printer (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the
  * expected page count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
  */
@@ -20,28 +19,21 @@ using Xunit;
 
 namespace ExPrD.Tests
 {
-    public class ViewControlTests : IDisposable
+    public class ViewControlTests
     {
-        private readonly string _dir;
-        private readonly string _file;
+        private readonly string _file = examplePath();
 
-        public ViewControlTests()
+        /// <summary>
+        /// The three-page example print file of the repository.
+        /// </summary>
+        private static string examplePath()
         {
-            _dir = Path.Combine(Path.GetTempPath(), "exprd-view-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_dir);
-            _file = Path.Combine(_dir, "example.prn");
-            // Page 1 and 3 hold plain lines, only page 2 holds the word "Zebra"; pages are split by
-            // form feeds.
-            StringBuilder sb = new StringBuilder();
-            sb.Append("First page line one\r\nFirst page line two\r\n\f");
-            sb.Append("Second page with Zebra inside\r\n\f");
-            sb.Append("Third page line\r\n");
-            File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(_dir, true); } catch (IOException) { }
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr");
         }
 
         /// <summary>
@@ -251,8 +243,8 @@ namespace ExPrD.Tests
                 view.FileName = _file;
                 view.ScreenVisible = true;
 
-                Assert.True(view.FindText("Zebra"));
-                Assert.Equal(2, view.CurrentPage);
+                Assert.True(view.FindText("Third page"));
+                Assert.Equal(3, view.CurrentPage);
 
                 view.firstPage();
                 System.Windows.Forms.Timer timer = CloseMessageBoxes();
