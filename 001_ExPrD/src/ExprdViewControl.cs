@@ -437,16 +437,17 @@ namespace ExPrD
             {
                 return;
             }
+            // The whole area of the control is measured (it has no border), as scroll bars take
+            // from ClientSize on Windows but not under Mono. A fitted width leaves room for the
+            // vertical scroll bar that the rest of the sheet needs; a fitted height needs none.
             if (fit == ZoomActionOption.ZoomToWidth)
             {
-                // Room is left for the vertical scroll bar, which a fitted width usually needs.
-                int width = this.ClientSize.Width + (this.VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0) - SystemInformation.VerticalScrollBarWidth;
-                this.Zoom = (width - 2 * PAGE_INSET - SHADOW_SIZE) / sheet.Width;
+                int width = this.Width - SystemInformation.VerticalScrollBarWidth;
+                this.Zoom = (width - 2 * PAGE_INSET - SHADOW_SIZE - 1) / sheet.Width;
             }
             else
             {
-                int height = this.ClientSize.Height + (this.HorizontalScroll.Visible ? SystemInformation.HorizontalScrollBarHeight : 0);
-                this.Zoom = (height - 2 * PAGE_INSET - SHADOW_SIZE) / sheet.Height;
+                this.Zoom = (this.Height - 2 * PAGE_INSET - SHADOW_SIZE - 1) / sheet.Height;
             }
         }
 

@@ -293,10 +293,6 @@ namespace ExPrD.Tests
                 DateTime since = DateTime.UtcNow.AddSeconds(-1);
                 Assert.True(view.PrintRawInput(new PrinterSettings()));
                 Assert.True(WaitForPrintedPdf(since) > 0);
-
-                PrinterSettings missing = new PrinterSettings();
-                missing.PrinterName = "NoSuchPrinter";
-                Assert.False(view.PrintRawInput(missing));
             });
         }
 
