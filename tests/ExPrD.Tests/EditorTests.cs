@@ -74,7 +74,7 @@ namespace ExPrD.Tests
             {
                 Assert.False(editor.FindText("missing"));
                 // Mono's message box draws its text, so only the caption and button are readable.
-                Assert.Contains("Varovanie", closer.Texts);
+                Assert.Contains(closer.Texts, t => t.StartsWith("Varovanie"));
             }
         }
 

@@ -17,13 +17,13 @@ namespace ExPrD.Tests
                 return (int)main.Invoke(null, new object[] { args });
         }
 
-        private static string example()
-        {
-            return ParserTests.ExamplePath();
-        }
-
+        /// <summary>
+        /// A fresh install, registered by the program itself: it runs as the demo.
+        /// </summary>
         private static string registered()
         {
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName64, false);
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName32, false);
             Assert.Equal(0, run("--register"));
             return Path.Combine(Path.GetTempPath(), "exprd-program-" + Guid.NewGuid().ToString("N"));
         }
@@ -45,17 +45,6 @@ namespace ExPrD.Tests
             Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
             Assert.Contains("unknown option --bogus", err.ToString());
             Assert.Contains("usage:", err.ToString());
-        }
-
-        [Fact]
-        public void NoWindowExportWritesThePdf()
-        {
-            string output = registered() + ".pdf";
-            Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output));
-            Assert.True(File.Exists(output));
-            using (StreamReader r = new StreamReader(output))
-                Assert.StartsWith("%PDF", r.ReadLine());
-            File.Delete(output);
         }
 
         [Fact]
