@@ -17,14 +17,21 @@ namespace ExPrD.Tests
                 return (int)main.Invoke(null, new object[] { args });
         }
 
+        private static string example()
+        {
+            return ParserTests.ExamplePath();
+        }
+
         /// <summary>
-        /// A fresh install, registered by the program itself: it runs as the demo.
+        /// A fresh install, registered by the program's own options: it runs as the demo that the
+        /// licence check grants.
         /// </summary>
         private static string registered()
         {
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName64, false);
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName32, false);
             Assert.Equal(0, run("--register"));
+            Assert.Equal(0, run("--generate-registry"));
             return Path.Combine(Path.GetTempPath(), "exprd-program-" + Guid.NewGuid().ToString("N"));
         }
 
@@ -45,6 +52,31 @@ namespace ExPrD.Tests
             Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
             Assert.Contains("unknown option --bogus", err.ToString());
             Assert.Contains("usage:", err.ToString());
+        }
+
+        [Fact]
+        public void NoWindowExportWritesThePdf()
+        {
+            string output = registered() + ".pdf";
+            Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output));
+            using (StreamReader r = new StreamReader(output))
+                Assert.StartsWith("%PDF", r.ReadLine());
+            File.Delete(output);
+        }
+
+        [Fact]
+        public void NoWindowMailDropsTheMessageWithItsAttachment()
+        {
+            string outbox = registered();
+            Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", outbox);
+            try
+            {
+                Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--mail=dialog", "--attach=xpr"));
+            }
+            finally { Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", null); }
+            string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(outbox, "*.eml")));
+            Assert.Contains("example.xpr", mail);
+            Directory.Delete(outbox, true);
         }
 
         [Fact]
