@@ -1,8 +1,9 @@
 /*
  * Tests of the preview control (ExprdViewControl) driven the way frmMain drives it, and of the
- * no-window print (PrintOnlyClass), on the repository's three-page example file. The print tests need the CUPS scheduler with the cups-pdf queue as the default
- * printer (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the
- * expected page count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
+ * no-window print (PrintOnlyClass), on the repository's three-page example file (A4). The print
+ * tests need the CUPS scheduler with the cups-pdf queue as the default printer
+ * (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the expected page
+ * count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
  */
 using System;
 using System.Drawing;
@@ -13,6 +14,8 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ExPrD;
+using ExPrD.GObjects;
+using ExPrD.Parsing;
 using ExPrD.Printing;
 using ExPrD.RecentFiles;
 using Xunit;
@@ -243,8 +246,27 @@ namespace ExPrD.Tests
                 view.FileName = _file;
                 view.ScreenVisible = true;
 
+                view.zoomFitHeight(false);
+                view.FocusColor = Color.Lime;
                 Assert.True(view.FindText("Third page"));
                 Assert.Equal(3, view.CurrentPage);
+
+                // The highlight is painted where the text starts: sheet inset, centring and the
+                // text's position at the zoom.
+                TextGO text = ParseSettings.getPage(2).getGObjects().OfType<TextGO>().First(t => t.Text.StartsWith("Third page"));
+                using (Bitmap bmp = new Bitmap(view.Width, view.Height))
+                {
+                    view.DrawToBitmap(bmp, new Rectangle(0, 0, view.Width, view.Height));
+                    int left = -1;
+                    for (int x = 0; x < bmp.Width && left < 0; x++)
+                        for (int y = 0; y < bmp.Height && left < 0; y++)
+                            if (bmp.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb()) left = x;
+                    float dpi;
+                    using (Graphics g = view.CreateGraphics()) dpi = g.DpiX;
+                    float sheetWidth = 827 * dpi / 100 * (float)view.Zoom;
+                    float expected = (view.Width - sheetWidth - 2 * 9 - 4) / 2 + 9 + text.PositionStart.X * dpi / 100 * (float)view.Zoom;
+                    Assert.InRange(left, expected - 3, expected + 3);
+                }
 
                 view.firstPage();
                 System.Windows.Forms.Timer timer = CloseMessageBoxes();

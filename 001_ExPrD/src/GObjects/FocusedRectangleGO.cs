@@ -52,18 +52,18 @@ namespace ExPrD.GObjects
             switch (_textAlign)
             {
                 case TextAlign.Left:
-                    // Page custom area origin is removed, then hundredths of an inch become device
-                    // pixels.
-                    drawPoint = new PointF((-oPage.PageCustomArea.X + PositionStart.X)* screen.DpiX / 100, (-oPage.PageCustomArea.Y + PositionStart.Y) * screen.DpiY / 100);
+                    // Positions are on the page like the text's, so hundredths of an inch become
+                    // device pixels.
+                    drawPoint = new PointF(PositionStart.X* screen.DpiX / 100, PositionStart.Y * screen.DpiY / 100);
                     break;
                 case TextAlign.Right:
                     // Right alignment ends the highlight at PositionEnd by stepping back one text
                     // width.
-                    drawPoint = new PointF(-size.Width +(-oPage.PageCustomArea.X + PositionEnd.X)* screen.DpiX / 100, (-oPage.PageCustomArea.Y + PositionEnd.Y) * screen.DpiY / 100);
+                    drawPoint = new PointF(-size.Width +PositionEnd.X* screen.DpiX / 100, PositionEnd.Y * screen.DpiY / 100);
                     break;
                 case TextAlign.Center:
-                    drawPoint = new PointF((-oPage.PageCustomArea.X + PositionStart.X)* screen.DpiX / 100, (-oPage.PageCustomArea.Y + PositionStart.Y) * screen.DpiY / 100);
-                    var endPoint = new PointF((-oPage.PageCustomArea.X + PositionEnd.X) * screen.DpiX / 100, (-oPage.PageCustomArea.Y + PositionEnd.Y) * screen.DpiY / 100);
+                    drawPoint = new PointF(PositionStart.X* screen.DpiX / 100, PositionStart.Y * screen.DpiY / 100);
+                    var endPoint = new PointF(PositionEnd.X * screen.DpiX / 100, PositionEnd.Y * screen.DpiY / 100);
                     // Centres the measured text in the span between start and end.
                     drawPoint.X += (endPoint.X - drawPoint.X - size.Width)/2;
                     break;
