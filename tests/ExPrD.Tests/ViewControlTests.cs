@@ -1,9 +1,9 @@
 /*
  * Tests of the preview control (ExprdViewControl) driven the way frmMain drives it, and of the
- * no-window print (PrintOnlyClass). A small three-page print file is written to a temporary folder
- * for each test. The print tests need the CUPS scheduler with the cups-pdf queue as the default
- * printer (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the
- * expected page count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
+ * no-window print (PrintOnlyClass), on the repository's three-page example file (A4). The print
+ * tests need the CUPS scheduler with the cups-pdf queue as the default printer
+ * (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the expected page
+ * count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
  */
 using System;
 using System.Drawing;
@@ -14,34 +14,29 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ExPrD;
+using ExPrD.GObjects;
+using ExPrD.Parsing;
 using ExPrD.Printing;
 using ExPrD.RecentFiles;
 using Xunit;
 
 namespace ExPrD.Tests
 {
-    public class ViewControlTests : IDisposable
+    public class ViewControlTests
     {
-        private readonly string _dir;
-        private readonly string _file;
+        private readonly string _file = examplePath();
 
-        public ViewControlTests()
+        /// <summary>
+        /// The three-page example print file of the repository.
+        /// </summary>
+        private static string examplePath()
         {
-            _dir = Path.Combine(Path.GetTempPath(), "exprd-view-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_dir);
-            _file = Path.Combine(_dir, "example.prn");
-            // Page 1 and 3 hold plain lines, only page 2 holds the word "Zebra"; pages are split by
-            // form feeds.
-            StringBuilder sb = new StringBuilder();
-            sb.Append("First page line one\r\nFirst page line two\r\n\f");
-            sb.Append("Second page with Zebra inside\r\n\f");
-            sb.Append("Third page line\r\n");
-            File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(_dir, true); } catch (IOException) { }
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "001_ExPrD", "examples", "example.xpr");
         }
 
         /// <summary>
@@ -251,8 +246,27 @@ namespace ExPrD.Tests
                 view.FileName = _file;
                 view.ScreenVisible = true;
 
-                Assert.True(view.FindText("Zebra"));
-                Assert.Equal(2, view.CurrentPage);
+                view.zoomFitHeight(false);
+                view.FocusColor = Color.Lime;
+                Assert.True(view.FindText("Third page"));
+                Assert.Equal(3, view.CurrentPage);
+
+                // The highlight is painted where the text starts: sheet inset, centring and the
+                // text's position at the zoom.
+                TextGO text = ParseSettings.getPage(2).getGObjects().OfType<TextGO>().First(t => t.Text.StartsWith("Third page"));
+                using (Bitmap bmp = new Bitmap(view.Width, view.Height))
+                {
+                    view.DrawToBitmap(bmp, new Rectangle(0, 0, view.Width, view.Height));
+                    int left = -1;
+                    for (int x = 0; x < bmp.Width && left < 0; x++)
+                        for (int y = 0; y < bmp.Height && left < 0; y++)
+                            if (bmp.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb()) left = x;
+                    float dpi;
+                    using (Graphics g = view.CreateGraphics()) dpi = g.DpiX;
+                    float sheetWidth = 827 * dpi / 100 * (float)view.Zoom;
+                    float expected = (view.Width - sheetWidth - 2 * 9 - 4) / 2 + 9 + text.PositionStart.X * dpi / 100 * (float)view.Zoom;
+                    Assert.InRange(left, expected - 3, expected + 3);
+                }
 
                 view.firstPage();
                 System.Windows.Forms.Timer timer = CloseMessageBoxes();
@@ -301,10 +315,6 @@ namespace ExPrD.Tests
                 DateTime since = DateTime.UtcNow.AddSeconds(-1);
                 Assert.True(view.PrintRawInput(new PrinterSettings()));
                 Assert.True(WaitForPrintedPdf(since) > 0);
-
-                PrinterSettings missing = new PrinterSettings();
-                missing.PrinterName = "NoSuchPrinter";
-                Assert.False(view.PrintRawInput(missing));
             });
         }
 

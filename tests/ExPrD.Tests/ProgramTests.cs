@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace ExPrD.Tests
+{
+    /// <summary>
+    /// The program's start, run through its own Main as a command line runs it.
+    /// </summary>
+    public class ProgramTests
+    {
+        private static int run(params string[] args)
+        {
+            MethodInfo main = typeof(ExPrD.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            using (new DialogCloser())
+                return (int)main.Invoke(null, new object[] { args });
+        }
+
+        private static string example()
+        {
+            return ParserTests.ExamplePath();
+        }
+
+        /// <summary>
+        /// A fresh install, registered by the program's own options: it runs as the demo that the
+        /// licence check grants.
+        /// </summary>
+        private static string registered()
+        {
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName64, false);
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Settings.programSubkeyName32, false);
+            Assert.Equal(0, run("--register"));
+            Assert.Equal(0, run("--generate-registry"));
+            return Path.Combine(Path.GetTempPath(), "exprd-program-" + Guid.NewGuid().ToString("N"));
+        }
+
+        [Fact]
+        public void BadOptionIsReportedWithTheUsage()
+        {
+            TextWriter saved = Console.Error;
+            StringWriter err = new StringWriter();
+            Console.SetError(err);
+            try
+            {
+                Assert.Equal(2, run("--export=doc"));
+                Assert.Equal(2, run("--papersize=A4"));
+                Assert.Equal(2, run("--bogus"));
+            }
+            finally { Console.SetError(saved); }
+            Assert.Contains("--export does not take 'doc'", err.ToString());
+            Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
+            Assert.Contains("unknown option --bogus", err.ToString());
+            Assert.Contains("usage:", err.ToString());
+        }
+
+        [Fact]
+        public void NoWindowExportWritesThePdf()
+        {
+            string output = registered() + ".pdf";
+            Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output));
+            using (StreamReader r = new StreamReader(output))
+                Assert.StartsWith("%PDF", r.ReadLine());
+            File.Delete(output);
+        }
+
+        [Fact]
+        public void NoWindowMailDropsTheMessageWithItsAttachment()
+        {
+            string outbox = registered();
+            Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", outbox);
+            try
+            {
+                Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--mail=dialog", "--attach=xpr"));
+            }
+            finally { Environment.SetEnvironmentVariable("EXPRD_MAIL_OUTBOX", null); }
+            string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(outbox, "*.eml")));
+            Assert.Contains("example.xpr", mail);
+            Directory.Delete(outbox, true);
+        }
+
+        [Fact]
+        public void MaintenanceOptionExportsTheUsersLog()
+        {
+            string output = registered() + ".csv";
+            Assert.Equal(0, run("--export-users-log=" + output));
+            string[] lines = File.ReadAllLines(output);
+            // A demo install has no licence in the database, so the header row comes first.
+            Assert.StartsWith("UserId,Username,Hostname,", lines[0]);
+            File.Delete(output);
+        }
+    }
+}
