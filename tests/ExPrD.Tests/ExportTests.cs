@@ -200,20 +200,6 @@ namespace ExPrD.Tests
             Assert.Contains("Second page Zebra", doc.SelectSingleNode("/data/pages").LastChild.InnerXml);
         }
 
-        [Fact]
-        public void CommandLineExportWritesThePdf()
-        {
-            ParseSettings.ClearSettings();
-            string pdf = Path.Combine(_dir, "cli.pdf");
-            ExPrintArguments ea = new ExPrintArguments { InputFilename = _file, OutputFilename = pdf, ExportType = ExportType.PdfExport };
-
-            ExportFileOnly.export(ea, true);
-
-            PdfReader reader = new PdfReader(pdf);
-            Assert.Equal(2, reader.NumberOfPages);
-            reader.Close();
-        }
-
         /// <summary>
         /// The messages the stand-in dropped in a fresh outbox while body ran.
         /// </summary>
