@@ -44,7 +44,9 @@ namespace ExPrD.Tests
             sb.Append("\f<C3>Second page Zebra\r\n");
             File.WriteAllText(_file, sb.ToString(), Encoding.ASCII);
             Settings.mailMessage = null;
-            // The program picks its printer at the start, before any export sets the paper size.
+            // The program sets its folder (where its database lives) and picks its printer at the
+            // start, before any export reads the settings or sets the paper size.
+            Constants.applicationDir = AppDomain.CurrentDomain.BaseDirectory;
             Settings.InitPreviewDefaultPrinter();
         }
 
