@@ -85,8 +85,9 @@ namespace ExPrD.Tests
             string output = registered() + ".csv";
             Assert.Equal(0, run("--export-users-log=" + output));
             string[] lines = File.ReadAllLines(output);
-            // A demo install has no licence in the database, so the header row comes first.
-            Assert.StartsWith("UserId,Username,Hostname,", lines[0]);
+            // The registration stored the demo's licence type, which heads the log.
+            Assert.StartsWith("LicenseType,Basic,LicenseMode,", lines[0]);
+            Assert.StartsWith("UserId,Username,Hostname,", lines[1]);
             File.Delete(output);
         }
     }
