@@ -333,14 +333,19 @@ namespace ExPrD {
 
         internal static Thread tWaitingForm = null;
         /// <summary>
-        /// Aborting the thread and then closing the waiting form always clears tWaitingForm, even
-        /// if the abort throws.
+        /// The waiting form is asked to close and its thread is aborted only when it has not ended
+        /// within two seconds: an abort that lands inside the window system's calls (as under Mono)
+        /// can bring the whole process down. tWaitingForm is always cleared, even if the abort
+        /// throws.
         /// </summary>
         internal static void StopWaitingThread()
         {
             try
             {
-                if (tWaitingForm != null && tWaitingForm.IsAlive)
+                // A thread that had not shown its window yet at the first request gets a second one.
+                for (int i = 0; i < 2 && tWaitingForm != null && tWaitingForm.IsAlive && !tWaitingForm.Join(i * 1000); i++)
+                    frmWaiting.StopWaiting();
+                if (tWaitingForm != null && tWaitingForm.IsAlive && !tWaitingForm.Join(1000))
                     tWaitingForm.Abort();
             }
             catch (Exception ex)

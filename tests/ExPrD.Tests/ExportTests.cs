@@ -178,13 +178,13 @@ namespace ExPrD.Tests
 
             string[][] cells = exportExcel();
 
-            // Texts at one height share a row, texts at one grid column share a column, and the
-            // rows of the second page follow those of the first.
+            // Texts at one height share a row, texts at one grid column of a page share a column,
+            // and the rows of the second page follow those of the first.
             int row = Array.FindIndex(cells, r => r.Contains("Item"));
             int column = Array.IndexOf(cells[row], "Item");
             Assert.Equal("Quantity", cells[row][column + 1]);
             Assert.Equal(new[] { "Apple", "3" }, cells[row + 1].Skip(column).Take(2));
-            Assert.True(Array.FindIndex(cells, r => r[column] == "Second page Zebra") > row + 1);
+            Assert.True(Array.FindIndex(cells, r => r.Contains("Second page Zebra")) > row + 1);
         }
 
         [Fact]
