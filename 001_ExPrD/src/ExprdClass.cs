@@ -298,7 +298,7 @@ namespace ExPrD
             this.drawMargins(_document.DefaultPageSettings, e.Graphics);
             // _printPageNumber is 1-based while pages are stored 0-based, so the page index is one
             // less than the printed page number.
-            ParseSettings.getPage(_printPageNumber - 1).PaintAllItems(e);
+            paintForPrinter(ParseSettings.getPage(_printPageNumber - 1), e);
             // Stops at whichever is lower, the dialog's ToPage or the real page count, so a ToPage
             // above the page count never indexes past the last page.
             if (_printPageNumber < _document.PrinterSettings.ToPage && _printPageNumber < this.PagesCount)
@@ -349,7 +349,34 @@ namespace ExPrD
             ParseFileClass.currentDPI = e.Graphics.DpiX;
             DebugClass.debugMessage("Print current pages - page " + this.CurrentPage.ToString() + " of " + this.PagesCount.ToString());
             // Prints a single page: HasMorePages is never set, so the job ends after this call.
-            ParseSettings.Pages[this.CurrentPage - 1].PaintAllItems(e);
+            paintForPrinter(ParseSettings.Pages[this.CurrentPage - 1], e);
+        }
+
+        /// <summary>
+        /// Paints a page on the printer's page. Under Mono the printer's graphics place text in
+        /// points whatever the page unit is, so text lands away from the lines and boxes; there the
+        /// page is painted into an image at the printer's resolution, which is then printed whole.
+        /// </summary>
+        private static void paintForPrinter(PageClass page, PrintPageEventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                page.PaintAllItems(e);
+                return;
+            }
+            float dpi = e.Graphics.DpiX;
+            using (Bitmap image = new Bitmap((int)(e.PageBounds.Width * dpi / 100), (int)(e.PageBounds.Height * dpi / 100)))
+            {
+                image.SetResolution(dpi, dpi);
+                using (Graphics g = Graphics.FromImage(image))
+                {
+                    page.PaintAllItems(new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings));
+                }
+                GraphicsUnit unit = e.Graphics.PageUnit;
+                e.Graphics.PageUnit = GraphicsUnit.Display;
+                e.Graphics.DrawImage(image, new RectangleF(0, 0, e.PageBounds.Width, e.PageBounds.Height));
+                e.Graphics.PageUnit = unit;
+            }
         }
 
         internal void rotate()
