@@ -49,7 +49,7 @@ namespace ExPrD
             this.lblVersion.Name = "lblVersion";
             this.lblVersion.Size = new System.Drawing.Size(300, 17);
             this.lblVersion.TabIndex = 1;
-            this.lblVersion.Text = "Version";
+            this.lblVersion.Text = "Verzia";
             // 
             // lblCompany
             // 
@@ -57,7 +57,7 @@ namespace ExPrD
             this.lblCompany.Name = "lblCompany";
             this.lblCompany.Size = new System.Drawing.Size(300, 17);
             this.lblCompany.TabIndex = 2;
-            this.lblCompany.Text = "Company";
+            this.lblCompany.Text = "Spoločnosť";
             // 
             // btnOK
             // 
@@ -87,7 +87,7 @@ namespace ExPrD
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "About";
+            this.Text = "O programe";
             this.ResumeLayout(false);
             this.PerformLayout();
 

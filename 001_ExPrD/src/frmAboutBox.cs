@@ -13,9 +13,9 @@ namespace ExPrD
         internal frmAboutBox()
         {
             InitializeComponent();
-            this.Text = "About " + Settings.ProgramName;
+            this.Text = "O programe " + Settings.ProgramName;
             lblProductName.Text = Settings.ProgramName;
-            lblVersion.Text = String.Format("Version {0}.{1}.{2}", ExPrDVersion.VersionMajorInt, ExPrDVersion.VersionMinorInt, ExPrDVersion.VersionUpdate);
+            lblVersion.Text = String.Format("Verzia {0}.{1}.{2}", ExPrDVersion.VersionMajorInt, ExPrDVersion.VersionMinorInt, ExPrDVersion.VersionUpdate);
             lblCompany.Text = Settings.VendorName;
         }
     }

@@ -54,7 +54,7 @@ namespace ExPrD
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 25);
             this.btnClose.TabIndex = 1;
-            this.btnClose.Text = "Close";
+            this.btnClose.Text = "Zavrieť";
             this.btnClose.UseVisualStyleBackColor = true;
             // 
             // frmDebug
@@ -70,7 +70,7 @@ namespace ExPrD
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Debug messages";
+            this.Text = "Ladiace správy";
             this.VisibleChanged += new System.EventHandler(this.frmDebug_VisibleChanged);
             this.ResumeLayout(false);
             this.PerformLayout();

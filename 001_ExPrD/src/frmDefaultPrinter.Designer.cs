@@ -43,7 +43,7 @@ namespace ExPrD
             this.lblPreviewPrinter.Name = "lblPreviewPrinter";
             this.lblPreviewPrinter.Size = new System.Drawing.Size(100, 13);
             this.lblPreviewPrinter.TabIndex = 0;
-            this.lblPreviewPrinter.Text = "Printer for the preview:";
+            this.lblPreviewPrinter.Text = "Tlačiareň pre náhľad:";
             // 
             // cmbPreviewPrinter
             // 
@@ -61,7 +61,7 @@ namespace ExPrD
             this.lblPrintPrinter.Name = "lblPrintPrinter";
             this.lblPrintPrinter.Size = new System.Drawing.Size(100, 13);
             this.lblPrintPrinter.TabIndex = 2;
-            this.lblPrintPrinter.Text = "Printer for printing:";
+            this.lblPrintPrinter.Text = "Tlačiareň pre tlač:";
             // 
             // cmbPrintPrinter
             // 
@@ -89,7 +89,7 @@ namespace ExPrD
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 5;
-            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Text = "Zrušiť";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // frmDefaultPrinter
@@ -112,7 +112,7 @@ namespace ExPrD
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Default printer";
+            this.Text = "Predvolená tlačiareň";
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -48,7 +48,7 @@ namespace ExPrD
             this.lblObjects.Name = "lblObjects";
             this.lblObjects.Size = new System.Drawing.Size(150, 13);
             this.lblObjects.TabIndex = 0;
-            this.lblObjects.Text = "Objects drawn with borders:";
+            this.lblObjects.Text = "Objekty kreslené s okrajom:";
             // 
             // lstObjects
             // 
@@ -66,7 +66,7 @@ namespace ExPrD
             this.lblBorderColor.Name = "lblBorderColor";
             this.lblBorderColor.Size = new System.Drawing.Size(70, 13);
             this.lblBorderColor.TabIndex = 2;
-            this.lblBorderColor.Text = "Border color:";
+            this.lblBorderColor.Text = "Farba okraja:";
             // 
             // pnlBorderColor
             // 
@@ -82,7 +82,7 @@ namespace ExPrD
             this.btnBorderColor.Name = "btnBorderColor";
             this.btnBorderColor.Size = new System.Drawing.Size(75, 23);
             this.btnBorderColor.TabIndex = 4;
-            this.btnBorderColor.Text = "Change...";
+            this.btnBorderColor.Text = "Zmeniť...";
             this.btnBorderColor.UseVisualStyleBackColor = true;
             this.btnBorderColor.Click += new System.EventHandler(this.btnBorderColor_Click);
             // 
@@ -93,7 +93,7 @@ namespace ExPrD
             this.lblBorderWidth.Name = "lblBorderWidth";
             this.lblBorderWidth.Size = new System.Drawing.Size(70, 13);
             this.lblBorderWidth.TabIndex = 5;
-            this.lblBorderWidth.Text = "Border width:";
+            this.lblBorderWidth.Text = "Šírka okraja:";
             // 
             // numBorderWidth
             // 
@@ -134,7 +134,7 @@ namespace ExPrD
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 8;
-            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Text = "Zrušiť";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // frmShowBorders
@@ -160,7 +160,7 @@ namespace ExPrD
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Show borders";
+            this.Text = "Zobraziť okraje objektov";
             ((System.ComponentModel.ISupportInitialize)(this.numBorderWidth)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -37,7 +37,7 @@ namespace ExPrD
             this.lblWaiting.Name = "lblWaiting";
             this.lblWaiting.Size = new System.Drawing.Size(276, 36);
             this.lblWaiting.TabIndex = 0;
-            this.lblWaiting.Text = "Loading, please wait...";
+            this.lblWaiting.Text = "Načítavam, čakajte prosím...";
             this.lblWaiting.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // frmWaiting

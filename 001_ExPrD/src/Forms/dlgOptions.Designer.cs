@@ -47,7 +47,7 @@ namespace ExPrD.Forms
             this.chkShowPrintRaw.Name = "chkShowPrintRaw";
             this.chkShowPrintRaw.Size = new System.Drawing.Size(300, 17);
             this.chkShowPrintRaw.TabIndex = 0;
-            this.chkShowPrintRaw.Text = "Show the button for printing raw data";
+            this.chkShowPrintRaw.Text = "Zobraziť tlačidlo na tlač vstupných dát";
             this.chkShowPrintRaw.UseVisualStyleBackColor = true;
             // 
             // chkShowPrintCurrent
@@ -57,7 +57,7 @@ namespace ExPrD.Forms
             this.chkShowPrintCurrent.Name = "chkShowPrintCurrent";
             this.chkShowPrintCurrent.Size = new System.Drawing.Size(300, 17);
             this.chkShowPrintCurrent.TabIndex = 1;
-            this.chkShowPrintCurrent.Text = "Show the button for printing the current page";
+            this.chkShowPrintCurrent.Text = "Zobraziť tlačidlo na tlač aktuálnej strany";
             this.chkShowPrintCurrent.UseVisualStyleBackColor = true;
             // 
             // chkShowEditor
@@ -67,7 +67,7 @@ namespace ExPrD.Forms
             this.chkShowEditor.Name = "chkShowEditor";
             this.chkShowEditor.Size = new System.Drawing.Size(300, 17);
             this.chkShowEditor.TabIndex = 2;
-            this.chkShowEditor.Text = "Show the editor";
+            this.chkShowEditor.Text = "Zobraziť editor";
             this.chkShowEditor.UseVisualStyleBackColor = true;
             // 
             // chkEnableNetworkCalls
@@ -77,7 +77,7 @@ namespace ExPrD.Forms
             this.chkEnableNetworkCalls.Name = "chkEnableNetworkCalls";
             this.chkEnableNetworkCalls.Size = new System.Drawing.Size(300, 17);
             this.chkEnableNetworkCalls.TabIndex = 3;
-            this.chkEnableNetworkCalls.Text = "Enable network calls to the ExPrint server";
+            this.chkEnableNetworkCalls.Text = "Povoliť komunikáciu so serverom ExPrint";
             this.chkEnableNetworkCalls.UseVisualStyleBackColor = true;
             // 
             // lblServerURL
@@ -87,7 +87,7 @@ namespace ExPrD.Forms
             this.lblServerURL.Name = "lblServerURL";
             this.lblServerURL.Size = new System.Drawing.Size(100, 13);
             this.lblServerURL.TabIndex = 4;
-            this.lblServerURL.Text = "ExPrint server URL:";
+            this.lblServerURL.Text = "URL servera ExPrint:";
             // 
             // txtServerURL
             // 
@@ -103,7 +103,7 @@ namespace ExPrD.Forms
             this.lblEncoding.Name = "lblEncoding";
             this.lblEncoding.Size = new System.Drawing.Size(100, 13);
             this.lblEncoding.TabIndex = 6;
-            this.lblEncoding.Text = "Default encoding:";
+            this.lblEncoding.Text = "Predvolené kódovanie:";
             // 
             // cmbEncoding
             // 
@@ -131,7 +131,7 @@ namespace ExPrD.Forms
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 9;
-            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Text = "Zrušiť";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // dlgOptions
@@ -158,7 +158,7 @@ namespace ExPrD.Forms
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Advanced options";
+            this.Text = "Rozšírené nastavenia";
             this.ResumeLayout(false);
             this.PerformLayout();
 

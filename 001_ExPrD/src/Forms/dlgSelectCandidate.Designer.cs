@@ -41,7 +41,7 @@ namespace ExPrD.Forms
             this.lblSelect.Name = "lblSelect";
             this.lblSelect.Size = new System.Drawing.Size(180, 13);
             this.lblSelect.TabIndex = 0;
-            this.lblSelect.Text = "Select the object to edit:";
+            this.lblSelect.Text = "Vyberte objekt na úpravu:";
             // 
             // lstCandidates
             // 
@@ -74,7 +74,7 @@ namespace ExPrD.Forms
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 3;
-            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Text = "Zrušiť";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // dlgSelectCandidate
@@ -94,7 +94,7 @@ namespace ExPrD.Forms
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Select object";
+            this.Text = "Výber objektu";
             this.ResumeLayout(false);
             this.PerformLayout();
 
