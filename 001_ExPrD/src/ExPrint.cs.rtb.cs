@@ -337,6 +337,15 @@ namespace ExPrD
             // content out of the control.
             String ptr = Text;
 
+            // Under Mono every colour change lays the text out again, so a long file took minutes;
+            // there the same colouring is loaded at once as RTF.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                newSyntaxRtf(ptr);
+                CausesValidation = true;
+                return;
+            }
+
             // walk through all text
             for (int i = 0; i < ptr.Length; i++, pos++)
             {
@@ -379,6 +388,54 @@ namespace ExPrD
 
             CausesValidation = true;
         } // newSyntax
+
+        /// <summary>
+        /// The text as RTF in the editor's font, each tag from its '<' up to its '>' in purple and
+        /// the rest in the default colour, as newSyntax colours it.
+        /// </summary>
+        private void newSyntaxRtf(string text)
+        {
+            StringBuilder rtf = new StringBuilder(text.Length * 2);
+            rtf.Append(@"{\rtf1\ansi\deff0{\fonttbl{\f0 ").Append(Font.Name).Append(";}}{\\colortbl;");
+            foreach (Color c in new Color[] { _defaultFontColor, Color.Purple })
+                rtf.Append("\\red").Append(c.R).Append("\\green").Append(c.G).Append("\\blue").Append(c.B).Append(';');
+            rtf.Append("}\\f0\\fs").Append((int)Math.Round(Font.SizeInPoints * 2)).Append("\\cf1 ");
+            int start = -1, last = 0;
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '<')
+                {
+                    start = i;
+                }
+                else if (text[i] == '>' && start != -1)
+                {
+                    appendRtfText(rtf, text, last, start);
+                    rtf.Append("\\cf2 ");
+                    appendRtfText(rtf, text, start, i);
+                    rtf.Append("\\cf1 ");
+                    last = i;
+                    start = -1;
+                }
+            }
+            appendRtfText(rtf, text, last, text.Length);
+            Rtf = rtf.Append('}').ToString();
+        }
+
+        private static void appendRtfText(StringBuilder rtf, string text, int from, int to)
+        {
+            for (int i = from; i < to; i++)
+            {
+                char c = text[i];
+                if (c == '\\' || c == '{' || c == '}')
+                    rtf.Append('\\').Append(c);
+                else if (c == '\n')
+                    rtf.Append("\\par\n");
+                else if (c > 127)
+                    rtf.Append("\\u").Append((int)(short)c).Append('?');
+                else
+                    rtf.Append(c);
+            }
+        }
 
         /// <summary>
         /// Text highlighting
