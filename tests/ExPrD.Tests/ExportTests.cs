@@ -95,6 +95,29 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void PdfBarcodeGapsAreNotBlack()
+        {
+            File.WriteAllText(_file, "<C3><#code><R+3><C30><BARCODE#code,TYPE=EAN13,VALUE=5901234123457>\r\n", Encoding.ASCII);
+            new ExprdClass() { ShowWaitingForm = false }.FileName = _file;
+            string pdf = Path.Combine(_dir, "barcode.pdf");
+            string error;
+            Assert.True(ExportResult.RESULT_OK == Procedures.savePdfFile(pdf, out error), error);
+
+            // the barcode is an inline image: its pixels lie between ID and EI, deflated
+            PdfReader reader = new PdfReader(pdf);
+            byte[] content = reader.GetPageContent(1);
+            reader.Close();
+            string text = Encoding.GetEncoding(28591).GetString(content);
+            int data = text.IndexOf("ID", text.IndexOf("BI")) + 3;
+            byte[] pixels = content.Skip(data).Take(text.LastIndexOf("EI") - data).ToArray();
+            if (text.Substring(0, data).Contains("/Fl"))
+            {
+                pixels = PdfReader.FlateDecode(pixels);
+            }
+            Assert.True(pixels.Count(b => b == 255) > pixels.Length / 4);
+        }
+
+        [Fact]
         public void PdfWithAPasswordIsEncrypted()
         {
             open();

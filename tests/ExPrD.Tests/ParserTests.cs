@@ -168,9 +168,11 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void PagePaintsTextAndStretchedImageAtItsDpi()
+        public void PagePaintsTextAndImagesAtTheirDpi()
         {
-            loadLines("<#i><R+2><C5><IMAGESTRETCH=YES><IMAGEBINARY#i=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">",
+            const string png = "\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\"";
+            loadLines("<C20><#n><R+2><C25><IMAGEBINARY#n=" + png + ">",
+                "<#i><R+2><C5><IMAGESTRETCH=YES><IMAGEBINARY#i=" + png + ">",
                 "<R10>XXXX");
             PageClass page = ParseSettings.getPage(0);
             using (Bitmap bmp = new Bitmap(850, 1170))
@@ -184,7 +186,11 @@ namespace ExPrD.Tests
                 }
                 // the image fills its box (1/100 inch = 1 pixel at 100 DPI)
                 TextGO text = texts(0).Single();
-                ImageGO image = page.getGObjects().OfType<ImageGO>().Single();
+                // the image that is not stretched is drawn at its own size (4 pixels at 96 DPI)
+                ImageGO own = page.getGObjects().OfType<ImageGO>().First();
+                Assert.Equal(Color.FromArgb(200, 30, 30).ToArgb(), bmp.GetPixel((int)own.PositionStart.X + 1, (int)own.PositionStart.Y + 1).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel((int)own.PositionStart.X + 6, (int)own.PositionStart.Y + 1).ToArgb());
+                ImageGO image = page.getGObjects().OfType<ImageGO>().Last();
                 PointF middle = new PointF((image.PositionStart.X + image.PositionEnd.X) / 2, (image.PositionStart.Y + image.PositionEnd.Y) / 2);
                 Assert.Equal(Color.FromArgb(200, 30, 30).ToArgb(), bmp.GetPixel((int)middle.X, (int)middle.Y).ToArgb());
                 // the text darkens pixels inside its box and nowhere left of it

@@ -403,7 +403,18 @@ namespace ExPrD.Export
                 float x = Math.Abs(this.getPositionX(image.PositionEnd) - this.getPositionX(image.PositionStart));
                 float y = Math.Abs(this.getPositionY(image.PositionEnd) - this.getPositionY(image.PositionStart));
 
-                iTextSharp.text.Image image1 = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(image.getImage(), typeof(byte[])));
+                // Transparent pixels get the object's colour, as GetInstance(Image, BaseColor) gave
+                // them; this package reads only the image's bytes.
+                iTextSharp.text.Image image1;
+                using (Bitmap flat = new Bitmap(image.getImage().Width, image.getImage().Height))
+                {
+                    using (Graphics g = Graphics.FromImage(flat))
+                    {
+                        g.Clear(image.Color);
+                        g.DrawImage(image.getImage(), 0, 0, flat.Width, flat.Height);
+                    }
+                    image1 = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(flat, typeof(byte[])));
+                }
 
                     float dx = Math.Max(1, image1.Width / x);
                     float dy = Math.Max(1, image1.Height / y);

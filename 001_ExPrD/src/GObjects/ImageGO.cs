@@ -141,9 +141,10 @@ namespace ExPrD.GObjects
                 }
                 else
                 {
-                    // Own size at the target DPI, shrunk by one factor so both sides fit.
-                    float width = img.Width * screen.DpiX / img.HorizontalResolution;
-                    float height = img.Height * screen.DpiY / img.VerticalResolution;
+                    // Own size at the target DPI (96 where the bitmap has none, as libgdiplus
+                    // gives copies), shrunk by one factor so both sides fit.
+                    float width = img.Width * screen.DpiX / (img.HorizontalResolution > 0 ? img.HorizontalResolution : 96f);
+                    float height = img.Height * screen.DpiY / (img.VerticalResolution > 0 ? img.VerticalResolution : 96f);
                     float d = Math.Max(1f, Math.Max(width / Math.Max(box.Width, 1f), height / Math.Max(box.Height, 1f)));
                     screen.DrawImage(img, box.X, box.Y, width / d, height / d);
                 }
