@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing.Printing;
 using ExPrD.Parsing;
 using System.Windows.Forms;
@@ -381,10 +382,10 @@ namespace ExPrD
 
         internal void rotate()
         {
-            // Flips orientation on every page, so pages with mixed orientation stay mixed.
-            foreach (PageClass item in ParseSettings.Pages)
+            // Pages share their PageSettings (PageClass), so each one is flipped only once.
+            foreach (PageSettings item in ParseSettings.Pages.Select(p => p.PageSettings).Distinct())
             {
-                item.PageSettings.Landscape = !item.PageSettings.Landscape;
+                item.Landscape = !item.Landscape;
             }
         }
 

@@ -117,8 +117,8 @@ namespace ExPrD
                 {
                     if (!_exprd.FileName.Equals(string.Empty))
                     {
-                        _exprd.FileName = string.Empty;
                         _exprd.clearSearching();
+                        _exprd.FileName = string.Empty;
                         this.ScreenVisible = false;
                         this.setPageAfterLoad(0);
                     }
@@ -134,7 +134,8 @@ namespace ExPrD
                         return;
                     }
                     // ExprdClass ignores the name it already holds, so the document is closed
-                    // first to have it parsed again.
+                    // first to have it parsed again; the search goes while its pages are there.
+                    _exprd.clearSearching();
                     _exprd.FileName = string.Empty;
                     FileReloaded = true;
                 }

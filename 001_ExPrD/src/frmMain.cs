@@ -87,6 +87,12 @@ namespace ExPrD {
         /// </summary>
         private frmMain() {
             InitializeComponent();
+            // Mono sizes a ToolStripTextBox to its text, so the search boxes keep the width that
+            // the designer gives them as their least one.
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
+            foreach (ToolStripTextBox box in new[] { tsTxtBoxFindText, tsEditorText2search }) {
+                box.Control.MinimumSize = (System.Drawing.Size)resources.GetObject(box.Name + ".Size");
+            }
 
             initRecentFilesHandling();
 

@@ -279,6 +279,34 @@ namespace ExPrD.Tests
                     timer.Stop();
                 }
                 Assert.Equal(1, view.CurrentPage);
+
+                // After a search, F5's reload, a close and the next open still work.
+                Assert.True(view.FindText("Third page"));
+                Settings.DisableQuestionReloadFile = true;
+                view.FileName = _file;
+                Assert.True(view.FileReloaded);
+                Assert.True(view.FindText("Third page"));
+                view.FileName = string.Empty;
+                view.FileName = _file;
+                Assert.Equal(3, view.PagesCount);
+            });
+        }
+
+        [Fact]
+        public void RotateTurnsEveryPageOfAnEvenCount()
+        {
+            RunUi(() =>
+            {
+                ExprdViewControl view = NewControl();
+                string[] lines = { "one", "\ftwo", "\fthree", "\ffour" };
+                view.LoadLines(ref lines);
+                Assert.Equal(4, view.PagesCount);
+                bool landscape = ParseSettings.getPage(0).PageSettings.Landscape;
+
+                view.rotate();
+                Assert.All(Enumerable.Range(0, 4), i => Assert.NotEqual(landscape, ParseSettings.getPage(i).PageSettings.Landscape));
+                view.rotate();
+                Assert.Equal(landscape, ParseSettings.getPage(3).PageSettings.Landscape);
             });
         }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using ExPrD.Parsing;
 
@@ -20,23 +22,21 @@ namespace ExPrD.GObjects
         private string _text;
         private Font _textFont;
         private TextAlign _textAlign;
-        /// <summary>
-        /// Width of one character cell (100 / CPI) when the text was placed; search highlights are
-        /// placed with it.
-        /// </summary>
-        private float _charWidth;
         private int _pageNumber = PAGE_NUMBER_NOT_SET;
-        private List<FocusedRectangleGO> _focusedItems = new List<FocusedRectangleGO>();
+        /// <summary>
+        /// Where the searched text was found in Text, and its length; Paint highlights each hit.
+        /// </summary>
+        private List<int> _foundAt = new List<int>();
+        private int _foundLength;
 
         private const int WATERMARK_COUNT = 5;
 
-        internal TextGO(string text, Font textFont, Color color, PointF positionStart, PointF positionEnd, TextAlign textAlign, float angle, float charWidth)
+        internal TextGO(string text, Font textFont, Color color, PointF positionStart, PointF positionEnd, TextAlign textAlign, float angle)
             : base(GObjectType.Text, positionStart, positionEnd, color, angle)
         {
             _text = text;
             _textFont = textFont;
             _textAlign = textAlign;
-            _charWidth = charWidth;
         }
 
         #region Properties
@@ -90,7 +90,7 @@ namespace ExPrD.GObjects
 
         internal override BaseGO Clone()
         {
-            return new TextGO(_text, _textFont, Color, new PointF(PositionStart.X, PositionStart.Y), new PointF(PositionEnd.X, PositionEnd.Y), _textAlign, Angle, _charWidth)
+            return new TextGO(_text, _textFont, Color, new PointF(PositionStart.X, PositionStart.Y), new PointF(PositionEnd.X, PositionEnd.Y), _textAlign, Angle)
             {
                 _pageNumber = _pageNumber,
                 ExcelRow = ExcelRow,
@@ -120,7 +120,7 @@ namespace ExPrD.GObjects
         #region Search
 
         /// <summary>
-        /// Marks every occurrence of text with a focus rectangle and returns how many there are.
+        /// Marks every occurrence of text for Paint to highlight and returns how many there are.
         /// The match ignores case when Settings.searchMatchUpcase is set.
         /// </summary>
         internal int findText(string text)
@@ -133,20 +133,17 @@ namespace ExPrD.GObjects
 
             string content = Text;
             StringComparison comparison = Settings.searchMatchUpcase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
-            int index = content.IndexOf(text, comparison);
-            while (index != -1)
+            _foundLength = text.Length;
+            for (int index = content.IndexOf(text, comparison); index != -1; index = content.IndexOf(text, index + text.Length, comparison))
             {
-                PointF start = new PointF(PositionStart.X + index * _charWidth, PositionStart.Y);
-                PointF end = new PointF(start.X + text.Length * _charWidth, PositionEnd.Y);
-                _focusedItems.Add(new FocusedRectangleGO(start, end, content.Substring(index, text.Length), _textFont, TextAlign.Left, Angle));
-                index = content.IndexOf(text, index + text.Length, comparison);
+                _foundAt.Add(index);
             }
-            return _focusedItems.Count;
+            return _foundAt.Count;
         }
 
         internal void clearFocusedItems()
         {
-            _focusedItems.Clear();
+            _foundAt.Clear();
         }
 
         #endregion Search
@@ -163,42 +160,33 @@ namespace ExPrD.GObjects
                 return;
             }
 
-            // Highlights first, so the text stays readable on top of them.
-            foreach (FocusedRectangleGO focused in _focusedItems)
-            {
-                focused.Paint(screen, oPage);
-            }
-
-            BeforePaint(screen);
-
             Font font = Procedures.getFontForDPI(_textFont, screen.DpiY);
             PointF start = getPositionStart(screen, oPage);
             PointF end = getPositionEnd(screen, oPage);
+            string text = Text;
+            using (StringFormat format = textFormat())
+            {
+                SortedList<int, float> parts = layout(screen, font, format, text, start.X, end.X);
 
-            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-            format.FormatFlags |= StringFormatFlags.NoWrap | StringFormatFlags.MeasureTrailingSpaces;
-            switch (_textAlign)
-            {
-                case TextAlign.Right:
-                    format.Alignment = StringAlignment.Far;
-                    break;
-                case TextAlign.Center:
-                    format.Alignment = StringAlignment.Center;
-                    break;
-                default:
-                    format.Alignment = StringAlignment.Near;
-                    break;
-            }
+                // Highlights first, so the text stays readable on top of them. Each hit is
+                // measured where this surface paints it (libgdiplus rounds font sizes to whole
+                // pixels, so widths differ between resolutions) and turned back into hundredths
+                // of an inch. The highlight measures its text with GDI+'s padding, so it is
+                // centred on the hit.
+                foreach (int index in _foundAt)
+                {
+                    PointF from = new PointF(xOf(screen, font, format, text, parts, index) * 100 / screen.DpiX, PositionStart.Y);
+                    PointF to = new PointF(xOf(screen, font, format, text, parts, index + _foundLength) * 100 / screen.DpiX, PositionEnd.Y);
+                    new FocusedRectangleGO(from, to, text.Substring(index, _foundLength), _textFont, TextAlign.Center, Angle).Paint(screen, oPage);
+                }
 
-            Brush brush = AppCache.Instance.GetSolidBrush(Color);
-            if (_textAlign == TextAlign.Right || _textAlign == TextAlign.Center)
-            {
-                RectangleF box = new RectangleF(start.X, start.Y, Math.Max(end.X - start.X, 1f), Math.Max(end.Y - start.Y, font.Height));
-                screen.DrawString(Text, font, brush, box, format);
-            }
-            else
-            {
-                screen.DrawString(Text, font, brush, start, format);
+                BeforePaint(screen);
+                Brush brush = AppCache.Instance.GetSolidBrush(Color);
+                for (int i = 0; i < parts.Count; i++)
+                {
+                    int next = i + 1 < parts.Count ? parts.Keys[i + 1] : text.Length;
+                    screen.DrawString(text.Substring(parts.Keys[i], next - parts.Keys[i]), font, brush, parts.Values[i], start.Y, format);
+                }
             }
 
             if (Settings.DrawBorders(ObjectType))
@@ -207,6 +195,54 @@ namespace ExPrD.GObjects
             }
 
             AfterPaint(screen);
+        }
+
+        private static StringFormat textFormat()
+        {
+            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
+            format.FormatFlags |= StringFormatFlags.NoWrap | StringFormatFlags.MeasureTrailingSpaces;
+            return format;
+        }
+
+        private static float measure(Graphics g, string text, Font font, StringFormat format)
+        {
+            return g.MeasureString(text, font, PointF.Empty, format).Width;
+        }
+
+        /// <summary>
+        /// Where the text is painted between startX and endX, in the units of g: the index of the
+        /// first character of each part and the part's left edge; a part reaches to the next one.
+        /// Left, Right and Center text is one part placed in the box by its alignment. Justify
+        /// text has a part per word, and the width that the text leaves free is shared between
+        /// the words, as the PDF export justifies it.
+        /// </summary>
+        private SortedList<int, float> layout(Graphics g, Font font, StringFormat format, string text, float startX, float endX)
+        {
+            List<int> starts = new List<int> { 0 };
+            if (_textAlign == TextAlign.Justify)
+            {
+                starts.AddRange(Regex.Matches(text, @"(?<=\s)\S").Cast<Match>().Select(m => m.Index));
+            }
+            float spare = endX - startX - measure(g, text, font, format);
+            float x = startX + (_textAlign == TextAlign.Right ? spare : _textAlign == TextAlign.Center ? spare / 2 : 0);
+            float gap = starts.Count > 1 ? Math.Max(spare, 0) / (starts.Count - 1) : 0;
+            SortedList<int, float> parts = new SortedList<int, float>();
+            for (int i = 0; i < starts.Count; i++)
+            {
+                parts.Add(starts[i], x);
+                int next = i + 1 < starts.Count ? starts[i + 1] : text.Length;
+                x += measure(g, text.Substring(starts[i], next - starts[i]), font, format) + gap;
+            }
+            return parts;
+        }
+
+        /// <summary>
+        /// Left edge of the character at index (or the text's end) as layout placed it.
+        /// </summary>
+        private static float xOf(Graphics g, Font font, StringFormat format, string text, SortedList<int, float> parts, int index)
+        {
+            int part = parts.Keys.Last(k => k <= index);
+            return parts[part] + measure(g, text.Substring(part, index - part), font, format);
         }
 
         /// <summary>

@@ -526,7 +526,7 @@ namespace ExPrD.Parsing
         private void addWatermark(PageClass page)
         {
             TextGO watermark = new TextGO(Settings.programNameDemo, Constants.fontTimesNewRoman25, Color.Gray,
-                page.PageCustomArea.Location, page.PageCustomArea.Location, TextAlign.Special, 45, charWidth);
+                page.PageCustomArea.Location, page.PageCustomArea.Location, TextAlign.Special, 45);
             watermark.SetNextId();
             page.addObject(watermark);
         }
@@ -673,7 +673,7 @@ namespace ExPrD.Parsing
 
         private TextGO addTextObject(string text, PointF start, PointF end, TextAlign align)
         {
-            TextGO go = new TextGO(text, _font, _fgColor, start, end, align, _angle, charWidth);
+            TextGO go = new TextGO(text, _font, _fgColor, start, end, align, _angle);
             if (_hfTarget == null)
             {
                 setExcelCell(go, start.X, end.X);
