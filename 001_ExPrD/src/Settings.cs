@@ -630,6 +630,7 @@ namespace ExPrD
 
                 Properties.Settings.Default.ObjectBorderColor = ObjectBorderColor;
                 Properties.Settings.Default.FocusColor = colorFocus;
+                Properties.Settings.Default.Save();
 
                 // nastavenia zobrazenia tlace
                 DBConnection.Instance.SetSettingsValue("Borders.Width", ObjectBorderWidth, true);                

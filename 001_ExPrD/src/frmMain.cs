@@ -119,6 +119,8 @@ namespace ExPrD {
             // The arguments are stored first because loadUserSettings, setShowMode and the
             // fileLoaded setter all read ea.
             ea = exprintArgs;
+            // The toolbar starts in its no-file state, so the first open closes nothing.
+            fileLoaded = false;
             loadUserSettings(ea);
             checkUserSettings(ea.UserSettings);
             tsLblPage.Text = "Strana:";

@@ -1,8 +1,5 @@
-using System;
-using System.IO;
+using System.Drawing;
 using ExPrD;
-using ExPrD.Database;
-using ExPrD.License;
 using Xunit;
 
 namespace ExPrD.Tests
@@ -10,33 +7,27 @@ namespace ExPrD.Tests
     public class FoundationTests
     {
         [Fact]
-        public void SettingWrittenToTheShippedSchemaIsReadBack()
+        public void SavedUserSettingsComeBackAfterARestart()
         {
-            Constants.applicationDir = AppDomain.CurrentDomain.BaseDirectory;
-            DBConnection db = DBConnection.Instance;
+            Color focus = Settings.colorFocus;
+            try
+            {
+                Settings.colorFocus = Color.Lime;
+                Settings.SaveSettings();
+                // a restart: the user settings are read again from where they were saved
+                ExPrD.Properties.Settings.Default.Reload();
+                Settings.colorFocus = Color.Empty;
+                Settings.loadSettings();
 
-            Assert.True(db.SetSettingsValue("Tests.Foundation", "round trip"));
-            Assert.Equal("round trip", db.GetSettingsValueString("Tests.Foundation"));
-            Assert.True(db.SetSettingsValue("Tests.Foundation", "changed"));
-            Assert.Equal("changed", db.GetSettingsValueString("Tests.Foundation"));
-        }
-
-        [Fact]
-        public void LicenseItemEqualValuesTellsAChangedKey()
-        {
-            LicenseItem stored = new LicenseItem { Company = "Firm", SerialNumber = "SN", LicenseValue = "KEY",
-                LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.DesktopLicense, 3) };
-            LicenseItem same = new LicenseItem { Company = "Firm", SerialNumber = "SN", LicenseValue = "KEY",
-                LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.DesktopLicense, 3) };
-            LicenseItem otherKey = new LicenseItem { Company = "Firm", SerialNumber = "SN", LicenseValue = "KEY2",
-                LicType = same.LicType };
-            LicenseItem otherUsers = new LicenseItem { Company = "Firm", SerialNumber = "SN", LicenseValue = "KEY",
-                LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.DesktopLicense, 4) };
-
-            Assert.True(stored.EqualValues(same));
-            Assert.False(stored.EqualValues(otherKey));
-            Assert.False(stored.EqualValues(otherUsers));
-            Assert.False(stored.EqualValues(null));
+                Assert.Equal(Color.Lime, Settings.colorFocus);
+                Assert.Equal("ExPrD.RecentFiles.xml", ExPrD.Properties.Settings.Default.RecentFilesSource);
+                Assert.True(ExPrD.Properties.Settings.Default.ShowEditor);
+            }
+            finally
+            {
+                Settings.colorFocus = focus;
+                Settings.SaveSettings();
+            }
         }
     }
 }

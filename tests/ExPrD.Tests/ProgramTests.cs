@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -52,6 +53,30 @@ namespace ExPrD.Tests
             Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
             Assert.Contains("unknown option --bogus", err.ToString());
             Assert.Contains("usage:", err.ToString());
+        }
+
+        [Fact]
+        public void ReadOnlyEditorOptionHoldsForTheOpenedFile()
+        {
+            registered();
+            bool? readOnly = null;
+            EventHandler idle = (s, e) =>
+            {
+                frmMain form = System.Windows.Forms.Application.OpenForms.OfType<frmMain>().FirstOrDefault();
+                ExprdEditor editor = form == null ? null : (ExprdEditor)typeof(frmMain).GetField("exprdEditor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                if (editor != null && form.Visible && editor.GetLines().Length > 0 && readOnly == null)
+                {
+                    readOnly = editor.ReadOnly;
+                    form.Close();
+                }
+            };
+            System.Windows.Forms.Application.Idle += idle;
+            try
+            {
+                Assert.Equal(0, run(example(), "--show=editor", "--editor=ro"));
+            }
+            finally { System.Windows.Forms.Application.Idle -= idle; }
+            Assert.True(readOnly);
         }
 
         [Fact]

@@ -15,6 +15,22 @@ namespace ExPrD.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono's settings provider writes a user setting that was not assigned in this run as an
+        /// empty value, so each one is assigned its current value before the save.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                if (property.Attributes[typeof(UserScopedSettingAttribute)] != null)
+                {
+                    this[property.Name] = this[property.Name];
+                }
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("True")]
         public bool ShowEditor
