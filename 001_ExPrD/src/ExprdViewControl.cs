@@ -10,7 +10,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -702,9 +704,9 @@ namespace ExPrD
         }
 
         /// <summary>
-        /// Sends the loaded input text (Constants.inputFileText, one line per line, in the input's
-        /// encoding) to the chosen printer as it is, without painting it: on Windows as a RAW
-        /// spooler job, elsewhere as a CUPS job. Returns false when the job was not accepted.
+        /// Sends the loaded input text (Constants.inputFileText, one line per line) to the chosen
+        /// printer as it is, without painting it: on Windows as a RAW spooler job in the input's
+        /// encoding, elsewhere as a CUPS job in UTF-8. Returns false when the job was not accepted.
         /// </summary>
         internal bool PrintRawInput(PrinterSettings printerSettings)
         {
@@ -724,11 +726,20 @@ namespace ExPrD
                 {
                     text.Append(line).Append("\r\n");
                 }
-                byte[] data = Encoding.GetEncoding(encoding).GetBytes(text.ToString());
+                string content = text.ToString();
+                if (Settings.ReplaceDiacritic)
+                {
+                    // Accented letters go as their plain letters: the decomposed text without its marks.
+                    content = new string(content.Normalize(NormalizationForm.FormD)
+                        .Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray());
+                }
+                // CUPS's text filter reads UTF-8; the Windows spooler gets the input's encoding.
+                bool cups = Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX;
+                byte[] data = (cups ? Encoding.UTF8 : Encoding.GetEncoding(encoding)).GetBytes(content);
                 string title = "[" + Settings.ProgramName + "] " + (HideFileName ? string.Empty : Path.GetFileName(this.FileName));
                 DebugClass.debugMessage("Print RAW input: " + data.Length.ToString() + " bytes to " + printerSettings.PrinterName);
 
-                if (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX)
+                if (cups)
                 {
                     return RawPrinterCups.Print(printerSettings.PrinterName, title, data);
                 }

@@ -287,6 +287,8 @@ namespace ExPrD {
                 pathName = Path.GetTempPath() + filename + "_" + i + extension;
             if (i > 10 && File.Exists(pathName))
                 pathName = Path.GetTempFileName() + extension;
+            // The shared message carries only the file being mailed now.
+            Settings.mailMessage.ClearAttachments();
             switch (attachmentType)
             {
                 case AttachmentType.attachmentPDF:
@@ -296,15 +298,11 @@ namespace ExPrD {
                         ShowError(String.Format(Errors.emailFailed, Errors.pdfAttachmentFailed));
                         return;
                     }
-                    // An attachment is added only when the shared message has none yet, so a
-                    // reused message keeps its first attachment.
-                    if (Settings.mailMessage.AttachmentsCount == 0)
-                        Settings.mailMessage.AddAttachment(pathName);
+                    Settings.mailMessage.AddAttachment(pathName);
                     break;
                 case AttachmentType.attachmentXPR:
                     saveTextFile(pathName);
-                    if (Settings.mailMessage.AttachmentsCount == 0)
-                        Settings.mailMessage.AddAttachment(pathName);
+                    Settings.mailMessage.AddAttachment(pathName);
                     break;
             }
 
@@ -548,6 +546,19 @@ namespace ExPrD {
                 DebugClass.debugError("[DeleteInputFile] Exception occurred: ", ex);
             }
             return returnValue;
+        }
+
+        /// <summary>
+        /// Hands an exported file to the program that opens its type: the shell on Windows, the
+        /// desktop's opener (xdg-open) elsewhere, which Mono's own shell execute finds but does not run.
+        /// </summary>
+        internal static System.Diagnostics.Process OpenFile(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                return System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + path + "\"") { UseShellExecute = false });
+            }
+            return System.Diagnostics.Process.Start(path);
         }
 
         internal static bool CheckPrinterPaperSizes(PrinterSettings ps, PaperSizeSettings paper)

@@ -705,6 +705,8 @@ namespace ExPrD
             }
             catch (Exception e)
             {
+                // Mono throws for an unknown name after storing it, so the previous one is put back.
+                DefaultPrinterSettings.PrinterName = safePrinterName;
                 // An empty caller name is replaced so the log entry still names a function.
                 if (debugErrorFunctionName == string.Empty)
                 {

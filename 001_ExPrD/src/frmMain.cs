@@ -1203,7 +1203,7 @@ namespace ExPrD {
                 ExportResult result = exprdViewControl.SaveHtml(folderBrowseDlg.SelectedPath);
                 if (result == ExportResult.RESULT_OK) {
                     if (Settings.HtmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Process.Start(folderBrowseDlg.SelectedPath + "/index.html");
+                        Process htmlFile = Procedures.OpenFile(folderBrowseDlg.SelectedPath + "/index.html");
                     }
                 }
             }
@@ -1222,7 +1222,7 @@ namespace ExPrD {
                     ExportResult result = exprdViewControl.SavePdf(saveFileDialog.FileName);
                     if (result == ExportResult.RESULT_OK) {
                         if (Settings.PdfExportAutoOpenFile || Procedures.ShowQuestion(Questions.openExportedPDF, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                            Process pdfFile = Process.Start(saveFileDialog.FileName);
+                            Process pdfFile = Procedures.OpenFile(saveFileDialog.FileName);
                         }
                     }
                 }
@@ -1736,7 +1736,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Process.Start(saveFileDialog.FileName);
+                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1783,7 +1783,7 @@ namespace ExPrD {
             if (getExportFileName(".html")) {
                 if (exprdEditor.SaveHtml(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Process.Start(saveFileDialog.FileName);
+                        Process htmlFile = Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1848,7 +1848,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (ExPrD.Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Process.Start(saveFileDialog.FileName);
+                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }

@@ -232,7 +232,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal const int MaxRows = 65536, MaxColumns = 256;
 
-        internal static long Key(int row, int column) { return (long)row * MaxColumns + column; }
+        /// <summary>Cells from 0, row by row, so a key tells its 1-based row and column back.</summary>
+        internal static long Key(int row, int column) { return (long)(row - 1) * MaxColumns + column - 1; }
 
         internal static Range Parse(_Worksheet sheet, string address)
         {

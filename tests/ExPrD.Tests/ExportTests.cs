@@ -189,8 +189,9 @@ namespace ExPrD.Tests
 
             string[][] cells = exportExcel();
 
-            Assert.Equal(new[] { "Item", "Quantity" }, cells[0].Take(2));
-            Assert.Equal(new[] { "Apple", "3" }, cells[1].Take(2));
+            // the whole sheet: the file's mapped rows and columns and nothing more
+            Assert.Equal(new[] { new[] { "Item", "Quantity" }, new[] { "Apple", "3" }, new[] { "Boxed text", "" },
+                new[] { "Second page Zebra", "" } }, cells);
         }
 
         [Fact]
@@ -244,13 +245,24 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void MailFromTheMenuAttachesTheFile()
+        public void MailsFromTheMenuEachAttachTheirFile()
         {
             open();
+            string other = Path.Combine(_dir, "other.xpr");
+            File.Copy(_file, other);
 
-            string mail = mailsSent(() => Procedures.sendMail(Path.GetFileName(_file), IntPtr.Zero, AttachmentType.attachmentXPR, false)).Single();
+            string[] mails;
+            using (new DialogCloser())
+                mails = mailsSent(() =>
+                {
+                    Procedures.sendMail(Path.GetFileName(_file), IntPtr.Zero, AttachmentType.attachmentXPR, false);
+                    new ExprdClass() { ShowWaitingForm = false }.FileName = other;
+                    Procedures.sendMail(Path.GetFileName(other), IntPtr.Zero, AttachmentType.attachmentXPR, false);
+                });
 
-            Assert.Contains("filename=report.xpr", mail);
+            Assert.Equal(2, mails.Length);
+            Assert.Single(mails, m => m.Contains("filename=report.xpr") && !m.Contains("filename=other.xpr"));
+            Assert.Single(mails, m => m.Contains("filename=other.xpr") && !m.Contains("filename=report.xpr"));
         }
 
         [Fact]

@@ -3,7 +3,8 @@
  * no-window print (PrintOnlyClass), on the repository's three-page example file (A4). The print
  * tests need the CUPS scheduler with the cups-pdf queue as the default printer
  * (.ci/cups-setup.sh); a job counts as printed when cups-pdf writes its PDF with the expected page
- * count into the folder named by "Out" in /etc/cups/cups-pdf.conf.
+ * count into the folder named by "Out" in /etc/cups/cups-pdf.conf; a raw job's data is read back
+ * from the spool folder, where CUPS keeps it.
  */
 using System;
 using System.Drawing;
@@ -333,8 +334,18 @@ namespace ExPrD.Tests
             });
         }
 
+        /// <summary>
+        /// The data of the newest print job, as CUPS keeps it in its spool folder (for a day, by
+        /// default).
+        /// </summary>
+        private static string LastJobData()
+        {
+            FileInfo job = new DirectoryInfo("/var/spool/cups").GetFiles("d*-001").OrderBy(f => f.Name).Last();
+            return File.ReadAllText(job.FullName, Encoding.UTF8);
+        }
+
         [Fact]
-        public void RawPrintSendsTheInputText()
+        public void RawPrintSendsTheWholeInputTextAndPlainLettersOnRequest()
         {
             RunUi(() =>
             {
@@ -343,6 +354,19 @@ namespace ExPrD.Tests
                 DateTime since = DateTime.UtcNow.AddSeconds(-1);
                 Assert.True(view.PrintRawInput(new PrinterSettings()));
                 Assert.True(WaitForPrintedPdf(since) > 0);
+                string text = LastJobData();
+                Assert.Contains("Príliš žluťoučký kůň úpěl ďábelské ódy", text);
+                Assert.Contains("Third page", text);
+
+                Settings.ReplaceDiacritic = true;
+                try
+                {
+                    since = DateTime.UtcNow.AddSeconds(-1);
+                    Assert.True(view.PrintRawInput(new PrinterSettings()));
+                    Assert.True(WaitForPrintedPdf(since) > 0);
+                }
+                finally { Settings.ReplaceDiacritic = false; }
+                Assert.Contains("Prilis zlutoucky kun upel dabelske ody", LastJobData());
             });
         }
 
