@@ -14,7 +14,7 @@ namespace ExPrD
     {
         internal const string Usage =
             "usage: ExPrD.exe [options] [file.xpr]\n" +
-            "  --export=pdf|html|xml --output=FILE   export the input file\n" +
+            "  --export=pdf|html --output=FILE       export the input file\n" +
             "  --nowindow --nowait                    work without a window, do not wait\n" +
             "  --printer=NAME                         print to NAME\n" +
             "  --show=preview|editor|tree             tab shown at start\n" +
@@ -36,6 +36,7 @@ namespace ExPrD
             Application.SetCompatibleTextRenderingDefault(false);
             ExPrintInterface.StartProgram();
             ExPrintInterface.setAppDir(AppDomain.CurrentDomain.BaseDirectory);
+            ExPrintInterface.loadSettings();
 
             ExPrintArguments ea = new ExPrintArguments();
             List<string> actions = new List<string>();
@@ -54,7 +55,7 @@ namespace ExPrD
                     string value = eq < 0 ? string.Empty : arg.Substring(eq + 1);
                     switch (name)
                     {
-                        case "export": ea.ExportType = pick<Export.ExportType>(name, value, "pdf", Export.ExportType.PdfExport, "html", Export.ExportType.HtmlExport, "xml", Export.ExportType.XmlExport); break;
+                        case "export": ea.ExportType = pick<Export.ExportType>(name, value, "pdf", Export.ExportType.PdfExport, "html", Export.ExportType.HtmlExport); break;
                         case "output": ea.OutputFilename = value; break;
                         case "nowindow": ea.UserSettings.NoWindow = true; break;
                         case "nowait": ea.UserSettings.NoWait = true; break;
@@ -88,7 +89,10 @@ namespace ExPrD
                         case "generate-registry":
                         case "update-license":
                         case "init-db":
+                            actions.Add(arg); break;
                         case "export-users-log":
+                            if (value.Length == 0)
+                                throw new ArgumentException("--export-users-log takes =FILE");
                             actions.Add(arg); break;
                         default: throw new ArgumentException("unknown option " + arg);
                     }
@@ -100,8 +104,6 @@ namespace ExPrD
                 Console.Error.WriteLine(Usage);
                 return 2;
             }
-
-            ExPrintInterface.loadSettings();
 
             // The maintenance options run their task alone, as a host calls them.
             if (actions.Count > 0)

@@ -784,8 +784,9 @@ namespace ExPrD
             {                
                 _defaultPaperSizeSettings = value;
                 // The paper size and orientation are pushed to the printer only when the printer
-                // supports that paper. Otherwise only the stored value changes.
-                if (Procedures.CheckPrinterPaperSizes(DefaultPrinterSettings, DefaultPaperSizeSettings))
+                // supports that paper. Otherwise, and before the printer is set up (its set-up
+                // applies the stored value), only the stored value changes.
+                if (DefaultPrinterSettings != null && Procedures.CheckPrinterPaperSizes(DefaultPrinterSettings, DefaultPaperSizeSettings))
                 {
                     DefaultPrinterSettings.DefaultPageSettings.PaperSize = DefaultPaperSizeSettings.GetOriginalPaperSize();
                     DefaultPrinterSettings.DefaultPageSettings.Landscape = DefaultPaperSizeSettings.Landscape;

@@ -47,11 +47,13 @@ namespace ExPrD.Tests
                 Assert.Equal(2, run("--export=doc"));
                 Assert.Equal(2, run("--papersize=A4"));
                 Assert.Equal(2, run("--bogus"));
+                Assert.Equal(2, run("--export-users-log"));
             }
             finally { Console.SetError(saved); }
             Assert.Contains("--export does not take 'doc'", err.ToString());
             Assert.Contains("--papersize takes NAME,WIDTH,HEIGHT", err.ToString());
             Assert.Contains("unknown option --bogus", err.ToString());
+            Assert.Contains("--export-users-log takes =FILE", err.ToString());
             Assert.Contains("usage:", err.ToString());
         }
 
@@ -75,17 +77,36 @@ namespace ExPrD.Tests
             {
                 Assert.Equal(0, run(example(), "--show=editor", "--editor=ro"));
             }
-            finally { System.Windows.Forms.Application.Idle -= idle; }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= idle;
+                // the closed window is no owner for the next tests' message boxes
+                Settings.FormMain = null;
+            }
             Assert.True(readOnly);
         }
 
         [Fact]
-        public void NoWindowExportWritesThePdf()
+        public void NoWindowExportWritesThePdfOnTheChosenPaper()
         {
             string output = registered() + ".pdf";
-            Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output));
-            using (StreamReader r = new StreamReader(output))
-                Assert.StartsWith("%PDF", r.ReadLine());
+            // as in a new process: the export parses the file only when no pages are loaded
+            ExPrD.Parsing.ParseSettings.ClearSettings();
+            try
+            {
+                Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output, "--papertype=A5", "--wordwrap"));
+                // the options hold over the stored settings, which the start loads first
+                Assert.True(ExPrD.Parsing.ParseFileClass.useWordWrap);
+            }
+            finally
+            {
+                ExPrD.Parsing.ParseFileClass.useWordWrap = false;
+                Settings.DefaultPaperSizeSettings = ExPrD.Common.PaperSizeSettings.PaperA4;
+            }
+            iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(output);
+            Assert.Equal(420, reader.GetPageSize(1).Width, 0);
+            Assert.Equal(595, reader.GetPageSize(1).Height, 0);
+            reader.Close();
             File.Delete(output);
         }
 
