@@ -1,9 +1,10 @@
 /*
  * Waiting window shown while a file is parsed. Procedures.StartWaitingThread starts StartWaiting
  * on a worker thread, which builds the window and runs its own message loop there, so the window
- * stays painted while the main thread is busy parsing. Procedures stops it by aborting that
- * thread and then calling StopWaiting; either way the window is closed and disposed on the thread
- * that created it. frmMain registers itself with SetMainForm so the window opens over it.
+ * stays painted while the main thread is busy parsing. Procedures stops it by calling StopWaiting
+ * first, which closes and disposes the window on the thread that created it, and aborts that thread
+ * only if it has not ended within two seconds. frmMain registers itself with SetMainForm so the
+ * window opens over it.
  */
 using System;
 using System.Drawing;

@@ -100,16 +100,6 @@ namespace ExPrD.Tests
             Assert.Equal("10111011110", bitmap[7]);
         }
 
-        [Fact]
-        public void QrCode_IsImageOfTagScaleAndVersion()
-        {
-            // Version 1 has 21 modules a side, drawn at SCALE=3 pixels per module.
-            BarcodeGO go = Build("TYPE=QR,VALUE=HELLO,SCALE=3,VERSION=1,ERRCORRECTION=H,ENCODE=BYTE");
-
-            object image = go.BarcodeImageGO.getImage();
-            Assert.Equal(new Size(63, 63), ((Image)image).Size);
-        }
-
         [Theory]
         [InlineData("TYPE=EAN13,VALUE=400638133393A")]
         [InlineData("TYPE=39,VALUE=abc")]

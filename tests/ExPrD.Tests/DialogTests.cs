@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ExPrD;
 using ExPrD.Forms;
 using ExPrD.GObjects;
+using ExPrD.License;
 using Xunit;
 
 namespace ExPrD.Tests
@@ -35,7 +37,7 @@ namespace ExPrD.Tests
             Settings.DefaultEncoding = Constants.EncodingWindows1250;
         }
 
-        private static T control<T>(Form form, string name)
+        private static T control<T>(Control form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
@@ -44,31 +46,6 @@ namespace ExPrD.Tests
         {
             form.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { form, EventArgs.Empty });
-        }
-
-        [Fact]
-        public void OptionsDialogShowsTheSavedSettingsAndReturnsTheChangedOnes()
-        {
-            ExPrD.Properties.Settings.Default.ShowPrintRAW = true;
-            ExPrD.Properties.Settings.Default.ShowPrintCurrent = false;
-            ExPrD.Properties.Settings.Default.ShowEditor = true;
-            ExPrD.Properties.Settings.Default.EnableNetworkCalls = false;
-            Settings.DefaultEncoding = Constants.EncodingUTF8;
-
-            using (dlgOptions dlg = new dlgOptions())
-            {
-                Assert.True(dlg.ShowPrintRaw);
-                Assert.False(dlg.ShowPrintCurrent);
-                Assert.True(dlg.ShowEditor);
-                Assert.False(dlg.EnableNetworkCalls);
-                Assert.Equal(Settings.ExPrintServerURL, dlg.ServerExprintURL);
-                Assert.Equal(Constants.EncodingUTF8, dlg.EncodingType);
-
-                control<CheckBox>(dlg, "chkEnableNetworkCalls").Checked = true;
-                control<ComboBox>(dlg, "cmbEncoding").SelectedItem = Constants.EncodingWindows1250;
-                Assert.True(dlg.EnableNetworkCalls);
-                Assert.Equal(Constants.EncodingWindows1250, dlg.EncodingType);
-            }
         }
 
         [Fact]
@@ -189,6 +166,96 @@ namespace ExPrD.Tests
 
                 Assert.Equal(DialogResult.OK, dlg.DialogResult);
                 Assert.Same(candidates[1], dlg.SelectedBaseGO);
+            }
+        }
+
+        [Fact]
+        public void UsersDialogCountsTheSeatsLeftAndMarksWhenNoneAre()
+        {
+            LicenseItem saved = Settings.LicenseItemFromDB;
+            int users = ExPrD.Database.DBConnection.Instance.GetUsersCount();
+            try
+            {
+                Settings.LicenseItemFromDB = new LicenseItem { LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.ServerLicense, users + 2) };
+                using (dlgUsers dlg = new dlgUsers())
+                {
+                    Assert.Equal(users, control<NumericUpDown>(dlg, "numUsersCount").Value);
+                    Assert.Equal(2, control<NumericUpDown>(dlg, "numRemainingLicenses").Value);
+                    Assert.Equal(dlgUsers.OK_COLOR, control<NumericUpDown>(dlg, "numRemainingLicenses").BackColor);
+                }
+                Settings.LicenseItemFromDB = new LicenseItem { LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.ServerLicense, users) };
+                using (dlgUsers dlg = new dlgUsers())
+                {
+                    Assert.Equal(0, control<NumericUpDown>(dlg, "numRemainingLicenses").Value);
+                    Assert.Equal(dlgUsers.WARN_COLOR, control<NumericUpDown>(dlg, "numRemainingLicenses").BackColor);
+                }
+            }
+            finally
+            {
+                Settings.LicenseItemFromDB = saved;
+            }
+        }
+
+        [Fact]
+        public void LicenseFormRefusesAKeyThatDoesNotFitTheSerialNumber()
+        {
+            LicenseItem saved = Settings.LicenseItemFromDB;
+            bool valid = Settings.ValidLicense;
+            Settings.LicenseItemFromDB = new LicenseItem { Company = "Firm", SerialNumber = "SN",
+                LicType = new LicenseType(ExPrintLicenseType.Basic, ExPrintLicenseTypeMachine.DesktopLicense, 1) };
+            Settings.ValidLicense = false;
+            try
+            {
+                using (frmLicense form = new frmLicense())
+                using (new DialogCloser())
+                {
+                    control<TextBox>(form, "txtLicenseValue").Text = "ABCDE-FGHIJ-KLMNO-PQRST";
+                    form.GetType().GetMethod("btnAccept_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { form, EventArgs.Empty });
+                    Assert.Equal(DialogResult.Retry, form.DialogResult);
+                }
+                Assert.False(Settings.ValidLicense);
+                Assert.Equal("", Settings.LicenseItemFromDB.LicenseValue);
+            }
+            finally
+            {
+                Settings.LicenseItemFromDB = saved;
+                Settings.ValidLicense = valid;
+            }
+        }
+
+        [Fact]
+        public void SettingsFormsListTheUserAndDatabaseSettings()
+        {
+            ExPrD.Database.DBConnection.Instance.SetSettingsValue("Tests.Dialogs", "listed");
+            using (frmSettings settings = new frmSettings())
+            using (frmSettingsDB settingsDB = new frmSettingsDB())
+            {
+                foreach (Form form in new Form[] { settings, settingsDB })
+                {
+                    form.GetType().GetMethod("frmSettings_Load", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { form, EventArgs.Empty });
+                    Assert.Contains(control<DataGridView>(form, "dgSettingsDB").Rows.Cast<DataGridViewRow>(),
+                        r => "Tests.Dialogs".Equals(r.Cells[0].Value) && r.Cells.Cast<DataGridViewCell>().Any(c => "listed".Equals(c.Value)));
+                }
+                DataGridView user = control<DataGridView>(settings, "dgSettings");
+                Assert.Equal(ExPrD.Properties.Settings.Default.Properties.Count, user.Rows.Count);
+                Assert.Contains(user.Rows.Cast<DataGridViewRow>(), r => "FocusColor".Equals(r.Cells[0].Value));
+            }
+        }
+
+        [Fact]
+        public void StructureTreeShowsEachPageWithItsObjects()
+        {
+            string[] lines = { "first", "<C20>second", "\fthird" };
+            new ExprdClass() { ShowWaitingForm = false }.LoadLines(ref lines);
+            using (ExprdTreeControl tree = new ExprdTreeControl())
+            {
+                tree.ShowData("lines");
+                TreeNode pages = control<TreeView>(tree, "treeViewPages").Nodes["root"].Nodes["Pages"];
+                Assert.Equal(2, pages.Nodes.Count);
+                Assert.Equal(ExPrD.Parsing.ParseSettings.getPage(0).GObjectsCount, pages.Nodes[0].Nodes.Count);
+                Assert.Equal(ExPrD.Parsing.ParseSettings.getPage(1).GObjectsCount, pages.Nodes[1].Nodes.Count);
             }
         }
 

@@ -9,8 +9,8 @@ namespace ExPrD.Tests
 {
     /// <summary>
     /// The editor is placed on a shown form and driven through the members frmMain calls: the
-    /// file's lines loaded as loadFileIntoEditor does, searches, clipboard edits, undo and the
-    /// two exports.
+    /// file's lines loaded as loadFileIntoEditor does, searches, clipboard edits, undo, the
+    /// two exports and the reparse of the edited text.
     /// </summary>
     public class EditorTests : IDisposable
     {
@@ -47,14 +47,6 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void LoadedLinesComeBackForTheReparse()
-        {
-            load("<F=Arial>Hello", "", "second <B> line");
-
-            Assert.Equal(new[] { "<F=Arial>Hello", "", "second <B> line" }, editor.GetLines());
-        }
-
-        [Fact]
         public void FindTextSelectsTheMatchSoCutRemovesIt()
         {
             load("<F=Arial>Hello World");
@@ -63,6 +55,23 @@ namespace ExPrD.Tests
             editor.Cut();
 
             Assert.Equal(new[] { "<F=Arial> World" }, editor.GetLines());
+        }
+
+        [Fact]
+        public void EditedTextIsSavedAndReparsedIntoThePreview()
+        {
+            load("<C3>Hello World", "\fsecond");
+            editor.FindText("Hello");
+            editor.Cut();
+
+            // Save As writes the edited text; the preview tab parses it again (frmMain.parseChanges)
+            editor.SaveTxt(file);
+            Assert.Equal(new[] { "<C3> World", "\fsecond" }, File.ReadAllLines(file));
+            string[] lines = editor.GetLines();
+            ExprdViewControl view = new ExprdViewControl();
+            view.LoadLines(ref lines);
+            Assert.Equal(2, view.PagesCount);
+            Assert.Contains(ExPrD.Parsing.ParseSettings.getPage(0).getGObjects(), o => o is ExPrD.GObjects.TextGO && ((ExPrD.GObjects.TextGO)o).Text == "World");
         }
 
         [Fact]
@@ -92,16 +101,6 @@ namespace ExPrD.Tests
 
             editor.Redo();
             Assert.Equal(new[] { "<F=Arial> World", "second" }, editor.GetLines());
-        }
-
-        [Fact]
-        public void SaveTxtWritesTheLines()
-        {
-            load("<F=Arial>Hello", "second");
-
-            editor.SaveTxt(file);
-
-            Assert.Equal(new[] { "<F=Arial>Hello", "second" }, File.ReadAllLines(file));
         }
 
         [Fact]

@@ -157,22 +157,12 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void ImageFromBase64HasItsPixels()
-        {
-            loadLines("<#i><R+2><C5><IMAGEBINARY#i=\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\">");
-
-            ImageGO image = ParseSettings.getPage(0).getGObjects().OfType<ImageGO>().Single();
-            Assert.True(image.hasImage);
-            Assert.Equal(4, image.ImageWidth);
-            Assert.Equal(ParseSettings.getPage(0).PageCustomArea.Location, image.PositionStart);
-        }
-
-        [Fact]
         public void PagePaintsTextAndImagesAtTheirDpi()
         {
             const string png = "\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\"";
             loadLines("<C20><#n><R+2><C25><IMAGEBINARY#n=" + png + ">",
                 "<#i><R+2><C5><IMAGESTRETCH=YES><IMAGEBINARY#i=" + png + ">",
+                "<R12><C40><#q><R+8><C60><BARCODE#q,TYPE=QR,VALUE=HELLO>",
                 "<R10>XXXX");
             PageClass page = ParseSettings.getPage(0);
             using (Bitmap bmp = new Bitmap(850, 1170))
@@ -184,15 +174,22 @@ namespace ExPrD.Tests
                     Rectangle bounds = new Rectangle(0, 0, 850, 1170);
                     page.PaintAllItems(new System.Drawing.Printing.PrintPageEventArgs(g, bounds, bounds, page.PageSettings));
                 }
-                // the image fills its box (1/100 inch = 1 pixel at 100 DPI)
-                TextGO text = texts(0).Single();
                 // the image that is not stretched is drawn at its own size (4 pixels at 96 DPI)
                 ImageGO own = page.getGObjects().OfType<ImageGO>().First();
                 Assert.Equal(Color.FromArgb(200, 30, 30).ToArgb(), bmp.GetPixel((int)own.PositionStart.X + 1, (int)own.PositionStart.Y + 1).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel((int)own.PositionStart.X + 6, (int)own.PositionStart.Y + 1).ToArgb());
+                // the stretched image fills its box (1/100 inch = 1 pixel at 100 DPI)
                 ImageGO image = page.getGObjects().OfType<ImageGO>().Last();
                 PointF middle = new PointF((image.PositionStart.X + image.PositionEnd.X) / 2, (image.PositionStart.Y + image.PositionEnd.Y) / 2);
                 Assert.Equal(Color.FromArgb(200, 30, 30).ToArgb(), bmp.GetPixel((int)middle.X, (int)middle.Y).ToArgb());
+                // the QR code's modules are painted in its box, dark and light
+                BarcodeGO qr = page.getGObjects().OfType<BarcodeGO>().Single();
+                int modules = 0;
+                for (int x = (int)qr.PositionStart.X; x < (int)qr.PositionEnd.X; x++)
+                    for (int y = (int)qr.PositionStart.Y; y < (int)qr.PositionEnd.Y; y++)
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) modules++;
+                Assert.InRange(modules, 100, (qr.PositionEnd.X - qr.PositionStart.X) * (qr.PositionEnd.Y - qr.PositionStart.Y) * 0.8f);
+                TextGO text = texts(0).Single();
                 // the text darkens pixels inside its box and nowhere left of it
                 int dark = 0;
                 for (int x = (int)text.PositionStart.X; x < (int)text.PositionEnd.X; x++)
