@@ -406,12 +406,13 @@ namespace ExPrD.Export
                 // Transparent pixels get the object's colour, as GetInstance(Image, BaseColor) gave
                 // them; this package reads only the image's bytes.
                 iTextSharp.text.Image image1;
-                using (Bitmap flat = new Bitmap(image.getImage().Width, image.getImage().Height))
+                System.Drawing.Image source = image.getImage();
+                using (Bitmap flat = new Bitmap(source.Width, source.Height))
                 {
                     using (Graphics g = Graphics.FromImage(flat))
                     {
                         g.Clear(image.Color);
-                        g.DrawImage(image.getImage(), 0, 0, flat.Width, flat.Height);
+                        g.DrawImage(source, 0, 0, flat.Width, flat.Height);
                     }
                     image1 = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(flat, typeof(byte[])));
                 }

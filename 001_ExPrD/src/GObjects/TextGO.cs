@@ -223,15 +223,19 @@ namespace ExPrD.GObjects
             {
                 starts.AddRange(Regex.Matches(text, @"(?<=\s)\S").Cast<Match>().Select(m => m.Index));
             }
-            float spare = endX - startX - measure(g, text, font, format);
+            // Left text needs no measuring: it starts at startX.
+            bool placed = _textAlign == TextAlign.Right || _textAlign == TextAlign.Center || _textAlign == TextAlign.Justify;
+            float spare = placed ? endX - startX - measure(g, text, font, format) : 0;
             float x = startX + (_textAlign == TextAlign.Right ? spare : _textAlign == TextAlign.Center ? spare / 2 : 0);
             float gap = starts.Count > 1 ? Math.Max(spare, 0) / (starts.Count - 1) : 0;
             SortedList<int, float> parts = new SortedList<int, float>();
             for (int i = 0; i < starts.Count; i++)
             {
                 parts.Add(starts[i], x);
-                int next = i + 1 < starts.Count ? starts[i + 1] : text.Length;
-                x += measure(g, text.Substring(starts[i], next - starts[i]), font, format) + gap;
+                if (i + 1 < starts.Count)
+                {
+                    x += measure(g, text.Substring(starts[i], starts[i + 1] - starts[i]), font, format) + gap;
+                }
             }
             return parts;
         }
