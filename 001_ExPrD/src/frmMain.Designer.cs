@@ -895,7 +895,7 @@ namespace ExPrD {
             this.tsTxtZoom.Name = "tsTxtZoom";
             this.tsTxtZoom.Leave += new System.EventHandler(this.tsTxtZoom_Leave);
             this.tsTxtZoom.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tsTxtZoom_KeyDown);
-            this.tsTxtZoom.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tsTxtZoom_MouseDown);
+            this.tsTxtZoom.TextBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tsTxtZoom_MouseUp);
             // 
             // tsBtnZoomOut
             // 
@@ -946,7 +946,7 @@ namespace ExPrD {
             this.tsTxtPageNumber.Name = "tsTxtPageNumber";
             this.tsTxtPageNumber.Leave += new System.EventHandler(this.tsTxtPageNumber_Validated);
             this.tsTxtPageNumber.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tsTxtPageNumber_KeyDown);
-            this.tsTxtPageNumber.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tsTxtPageNumber_MouseDown);
+            this.tsTxtPageNumber.TextBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tsTxtPageNumber_MouseUp);
             // 
             // tsBtnNextPage
             // 

@@ -880,7 +880,7 @@ namespace ExPrD {
             }
         }
 
-        private void tsTxtPageNumber_MouseDown(object sender, MouseEventArgs e) {
+        private void tsTxtPageNumber_MouseUp(object sender, MouseEventArgs e) {
             tsTxtPageNumber.SelectAll();
         }
 
@@ -910,7 +910,7 @@ namespace ExPrD {
             this.Cursor = Cursors.Default;
         }
 
-        private void tsTxtZoom_MouseDown(object sender, MouseEventArgs e) {
+        private void tsTxtZoom_MouseUp(object sender, MouseEventArgs e) {
             tsTxtZoom.SelectAll();
         }
 
