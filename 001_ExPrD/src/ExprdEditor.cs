@@ -358,7 +358,8 @@ namespace ExPrD
 
         internal void Cut()
         {
-            rtbEditor.Cut();
+            if (!rtbEditor.ReadOnly)
+                rtbEditor.Cut();
         }
 
         internal void Copy()
@@ -368,7 +369,8 @@ namespace ExPrD
 
         internal void Paste()
         {
-            rtbEditor.Paste();
+            if (!rtbEditor.ReadOnly)
+                rtbEditor.Paste();
         }
 
         internal void IncreaseEditorFontSize()

@@ -57,18 +57,34 @@ namespace ExPrD.Tests
             Assert.Contains("usage:", err.ToString());
         }
 
+        private static T field<T>(Type type, object owner, string name)
+        {
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         [Fact]
         public void ReadOnlyEditorOptionHoldsForTheOpenedFile()
         {
             registered();
             bool? readOnly = null;
+            string text = null, edited = null;
             EventHandler idle = (s, e) =>
             {
                 frmMain form = System.Windows.Forms.Application.OpenForms.OfType<frmMain>().FirstOrDefault();
-                ExprdEditor editor = form == null ? null : (ExprdEditor)typeof(frmMain).GetField("exprdEditor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ExprdEditor editor = form == null ? null : field<ExprdEditor>(typeof(frmMain), form, "exprdEditor");
                 if (editor != null && form.Visible && editor.GetLines().Length > 0 && readOnly == null)
                 {
                     readOnly = editor.ReadOnly;
+                    // the toolbar's Cut of the whole text, then Copy of a line and Paste at the end
+                    System.Windows.Forms.RichTextBox box = field<System.Windows.Forms.RichTextBox>(typeof(ExprdEditor), editor, "rtbEditor");
+                    text = box.Text;
+                    box.SelectAll();
+                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorCut").PerformClick();
+                    box.Select(0, box.Lines[0].Length);
+                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorCopy").PerformClick();
+                    box.Select(box.TextLength, 0);
+                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorPaste").PerformClick();
+                    edited = box.Text;
                     form.Close();
                 }
             };
@@ -84,6 +100,7 @@ namespace ExPrD.Tests
                 Settings.FormMain = null;
             }
             Assert.True(readOnly);
+            Assert.Equal(text, edited);
         }
 
         [Fact]
