@@ -166,6 +166,7 @@ namespace ExPrD {
             menuOptionsMailAsPDF.Checked = (Settings.mailAttachment == AttachmentType.attachmentPDF);
             menuOptionsWordWrap.Checked = ParseFileClass.useWordWrap;
             menuOptionsEnableTimeAnalysis.Checked = ParseFileClass.EnableTimeAnalysis;
+            menuOptionsReplaceDiacritics.Checked = Settings.ReplaceDiacritic;
             exprdViewControl.HideFileName = ea.HideFileName;
             RecentFilesClass.GetInstance().LoadRecentFiles();
             printDialog.PrinterSettings.PrinterName = Settings.DefaultPrinterSettings.PrinterName;
