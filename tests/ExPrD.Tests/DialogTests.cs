@@ -37,7 +37,7 @@ namespace ExPrD.Tests
             Settings.DefaultEncoding = Constants.EncodingWindows1250;
         }
 
-        private static T control<T>(Control form, string name)
+        internal static T control<T>(Control form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }

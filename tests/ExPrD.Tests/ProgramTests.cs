@@ -57,11 +57,6 @@ namespace ExPrD.Tests
             Assert.Contains("usage:", err.ToString());
         }
 
-        private static T field<T>(Type type, object owner, string name)
-        {
-            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         [Fact]
         public void ReadOnlyEditorOptionHoldsForTheOpenedFile()
         {
@@ -71,19 +66,19 @@ namespace ExPrD.Tests
             EventHandler idle = (s, e) =>
             {
                 frmMain form = System.Windows.Forms.Application.OpenForms.OfType<frmMain>().FirstOrDefault();
-                ExprdEditor editor = form == null ? null : field<ExprdEditor>(typeof(frmMain), form, "exprdEditor");
+                ExprdEditor editor = form == null ? null : DialogTests.control<ExprdEditor>(form, "exprdEditor");
                 if (editor != null && form.Visible && editor.GetLines().Length > 0 && readOnly == null)
                 {
                     readOnly = editor.ReadOnly;
                     // the toolbar's Cut of the whole text, then Copy of a line and Paste at the end
-                    System.Windows.Forms.RichTextBox box = field<System.Windows.Forms.RichTextBox>(typeof(ExprdEditor), editor, "rtbEditor");
+                    System.Windows.Forms.RichTextBox box = DialogTests.control<System.Windows.Forms.RichTextBox>(editor, "rtbEditor");
                     text = box.Text;
                     box.SelectAll();
-                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorCut").PerformClick();
+                    DialogTests.control<System.Windows.Forms.ToolStripButton>(form, "tsEditorCut").PerformClick();
                     box.Select(0, box.Lines[0].Length);
-                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorCopy").PerformClick();
+                    DialogTests.control<System.Windows.Forms.ToolStripButton>(form, "tsEditorCopy").PerformClick();
                     box.Select(box.TextLength, 0);
-                    field<System.Windows.Forms.ToolStripButton>(typeof(frmMain), form, "tsEditorPaste").PerformClick();
+                    DialogTests.control<System.Windows.Forms.ToolStripButton>(form, "tsEditorPaste").PerformClick();
                     edited = box.Text;
                     form.Close();
                 }
