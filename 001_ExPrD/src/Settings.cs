@@ -579,10 +579,13 @@ namespace ExPrD
                 ObjectBorderColor = Properties.Settings.Default.ObjectBorderColor;
                 ObjectBorderWidth = DBConnection.Instance.GetSettingsValueInt("Borders.Width");
                 objectsWithBorders.Clear();
+                DataSet borders = new DataSet();
+                borders.Tables.Add("settings");
+                DBConnection.Instance.FillSettingsDataset(ref borders, "settings");
 
-                foreach (var obj in ObjectsWithBorders)
+                foreach (DataRow obj in borders.Tables["settings"].Select("[key] = 'Borders.Object'"))
                 {
-                    objectsWithBorders.Add(obj);
+                    objectsWithBorders.Add(obj["strval"].ToString());
                 }               
                 
                 EnableNetworkCalls = Properties.Settings.Default.EnableNetworkCalls;
@@ -634,7 +637,7 @@ namespace ExPrD
 
                 // nastavenia zobrazenia tlace
                 DBConnection.Instance.SetSettingsValue("Borders.Width", ObjectBorderWidth, true);                
-                DBConnection.Instance.RemoveSettingsValues("Borders.Object");
+                ObjectsWithBorders = objectsWithBorders;
             }
             catch (Exception exc)
             {
@@ -874,13 +877,13 @@ namespace ExPrD
                             // ide o nase specificke fonty kedze su zadefinovane ako embeded v asembly
                             IntPtr data = Marshal.AllocCoTaskMem((int)stream.Length);
                             // The stream is copied into unmanaged memory because AddMemoryFont
-                            // takes a pointer and a length.
+                            // takes a pointer and a length. The collection reads that memory for
+                            // as long as it is used, so it is not freed.
                             byte[] fontdata = new byte[stream.Length];
                             stream.Read(fontdata, 0, (int)stream.Length);
                             Marshal.Copy(fontdata, 0, data, (int)stream.Length);
                             _privateFonts.AddMemoryFont(data, (int)stream.Length);
                             stream.Close();
-                            Marshal.FreeCoTaskMem(data);
                         }
                         catch 
                         {
