@@ -416,8 +416,8 @@ namespace ExPrD
             _foundTextPages.Clear();
             // Search starts from the current page and wraps to the pages before it, so the found
             // list follows reading order from where the user is. With 5 pages and current page 3
-            // the order is indexes 2, 3, 4, 0, 1.
-            for (int i = this.CurrentPage - 1; i < this.PagesCount; i++)
+            // the order is indexes 2, 3, 4, 0, 1. With no page selected yet it starts at the first.
+            for (int i = Math.Max(this.CurrentPage - 1, 0); i < this.PagesCount; i++)
             {
                 this.findTextInPage(text, i);
             }

@@ -255,7 +255,7 @@ namespace ExPrD {
         }
 
         private RectangleF getPageCustomAreaRectangle() {
-            var rectF = new RectangleF(PageCustomArea.Location, new SizeF(GetMaxX(), GetMaxY()));
+            var rectF = new RectangleF(PageCustomArea.Location, new SizeF(GetRealPageWidth(), GetRealPageHeight()));
 
             return rectF;
         }
@@ -326,25 +326,25 @@ namespace ExPrD {
             get {
                 DebugClass.debugMessage("get PageType");
 
-                if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A4) ||
+                if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A4.ToString()) ||
                     (PageSettings.PaperSize.Width == PaperSizeSettings.PaperA4.PaperWidth &&
                     PageSettings.PaperSize.Height == PaperSizeSettings.PaperA4.PaperHeight)) {
                     if (!PageSettings.Landscape)
                         return PageTypeOption.A4_Portrait;
                     return PageTypeOption.A4_Landscape;
-                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A4Rotated) ||
+                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A4Rotated.ToString()) ||
                     (PageSettings.PaperSize.Width == PaperSizeSettings.PaperA4.PaperWidth &&
                     PageSettings.PaperSize.Height == PaperSizeSettings.PaperA4.PaperHeight)) {
                     if (!PageSettings.Landscape)
                         return PageTypeOption.A4_Portrait;
                     return PageTypeOption.A4_Landscape;
-                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A5) ||
+                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A5.ToString()) ||
                     (PageSettings.PaperSize.Width == PaperSizeSettings.PaperA5.PaperWidth &&
                     PageSettings.PaperSize.Height == PaperSizeSettings.PaperA5.PaperHeight)) {
                     if (!PageSettings.Landscape)
                         return PageTypeOption.A5_Portrait;
                     return PageTypeOption.A5_Landscape;
-                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A5Rotated) ||
+                } else if (PageSettings.PaperSize.PaperName.Equals(PaperKind.A5Rotated.ToString()) ||
                     (PageSettings.PaperSize.Width == PaperSizeSettings.PaperA5.PaperWidth &&
                     PageSettings.PaperSize.Height == PaperSizeSettings.PaperA5.PaperHeight)) {
                     if (!PageSettings.Landscape)
@@ -587,6 +587,7 @@ namespace ExPrD {
         /// </summary>
         internal void SetLandscape(bool value) {
             _pageSettings.Landscape = value;
+            updatePageCustomAreaTemplate();
             setPrintableArea();
         }
 
@@ -654,6 +655,7 @@ namespace ExPrD {
                 var isEdited = selectedObject.EditObject();
                 if (isEdited)
                     BaseGO.UpdateObjectReferences(selectedObject);
+                return isEdited;
             }
 
             return false;

@@ -648,12 +648,13 @@ namespace ExPrD {
         internal static double GetDoubleValueInInches(String content, String msg = "Error while converting text value to double")
         {
             double val = double.NaN;
-            // Accepts any value that ends in 'i', not only "hi", and returns inches. Millimetres
-            // are divided by 25.4, for example 50.8mm gives 2.0.
+            // Returns inches: "i" values as given, "hi" (hundredths of an inch) divided by 100,
+            // millimetres divided by 25.4, for example 50.8mm gives 2.0.
             if (content.EndsWith("i", StringComparison.OrdinalIgnoreCase))  // 'i' from 'hi'- inch
             {
+                double unit = content.EndsWith("hi", StringComparison.OrdinalIgnoreCase) ? 100 : 1;
                 content = content.TrimEnd(Settings.MeasureUnitEndChars);
-                val = getDoubleFromString(content, msg);
+                val = getDoubleFromString(content, msg) / unit;
             }
             else if (content.EndsWith("mm", StringComparison.OrdinalIgnoreCase))
             {

@@ -102,6 +102,12 @@ namespace ExPrD.Tests
             Assert.Equal((float)(1 * m), text(0, "y").PositionStart.Y, 3);
             // the next line starts at column 1 and C+2 moves two columns on
             Assert.Equal(x0 + 20, text(0, "z").PositionStart.X, 3);
+
+            // LEFT in inches, hundredths of an inch and millimetres: the same place
+            loadLines("<LEFT=1.5i>a", "<LEFT=150hi>b", "<LEFT=38.1mm>c");
+            Assert.Equal(150, text(0, "a").PositionStart.X, 3);
+            Assert.Equal(150, text(0, "b").PositionStart.X, 3);
+            Assert.Equal(150, text(0, "c").PositionStart.X, 3);
         }
 
         [Fact]

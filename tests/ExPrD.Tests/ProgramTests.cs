@@ -120,6 +120,21 @@ namespace ExPrD.Tests
             Assert.Equal(595, reader.GetPageSize(1).Height, 0);
             reader.Close();
             File.Delete(output);
+
+            // a paper named A5 a little off A5's size is exported as A5 too
+            ExPrD.Parsing.ParseSettings.ClearSettings();
+            try
+            {
+                Assert.Equal(0, run(example(), "--nowindow", "--nowait", "--export=pdf", "--output=" + output, "--papersize=A5,582,826"));
+            }
+            finally
+            {
+                Settings.DefaultPaperSizeSettings = ExPrD.Common.PaperSizeSettings.PaperA4;
+            }
+            reader = new iTextSharp.text.pdf.PdfReader(output);
+            Assert.Equal(420, reader.GetPageSize(1).Width, 0);
+            reader.Close();
+            File.Delete(output);
         }
 
         [Fact]

@@ -290,6 +290,13 @@ namespace ExPrD.Tests
                 view.FileName = string.Empty;
                 view.FileName = _file;
                 Assert.Equal(3, view.PagesCount);
+
+                // A search before any page is chosen (page 0) starts on the first page.
+                ExprdClass exprd = new ExprdClass() { ShowWaitingForm = false };
+                exprd.FileName = _file;
+                Assert.Equal(0, exprd.CurrentPage);
+                Assert.True(exprd.findText("Third page"));
+                Assert.Equal(3, exprd.getTextFoundNextPage());
             });
         }
 
