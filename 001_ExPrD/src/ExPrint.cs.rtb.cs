@@ -34,7 +34,7 @@ namespace ExPrD
         Color _defaultFontColor;
         // color of the text tag
         Color _numberColor = Color.Blue;
-        Color _tagColor = Color.Red;
+        Color _tagColor = Color.Purple;
         // last searched text - so we wont show alert box again
         String _textToSearch = String.Empty;
         // are dialogs allowed? We need them off for print preview
@@ -148,9 +148,8 @@ namespace ExPrD
 
         internal void ClearKeywords()
         {
-            // The pattern string is not rebuilt here, so the cleared keywords stay in the pattern
-            // until the next AddKeyword.
             _keywords.Clear();
+            m_keywords = getAllKeywords();
         }
 
         /// <summary>
@@ -280,7 +279,7 @@ namespace ExPrD
         private void highlightLine(string line, int start, int end)
         {
             // Colours one line: first resets the whole line to the default colour, then paints
-            // every keyword match purple.
+            // every keyword match in the tag colour.
             int ind = start;
 
             SelectionStart = start;
@@ -308,7 +307,7 @@ namespace ExPrD
 
                 SelectionStart = i;
                 SelectionLength = j;
-                SelectionColor = Color.Purple;
+                SelectionColor = _tagColor;
             } // for
         }
 
@@ -369,7 +368,7 @@ namespace ExPrD
                         // '>' in its old colour; a '>' with no open '<' is ignored.
                         SelectionLength = pos - start;
 
-                        SelectionColor = Color.Purple;
+                        SelectionColor = _tagColor;
 
                         start = -1;
 
@@ -390,14 +389,14 @@ namespace ExPrD
         } // newSyntax
 
         /// <summary>
-        /// The text as RTF in the editor's font, each tag from its '<' up to its '>' in purple and
+        /// The text as RTF in the editor's font, each tag from its '<' up to its '>' in the tag colour and
         /// the rest in the default colour, as newSyntax colours it.
         /// </summary>
         private void newSyntaxRtf(string text)
         {
             StringBuilder rtf = new StringBuilder(text.Length * 2);
             rtf.Append(@"{\rtf1\ansi\deff0{\fonttbl{\f0 ").Append(Font.Name).Append(";}}{\\colortbl;");
-            foreach (Color c in new Color[] { _defaultFontColor, Color.Purple })
+            foreach (Color c in new Color[] { _defaultFontColor, _tagColor })
                 rtf.Append("\\red").Append(c.R).Append("\\green").Append(c.G).Append("\\blue").Append(c.B).Append(';');
             rtf.Append("}\\f0\\fs").Append((int)Math.Round(Font.SizeInPoints * 2)).Append("\\cf1 ");
             int start = -1, last = 0;

@@ -936,7 +936,7 @@ namespace ExPrD {
                 default: {
                         if (e.KeyCode < Keys.D0 || e.KeyCode > Keys.D9) {
                             DebugClass.debugMessage("Key pressed on tsTxtZoom: " + e.KeyData.ToString());
-                            if (e.Control || e.Alt || e.KeyCode == Keys.Back || e.KeyCode != Keys.Delete) {
+                            if (e.Control || e.Alt || e.KeyCode < Keys.A || e.KeyCode > Keys.Z) {
                                 e.SuppressKeyPress = false;
                             } else {
                                 e.SuppressKeyPress = true;
