@@ -23,6 +23,8 @@ namespace ExPrD
 
       public DBFRow() {}
 
+      public DBFRow(int count) { drow = new object[count]; }
+
       /// <summary>
       /// A boxed int must be unboxed as int before it is converted, because unboxing it straight to
       /// uint throws InvalidCastException. In the default unchecked context, -1 becomes 4294967295.
@@ -131,65 +133,75 @@ namespace ExPrD
       {
          FileStream fs;
          // FileMode.Open throws when the file does not exist.
-         fs = new FileStream(DBFFilePath, System.IO.FileMode.Open);
+         fs = new FileStream(DBFFilePath, System.IO.FileMode.Open, FileAccess.Read);
          m_filePath = DBFFilePath;
 
-         BinaryReader r = new BinaryReader(fs);
+         // Latin-1 reads each byte as the one char of the same code.
+         BinaryReader r = new BinaryReader(fs, Encoding.GetEncoding("iso-8859-1"));
 
-         //read the DBF header
-         r.BaseStream.Seek(0,SeekOrigin.Begin);
-
-         Version = r.ReadByte();
-
-         // Skips bytes 1 to 3. BinaryReader reads the following header integers in little-endian
-         // order.
-         r.ReadBytes(3);
-         NumRecords = r.ReadInt32();
-         HeaderLength = r.ReadInt16();
-         RecordLength = r.ReadInt16();
-
-         DBFFields = new DBFFieldCollection();
-         int i = 0;
-         // Field descriptors follow the header, and a 0x0D byte ends the list. Reading that marker
-         // advances the stream, so it is stepped back one byte to start the descriptor.
-         while( r.Read() != 0x0d)
+         try
          {
-            r.BaseStream.Seek(r.BaseStream.Position - 1, SeekOrigin.Begin);
-            DBField f = new DBField();
-            //the read pointer is now at the beginning of the marker for the start
-            //of every field
-            f.Name = "";
+            //read the DBF header
+            r.BaseStream.Seek(0,SeekOrigin.Begin);
 
-            // The name spans 11 bytes, and null padding is left out.
-            for (int j = 0; j <= 10; j++)
+            Version = r.ReadByte();
+
+            // Skips bytes 1 to 3. BinaryReader reads the following header integers in little-endian
+            // order.
+            r.ReadBytes(3);
+            NumRecords = r.ReadInt32();
+            HeaderLength = r.ReadInt16();
+            RecordLength = r.ReadInt16();
+
+            // bytes 12 to 31 of the header are reserved
+            r.BaseStream.Seek(32, SeekOrigin.Begin);
+
+            DBFFields = new DBFFieldCollection();
+            int i = 0;
+            // Field descriptors follow the header, and a 0x0D byte ends the list. Reading that marker
+            // advances the stream, so it is stepped back one byte to start the descriptor.
+            while( r.Read() != 0x0d)
             {
-               var fieldChar = r.ReadChar();
+               r.BaseStream.Seek(r.BaseStream.Position - 1, SeekOrigin.Begin);
+               DBField f = new DBField();
+               //the read pointer is now at the beginning of the marker for the start
+               //of every field
+               f.Name = "";
 
-               if (fieldChar != (char)0x00)
+               // The name spans 10 bytes and its 11th byte ends it; null padding is left out.
+               for (int j = 0; j < 10; j++)
                {
-                  // Latin-1 maps each char back to its single original byte, which is then decoded
-                  // as windows-1250 so that accented names come out right.
-                  byte[] origBytes = Encoding.GetEncoding("iso-8859-1").GetBytes(new char[] { fieldChar });
-                  byte[] w1250Bytes = Encoding.Convert(Encoding.GetEncoding(Constants.EncodingWindows1250), Encoding.Unicode, origBytes);
-                  char convertedChar = Encoding.Unicode.GetChars(w1250Bytes)[0];
+                  var fieldChar = r.ReadChar();
 
-                  f.Name = String.Concat(f.Name, convertedChar.ToString());
+                  if (fieldChar != (char)0x00)
+                  {
+                     // Latin-1 maps each char back to its single original byte, which is then decoded
+                     // as windows-1250 so that accented names come out right.
+                     byte[] origBytes = Encoding.GetEncoding("iso-8859-1").GetBytes(new char[] { fieldChar });
+                     byte[] w1250Bytes = Encoding.Convert(Encoding.GetEncoding(Constants.EncodingWindows1250), Encoding.Unicode, origBytes);
+                     char convertedChar = Encoding.Unicode.GetChars(w1250Bytes)[0];
+
+                     f.Name = String.Concat(f.Name, convertedChar.ToString());
+                  }
                }
+
+
+               r.ReadByte(); //marks end of name
+               f.DataType = r.ReadChar().ToString();
+
+               r.ReadBytes(4);
+               f.Length = (int)r.ReadByte();
+               f.NumCollections = (int)r.ReadByte();
+               r.ReadBytes(14);
+               DBFFields.Add(f.Name,f);
+               i++;
             }
-
-
-            r.ReadByte(); //marks end of name
-            f.DataType = r.ReadChar().ToString();
-
-            r.ReadBytes(4);
-            f.Length = (int)r.ReadByte();
-            f.NumCollections = (int)r.ReadByte();
-            r.ReadBytes(14);
-            DBFFields.Add(f.Name,f);
-            i++;
          }
-         r.Close();
-         fs.Close();
+         finally
+         {
+            r.Close();
+            fs.Close();
+         }
       }
 
       /// <summary>
@@ -199,41 +211,48 @@ namespace ExPrD
       public void GetRowData(ref DBFRow row)
       {
          FileStream fs;
-         fs = new FileStream(FilePath, System.IO.FileMode.Open);
+         fs = new FileStream(FilePath, System.IO.FileMode.Open, FileAccess.Read);
 
          BinaryReader r = new BinaryReader(fs);
 
-         // For example, with HeaderLength 97, RecordLength 20 and row 3, the record starts at 97 +
-         // 3 * 20 = 157. When Bof is set, the first record is read.
-         int recordOffset = HeaderLength;
-
-         if(!Bof)
-            recordOffset += ( Convert.ToInt32(m_rowIndex) * RecordLength );  //we don't know what row we're at so get position
-         else
-            recordOffset += ( Convert.ToInt32(0) * RecordLength );
-
-         r.BaseStream.Seek(recordOffset, SeekOrigin.Begin);
-
-         //skip the deletion flag of the record
-         r.ReadBytes(1);
-
-         // Each field takes its Length bytes one after another, in descriptor order.
-         for(int i = 0; i < DBFFields.Count; i++)
+         try
          {
-            DBField f = (DBField)this.DBFFields[i];
-            row[i] = this.m_trimWhiteSpace ? Encoding.UTF8.GetString(r.ReadBytes(f.Length)).Trim() : Encoding.UTF8.GetString(r.ReadBytes(f.Length));
-         }
+            // For example, with HeaderLength 97, RecordLength 20 and row 3, the record starts at 97 +
+            // 3 * 20 = 157. When Bof is set, the first record is read.
+            int recordOffset = HeaderLength;
 
-         r.Close();
-         fs.Close();
+            if(!Bof)
+               recordOffset += ( Convert.ToInt32(m_rowIndex) * RecordLength );  //we don't know what row we're at so get position
+            else
+               recordOffset += ( Convert.ToInt32(0) * RecordLength );
+
+            r.BaseStream.Seek(recordOffset, SeekOrigin.Begin);
+
+            //skip the deletion flag of the record
+            r.ReadBytes(1);
+
+            // Each field takes its Length bytes one after another, in descriptor order.
+            row = new DBFRow(DBFFields.Count);
+            for(int i = 0; i < DBFFields.Count; i++)
+            {
+               DBField f = (DBField)this.DBFFields[i];
+               row[i] = this.m_trimWhiteSpace ? Encoding.GetEncoding(Constants.EncodingWindows1250).GetString(r.ReadBytes(f.Length)).Trim() : Encoding.GetEncoding(Constants.EncodingWindows1250).GetString(r.ReadBytes(f.Length));
+            }
+         }
+         finally
+         {
+            r.Close();
+            fs.Close();
+         }
       }
 
       public DataTable GetDatabaseTable(string DBFFilePath)
       {
          FileStream fs;
-         fs = new FileStream(DBFFilePath, System.IO.FileMode.Open);
+         fs = new FileStream(DBFFilePath, System.IO.FileMode.Open, FileAccess.Read);
 
-         BinaryReader r = new BinaryReader(fs);
+         // names and values are single windows-1250 bytes
+         BinaryReader r = new BinaryReader(fs, Encoding.GetEncoding(Constants.EncodingWindows1250));
 
          //read the DBF header
          r.BaseStream.Seek(0,SeekOrigin.Begin);
@@ -251,9 +270,10 @@ namespace ExPrD
          #region  try to build a datatabl of the DBF
          try
          {
-            // Descriptors are 32 bytes each and start at offset 32. With HeaderLength 97, columns
-            // are read at 32 and 64, which gives two columns.
-            for(int i = 32; i < HeaderLength; i += 32)
+            // Descriptors are 32 bytes each and start at offset 32; the last header byte is the 0x0D
+            // terminator. With HeaderLength 97, columns are read at 32 and 64, which gives two columns.
+            r.BaseStream.Seek(32, SeekOrigin.Begin);
+            for(int i = 32; i < HeaderLength - 1; i += 32)
             {
                //add columns
                dcol = new DataColumn();
@@ -274,6 +294,8 @@ namespace ExPrD
                // Every column is typed as string, whatever the DBF field type.
                dcol.DataType = System.Type.GetType("System.String");
 
+               r.ReadBytes(4);
+               dcol.MaxLength = r.ReadByte();  // the field length, at offset 16
                r.ReadBytes(15);  // skip more 15 bytes
                dt.Columns.Add(dcol);
             }
@@ -285,9 +307,9 @@ namespace ExPrD
             {
                string[] data = new string[dt.Columns.Count];
 
+               r.ReadByte();  // the deletion flag of the record
                for(int j = 0; j < data.Length; j++)
                {
-                  r.ReadByte();
                   //encoding
                   string fieldValue = "";
                   for(int k = 0; k < ((DataColumn)dt.Columns[j]).MaxLength; k++)
@@ -308,10 +330,12 @@ namespace ExPrD
             // Only the inner message is kept in the new exception.
             throw new FileHeaderException("Error while building DataTable of DBF: " + ex.Message);
          }
+         finally
+         {
+            r.Close();
+            fs.Close();
+         }
          #endregion
-
-         r.Close();
-         fs.Close();
 
          return dt;		
          
