@@ -468,12 +468,44 @@ namespace Excel
                     // One Value2 assignment of the whole 2D array writes every buffered cell in a
                     // single cross-process call instead of one per cell. The range always starts
                     // at A1 and has the array's exact size, so row 1, column 1 of the buffer lands
-                    // in A1.
-                    _workSheet.get_Range(range, System.Reflection.Missing.Value).Value2 = _data;
+                    // in A1. Cells the buffer leaves empty first take what an earlier flush wrote
+                    // there, so that the block written again keeps them.
+                    Range block = _workSheet.get_Range(range, System.Reflection.Missing.Value);
+                    object written = block.Value2;
+                    object[,] cells = written as object[,] ?? new object[,] { { written } };
+                    for (int row = 0; row < rowMax; row++)
+                        for (int column = 0; column < colMax; column++)
+                            if (_data[row, column] == null)
+                                _data[row, column] = cells[cells.GetLowerBound(0) + row, cells.GetLowerBound(1) + column];
+                    block.Value2 = _data;
                     // Puts a new empty array of the same size in place of the written one. Cells
-                    // added after this start from blank, and a later flush writes over the whole
-                    // block again from A1.
+                    // added after this start from blank and the next flush keeps the ones written.
                     setBounds(rowMax, colMax);
+
+                    // The stored fonts and alignments are set on their cells, address by address;
+                    // the alignments are looked up by their enum value (None is never stored).
+                    XlHAlign[] hAligns = { XlHAlign.xlHAlignGeneral, XlHAlign.xlHAlignLeft, XlHAlign.xlHAlignRight, XlHAlign.xlHAlignCenter, XlHAlign.xlHAlignJustify, XlHAlign.xlHAlignFill };
+                    XlVAlign[] vAligns = { XlVAlign.xlVAlignBottom, XlVAlign.xlVAlignTop, XlVAlign.xlVAlignCenter, XlVAlign.xlVAlignBottom, XlVAlign.xlVAlignJustify, XlVAlign.xlVAlignDistributed };
+                    foreach (DictionaryEntry entry in _fonts)
+                    {
+                        System.Drawing.Font font = (System.Drawing.Font)entry.Key;
+                        foreach (string address in entry.Value.ToString().Split(','))
+                        {
+                            Font excelFont = _workSheet.get_Range(address.Trim(), System.Reflection.Missing.Value).Font;
+                            excelFont.Name = font.Name;
+                            excelFont.Size = font.Size;
+                            excelFont.Bold = font.Bold;
+                            excelFont.Italic = font.Italic;
+                            excelFont.Strikethrough = font.Strikeout;
+                            excelFont.Underline = font.Underline ? XlUnderlineStyle.xlUnderlineStyleSingle : XlUnderlineStyle.xlUnderlineStyleNone;
+                        }
+                    }
+                    foreach (DictionaryEntry entry in _hAlignments)
+                        foreach (string address in entry.Value.ToString().Split(','))
+                            _workSheet.get_Range(address.Trim(), System.Reflection.Missing.Value).HorizontalAlignment = hAligns[(int)entry.Key];
+                    foreach (DictionaryEntry entry in _vAlignments)
+                        foreach (string address in entry.Value.ToString().Split(','))
+                            _workSheet.get_Range(address.Trim(), System.Reflection.Missing.Value).VerticalAlignment = vAligns[(int)entry.Key];
 
                     // clear all font/alignment configurations
                     _fonts.Clear();

@@ -4,7 +4,9 @@
  * cells written through Range.Value2 and Cells[row, column] are held per sheet. SaveAs and
  * SaveCopyAs write the active sheet to the named file as tab-separated text; making the
  * application visible writes it the same way to a file in the temp folder and prints that path,
- * so a run shows what the spreadsheet would have shown. Only the members 002_Excel calls exist.
+ * so a run shows what the spreadsheet would have shown. Fonts and alignments set on a range are
+ * held per sheet too; a cell's is the one last set on a range that holds it. Only the members
+ * 002_Excel calls exist.
  */
 using System;
 using System.Collections.Generic;
@@ -15,7 +17,8 @@ using System.Text;
 namespace Microsoft.Office.Interop.Excel
 {
     public enum XlHAlign { xlHAlignCenter = -4108, xlHAlignFill = 5, xlHAlignGeneral = 1, xlHAlignJustify = -4130, xlHAlignLeft = -4131, xlHAlignRight = -4152 }
-    public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignTop = -4160 }
+    public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignDistributed = -4117, xlVAlignJustify = -4130, xlVAlignTop = -4160 }
+    public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142, xlUnderlineStyleSingle = 2 }
     public enum XlFileFormat { xlWorkbookNormal = -4143 }
     public enum XlSaveAsAccessMode { xlExclusive = 3 }
 
@@ -122,6 +125,8 @@ namespace Microsoft.Office.Interop.Excel
     public class _Worksheet
     {
         internal readonly Dictionary<long, object> values = new Dictionary<long, object>();
+        /// <summary>Formats in the order they were set: the range, the format's name and its value.</summary>
+        internal readonly List<Tuple<Range, string, object>> formats = new List<Tuple<Range, string, object>>();
 
         public string Name { get; set; }
         public RangeIndexer Range { get { return new RangeIndexer(this); } }
@@ -171,13 +176,18 @@ namespace Microsoft.Office.Interop.Excel
         public Range this[object cell1, object cell2] { get { return sheet.get_Range(cell1, cell2); } }
     }
 
+    /// <summary>The font of a range: setting a member sets it on every cell of the range.</summary>
     public class Font
     {
-        public object Bold { get; set; }
-        public object Italic { get; set; }
-        public object Size { get; set; }
-        public object Strikethrough { get; set; }
-        public object Underline { get; set; }
+        private readonly Range range;
+        internal Font(Range range) { this.range = range; }
+
+        public object Name { get { return range.GetFormat("Name"); } set { range.SetFormat("Name", value); } }
+        public object Bold { get { return range.GetFormat("Bold"); } set { range.SetFormat("Bold", value); } }
+        public object Italic { get { return range.GetFormat("Italic"); } set { range.SetFormat("Italic", value); } }
+        public object Size { get { return range.GetFormat("Size"); } set { range.SetFormat("Size", value); } }
+        public object Strikethrough { get { return range.GetFormat("Strikethrough"); } set { range.SetFormat("Strikethrough", value); } }
+        public object Underline { get { return range.GetFormat("Underline"); } set { range.SetFormat("Underline", value); } }
     }
 
     public class Range
@@ -191,9 +201,9 @@ namespace Microsoft.Office.Interop.Excel
             Row = row; Column = column; RowLast = rowLast; ColumnLast = columnLast;
         }
 
-        public Font Font { get; } = new Font();
-        public object HorizontalAlignment { get; set; }
-        public object VerticalAlignment { get; set; }
+        public Font Font { get { return new Font(this); } }
+        public object HorizontalAlignment { get { return GetFormat("HorizontalAlignment"); } set { SetFormat("HorizontalAlignment", value); } }
+        public object VerticalAlignment { get { return GetFormat("VerticalAlignment"); } set { SetFormat("VerticalAlignment", value); } }
         public Range EntireColumn { get { return new Range(sheet, 1, Column, Export.MaxRows, ColumnLast); } }
         public Range Columns { get { return this; } }
         public object AutoFit() { return true; }
@@ -205,10 +215,25 @@ namespace Microsoft.Office.Interop.Excel
             set { Set(Row + Convert.ToInt32(row) - 1, Column + Convert.ToInt32(column) - 1, value); }
         }
 
-        /// <summary>A 2D array fills the range from its top left corner; a single value fills every cell.</summary>
+        /// <summary>
+        /// A 2D array fills the range from its top left corner; a single value fills every cell.
+        /// Read, a single cell gives its value and a larger range a 2D array from [1, 1].
+        /// </summary>
         public object Value2
         {
-            get { return this[1, 1]; }
+            get
+            {
+                if (Row == RowLast && Column == ColumnLast)
+                    return this[1, 1];
+                object[,] data = (object[,])Array.CreateInstance(typeof(object), new[] { RowLast - Row + 1, ColumnLast - Column + 1 }, new[] { 1, 1 });
+                foreach (KeyValuePair<long, object> v in sheet.values)
+                {
+                    int r = (int)(v.Key / Export.MaxColumns) + 1, c = (int)(v.Key % Export.MaxColumns) + 1;
+                    if (r >= Row && r <= RowLast && c >= Column && c <= ColumnLast)
+                        data[r - Row + 1, c - Column + 1] = v.Value;
+                }
+                return data;
+            }
             set
             {
                 object[,] data = value as object[,];
@@ -217,6 +242,16 @@ namespace Microsoft.Office.Interop.Excel
                         Set(r, c, data == null ? value : data[data.GetLowerBound(0) + r - Row, data.GetLowerBound(1) + c - Column]);
             }
         }
+
+        /// <summary>The format last set on a range that holds the top left cell, or null.</summary>
+        internal object GetFormat(string name)
+        {
+            Tuple<Range, string, object> f = sheet.formats.LastOrDefault(t => t.Item2 == name && t.Item1.Row <= Row && Row <= t.Item1.RowLast
+                && t.Item1.Column <= Column && Column <= t.Item1.ColumnLast);
+            return f == null ? null : f.Item3;
+        }
+
+        internal void SetFormat(string name, object value) { sheet.formats.Add(Tuple.Create(this, name, value)); }
 
         private void Set(int row, int column, object value)
         {

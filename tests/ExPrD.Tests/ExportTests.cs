@@ -212,6 +212,48 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void SpreadsheetFlushesKeepEarlierCellsAndApplyTheirStyles()
+        {
+            // The library as the export calls it: left and top by default, each text with its font
+            // and alignment; here flushed twice.
+            global::Excel.Export export = new global::Excel.Export(4, 3)
+            {
+                DefaultHAlignment = global::Excel.Export.HAlignment.Left,
+                DefaultVAlignment = global::Excel.Export.VAlignment.Top
+            };
+            System.Drawing.Font bold = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font plain = new System.Drawing.Font("Arial", 10);
+            string file = Path.Combine(_dir, "sheet.tsv");
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)typeof(global::Excel.Export)
+                .GetField("_workSheet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(export);
+            try
+            {
+                export.AddText(1, 1, "Item", ref bold, global::Excel.Export.HAlignment.Left, global::Excel.Export.VAlignment.Top);
+                export.AddText(1, 2, "Quantity", ref plain, global::Excel.Export.HAlignment.Right, global::Excel.Export.VAlignment.Top);
+                export.FlushToExcel();
+                export.AddText(2, 1, "Apple", ref plain, global::Excel.Export.HAlignment.Left, global::Excel.Export.VAlignment.Top);
+                export.AddText(2, 2, "3", ref bold, global::Excel.Export.HAlignment.Center, global::Excel.Export.VAlignment.Bottom);
+                export.FlushToExcel();
+                Assert.True(export.SaveAs(file));
+            }
+            finally
+            {
+                export.CloseExcel();
+            }
+
+            // the second flush adds its cells to those of the first
+            Assert.Equal(new[] { new[] { "Item", "Quantity" }, new[] { "Apple", "3" } },
+                File.ReadAllLines(file).Select(l => l.Split('\t')).ToArray());
+            // each cell has its font, and the alignments other than the defaults
+            Func<string, Microsoft.Office.Interop.Excel.Range> cell = a => sheet.Range[a, Type.Missing];
+            Assert.Equal(new object[] { true, false, false, true }, new[] { "A1", "B1", "A2", "B2" }.Select(a => cell(a).Font.Bold));
+            Assert.Equal(new object[] { 12f, 10f, bold.Name }, new[] { cell("A1").Font.Size, cell("B1").Font.Size, cell("B2").Font.Name });
+            Assert.Equal(new object[] { null, Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignRight, Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter },
+                new[] { cell("A1").HorizontalAlignment, cell("B1").HorizontalAlignment, cell("B2").HorizontalAlignment });
+            Assert.Equal(Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignBottom, cell("B2").VerticalAlignment);
+        }
+
+        [Fact]
         public void ObjectsExportWritesPagesAndTheirObjects()
         {
             open();
