@@ -107,13 +107,14 @@ namespace Excel
         }
 
         /// <summary>
-        /// Fits every column from A1 to the furthest cell passed to addText. If nothing was added,
-        /// rowMax and colMax are 0 and the address falls back to "A1", so only column A is fitted.
+        /// Fits every column from A1 to the furthest cell passed to addText, cut at the sheet's
+        /// last row and column. If nothing was added, rowMax and colMax are 0 and the address falls
+        /// back to "A1", so only column A is fitted.
         /// </summary>
         private void autoFit()
         {
             string start = getExcelLocation(1, 1);
-            string end = getExcelLocation(this.rowMax, this.colMax);
+            string end = getExcelLocation(Math.Min(this.rowMax, MAX_EXCEL_ROWS), Math.Min(this.colMax, MAX_EXCEL_COLUMNS));
             this.m_objRange = this.m_objSheet.Range[start, end];
             if (this.m_objRange != null)
             {
@@ -122,8 +123,9 @@ namespace Excel
         }
 
         /// <summary>
-        /// Hides the application and closes the active window without saving. Alerts are turned off
-        /// first so no save prompt blocks the close.
+        /// A shown application is hidden and its active window closed without saving. Alerts are
+        /// turned off first so no save prompt blocks the close. A workbook that was never shown is
+        /// closed without saving instead. The application then quits either way.
         /// </summary>
         private void closeExcel()
         {
@@ -138,6 +140,11 @@ namespace Excel
                         this.m_objExcel.DisplayAlerts = false;
                         this.m_objExcel.ActiveWindow.Close(false, null, null);
                     }
+                    else if (this.m_objBook != null)
+                    {
+                        this.m_objBook.Close(false, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+                    }
+                    this.m_objExcel.Quit();
                     // References are released from the innermost object, the cells, out to the
                     // application.
                     if (this.m_objCells != null)
@@ -209,7 +216,7 @@ namespace Excel
         private void addText(int row, int column, string text)
         {
             // The highest row and column are tracked before the bounds check, so autoFit covers
-            // every requested cell even when the write below is skipped.
+            // every requested cell within the sheet even when the write below is skipped.
             if (row > this.rowMax)
             {
                 this.rowMax = row;
@@ -218,9 +225,9 @@ namespace Excel
             {
                 this.colMax = column;
             }
-            // Text is written only when row < 65536 and column < 256. Any other cell is skipped
+            // Text is written only when row <= 65536 and column <= 256. Any other cell is skipped
             // without an error.
-            if (((((this.m_objSheet != null) && (this.m_objSheet.Cells != null)) && (row < 0x10000)) && (column < 0x100)))
+            if (((((this.m_objSheet != null) && (this.m_objSheet.Cells != null)) && (row <= 0x10000)) && (column <= 0x100)))
             {
                 this.m_objSheet.Cells[row, column] = text;
             }
@@ -245,13 +252,14 @@ namespace Excel
                 this.m_objRange.Font.Italic = font.Italic;
                 this.m_objRange.Font.Size = font.Size;
                 this.m_objRange.Font.Strikethrough = font.Strikeout;
-                this.m_objRange.Font.Underline = font.Underline;
+                this.m_objRange.Font.Underline = font.Underline ? Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleSingle : Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleNone;
             }
         }
 
         /// <summary>
         /// flags follows FontFlags: 1 bold, 2 italic, 4 underline, 8 strikethrough. The masked int
-        /// is assigned as is rather than as 0 or 1; flags 5 sets Bold to 1 and Underline to 4.
+        /// is assigned as is rather than as 0 or 1; flags 3 sets Bold to 1 and Italic to 2. The
+        /// underline bit gives the single underline style, its absence no underline.
         /// </summary>
         private void applyFont(int flags, int size)
         {
@@ -261,7 +269,7 @@ namespace Excel
                 this.m_objRange.Font.Italic = flags & 2;
                 this.m_objRange.Font.Size = size;
                 this.m_objRange.Font.Strikethrough = flags & 8;
-                this.m_objRange.Font.Underline = flags & 4;
+                this.m_objRange.Font.Underline = (flags & 4) != 0 ? Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleSingle : Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleNone;
             }
         }
 

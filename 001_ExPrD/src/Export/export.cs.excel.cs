@@ -50,7 +50,8 @@ namespace ExPrD.Export
                 key |= 4;
             }
 
-            key += MAX_ALIGNMENTS + Convert.ToInt32(textGO.TextFont.Size);
+            // The size goes above the style bits, so it cannot change them.
+            key += (MAX_ALIGNMENTS + Convert.ToInt32(textGO.TextFont.Size)) << Export2.TotalFlagBits;
 
             string location = Export2.GetExcelLocation(textGO.ExcelRow, textGO.ExcelColumn);
             // A cell spanning several columns is added as a range "start:end".
@@ -83,7 +84,7 @@ namespace ExPrD.Export
             key = 0;
             key |= 1;
             key |= 4;
-            key += MAX_ALIGNMENTS + Convert.ToInt32(20);
+            key += (MAX_ALIGNMENTS + Convert.ToInt32(20)) << Export2.TotalFlagBits;
 
             location = "A1,B2,C3,D1:D5";
 
