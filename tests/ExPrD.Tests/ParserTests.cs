@@ -157,6 +157,55 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void BarcodeAndSpreadsheetMapTagsTakeEveryWrittenForm()
+        {
+            loadLines("<XLS_MAP=C1@A,C20@>",
+                "<#a><R+3><C21><BARCODE#='a',TYPE=39,VALUE='ABC'>",
+                "<R10><C1><#b><R+3><C21><BARCODE#b,TYPE=39,VALUES={ONE}>",
+                "<AT=2,1><AT=2.5,3><BARCODE,TYPE=39,VALUE=XYZ>",
+                "x<C20>y");
+            PageClass page = ParseSettings.getPage(0);
+            double m = Settings.GetUnitsMultiplier();
+            List<BarcodeGO> codes = page.getGObjects().OfType<BarcodeGO>().ToList();
+            Assert.Equal(3, codes.Count);
+
+            // the anchor written #='a' and a quoted value as the last entry
+            Assert.Equal(new PointF(page.PageCustomArea.X, page.PageCustomArea.Y), codes[0].PositionStart);
+            Assert.Equal("ABC", codes[0].BarcodeFirstValue);
+            // a one-item array as the last entry
+            Assert.Equal(new List<string> { "ONE" }, codes[1].BarcodeValues);
+            // without an anchor the barcode starts at the position before the last move
+            Assert.Equal((float)(1 * m), codes[2].PositionStart.X, 3);
+            Assert.Equal((float)(2 * m), codes[2].PositionStart.Y, 3);
+            Assert.Equal((float)(3 * m), codes[2].PositionEnd.X, 3);
+            // the entry with nothing after '@' is left out, the one before it holds
+            Assert.Equal(1, text(0, "x").ExcelColumn);
+            Assert.Equal(1, text(0, "y").ExcelColumn);
+        }
+
+        [Fact]
+        public void FontSizeAndTableBorderColoursReachTheirObjects()
+        {
+            loadLines("<P12><FARIAL>a<C20><FTIMES NEW ROMAN>b",
+                "<TABLE BORDERS=1,INNER_BORDER_WIDTH=1,HEADER_BORDER_WIDTH=1,INNER_BORDER_COLOR=RED,HEADER_BORDER_COLOR=BLUE>",
+                "<TH><TD=C1>h1<TD=C10>h2<TD=C20>",
+                "<TD=C1>r1<TD=C10>r2<TD=C20>",
+                "<TD=C1>s1<TD=C10>s2<TD=C20>",
+                "</TABLE>");
+
+            Assert.NotEqual(12, ParseFileClass.defaultFontSize);
+            Assert.Equal(12, text(0, "a").TextFont.Size);
+            Assert.Equal(12, text(0, "b").TextFont.Size);
+
+            // the line under the header in its colour; the inner lines, one across and one down
+            // in each row, in theirs
+            List<LineGO> lines = ParseSettings.getPage(0).getGObjects().OfType<LineGO>().ToList();
+            LineGO header = lines.Single(l => l.Color.ToArgb() == Color.Blue.ToArgb());
+            Assert.Equal(header.PositionStart.Y, header.PositionEnd.Y);
+            Assert.Equal(4, lines.Count(l => l.Color.ToArgb() == Color.Red.ToArgb()));
+        }
+
+        [Fact]
         public void PagePaintsTextAndImagesAtTheirDpi()
         {
             const string png = "\"iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==\"";

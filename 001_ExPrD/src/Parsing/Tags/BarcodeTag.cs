@@ -46,9 +46,10 @@ namespace ExPrD.Parsing.Tags
             TagProperties oTagProperties = new TagProperties(strTail);
 
             string anchor = oTagProperties.GetAnchor();
-            // This always replaces fromPosition with the bookmark lookup, using an empty name when
-            // the tag has no anchor.
-            _startPosition = Procedures.getBookmark(bookmarks, anchor);
+            // A tag without an anchor keeps fromPosition, the position before the last move.
+            if (anchor != string.Empty) {
+                _startPosition = Procedures.getBookmark(bookmarks, anchor);
+            }
 
             oTmp = oTagProperties.GetProperty("ANGLE");
 

@@ -12,13 +12,13 @@ namespace ExPrD.Parsing.Tags
         {
             string value = text.Substring(2).TrimEnd(new char[] { '>' });
 
-            // Regular Arial and Times New Roman reuse the shared font objects; every other name or
-            // style creates a new Font.
-            if (fontStyle == FontStyle.Regular && value.Equals("ARIAL"))
+            // Regular Arial and Times New Roman of the shared fonts' size reuse the shared font
+            // objects; every other name, style or size creates a new Font.
+            if (fontStyle == FontStyle.Regular && value.Equals("ARIAL") && fontHeight == Constants.fontArial.Size)
             {
                 _font = Constants.fontArial;
             }
-            else if (fontStyle == FontStyle.Regular && value.Equals("TIMES NEW ROMAN"))
+            else if (fontStyle == FontStyle.Regular && value.Equals("TIMES NEW ROMAN") && fontHeight == Constants.fontTimesNewRoman.Size)
             {
                 _font = Constants.fontTimesNewRoman;
             }

@@ -55,7 +55,9 @@ namespace ExPrD.Parsing.Tags
                     continue;
                 }
 
-                if (_content[0] == '#') {  // anchor name in X='A',Y='B',#='NAME'
+                // The plain form #NAME is read here; the #='NAME' form (X='A',Y='B',#='NAME') and
+                // #=NAME are read below as a property named '#'.
+                if (_content[0] == '#' && !_content.StartsWith(ANCHOR_PROPERTY_NAME + "=")) {
                     _content = _content.Substring(1);
                     value = getNextValue(ANCHOR_PROPERTY_NAME);
                     setProperty(ANCHOR_PROPERTY_NAME, value);
@@ -64,10 +66,10 @@ namespace ExPrD.Parsing.Tags
 
                 int iStartStringPost = _content.IndexOf(STRING_START1);
                 iEqualPos = iStartStringPost;
-                // The quoted form is chosen only when its opening appears before the next comma. A
-                // quoted value may therefore contain commas. Double quotes are tried first, then
-                // single quotes, then arrays.
-                if (iStartStringPost > 0 && iCommaPos > iEqualPos) // in "=\"" case
+                // The quoted form is chosen when its opening appears before the next comma, or in
+                // the last entry, which has no comma after it. A quoted value may therefore contain
+                // commas. Double quotes are tried first, then single quotes, then arrays.
+                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos)) // in "=\"" case
                 {
                     parseNextProperty(STRING_START1, STRING_END1, iEqualPos);
                     continue;
@@ -75,7 +77,7 @@ namespace ExPrD.Parsing.Tags
 
                 iStartStringPost = _content.IndexOf(STRING_START2);
                 iEqualPos = iStartStringPost;
-                if (iStartStringPost > 0 && iCommaPos > iEqualPos)
+                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
                 {
                     parseNextProperty(STRING_START2, STRING_END2, iEqualPos);
                     continue;
@@ -83,7 +85,7 @@ namespace ExPrD.Parsing.Tags
 
                 iStartStringPost = _content.IndexOf(ARRAY_START);
                 iEqualPos = iStartStringPost;
-                if (iStartStringPost > 0 && iCommaPos > iEqualPos)
+                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
                 {
                     parseNextArray(iEqualPos);
                     continue;

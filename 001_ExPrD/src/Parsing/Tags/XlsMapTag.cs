@@ -24,6 +24,8 @@ namespace ExPrD.Parsing.Tags
 
             foreach (string mapping in mappings) {
                 map = mapping.Split('@');
+                exprdCol = -1;
+                xlsCol = 0;
 
                 // Entries without exactly one '@' are ignored. The 'C' prefix is case-sensitive,
                 // and a bad number after it is ignored silently.
@@ -35,9 +37,9 @@ namespace ExPrD.Parsing.Tags
                             //ignore errors!
                         }
                     }
-                    // An empty part after '@' makes IsDigit throw, and that exception is not
-                    // caught here.
-                    if (char.IsDigit(map[1], 0)) {
+                    // An empty part after '@' goes to GetColumnNumber, which gives -1, so the entry
+                    // is ignored.
+                    if (map[1].Length > 0 && char.IsDigit(map[1], 0)) {
                         try {
                             xlsCol = Convert.ToInt32(map[1]);
                         } catch (Exception ex) {
