@@ -200,6 +200,50 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void RotatedObjectsPaintTurnedByTheirAngleAboutTheirStart()
+        {
+            loadLines("<ANGLE=90><R16><C30><#a><R+3><C+20><BGCOLOR=RED><FILLRECT#a>",
+                "<ANGLE=30><R30><C30><#b><R+3><C+20><BGCOLOR=BLUE><FILLRECT#b>");
+            FillRectangleGO[] boxes = ParseSettings.getPage(0).getGObjects().OfType<FillRectangleGO>().ToArray();
+            PageClass page = ParseSettings.getPage(0);
+            using (Bitmap bmp = new Bitmap(900, 1200))
+            {
+                // 96 DPI, where a hundredth of an inch is not a pixel, and the sheet moved as the
+                // preview places it.
+                bmp.SetResolution(96, 96);
+                PointF sheet = new PointF(40, 30);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    g.TranslateTransform(sheet.X, sheet.Y);
+                    Rectangle bounds = new Rectangle(0, 0, 850, 1170);
+                    page.PaintAllItems(new System.Drawing.Printing.PrintPageEventArgs(g, bounds, bounds, page.PageSettings));
+                }
+                // The box's own (x along, y across) pixel, turned anticlockwise by angle about the
+                // start point, as the PDF export turns text.
+                Func<FillRectangleGO, float, float, Color> at = (box, x, y) =>
+                {
+                    double a = -box.Angle * Math.PI / 180;
+                    float sx = sheet.X + box.PositionStart.X * 0.96f, sy = sheet.Y + box.PositionStart.Y * 0.96f;
+                    return bmp.GetPixel((int)Math.Round(sx + x * Math.Cos(a) - y * Math.Sin(a)),
+                        (int)Math.Round(sy + x * Math.Sin(a) + y * Math.Cos(a)));
+                };
+                foreach (FillRectangleGO box in boxes)
+                {
+                    float w = (box.PositionEnd.X - box.PositionStart.X) * 0.96f, h = (box.PositionEnd.Y - box.PositionStart.Y) * 0.96f;
+                    Assert.Equal(box.Color.ToArgb(), at(box, 4, 4).ToArgb());
+                    Assert.Equal(box.Color.ToArgb(), at(box, w / 2, h / 2).ToArgb());
+                    Assert.Equal(box.Color.ToArgb(), at(box, w - 4, h - 4).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), at(box, -5, h / 2).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), at(box, w / 2, -5).ToArgb());
+                    // nothing where the box would lie unturned
+                    Assert.Equal(Color.White.ToArgb(), bmp.GetPixel((int)(sheet.X + box.PositionEnd.X * 0.96f) - 4, (int)(sheet.Y + box.PositionEnd.Y * 0.96f) - 4).ToArgb());
+                }
+                Assert.Equal(new[] { 90f, 30f }, boxes.Select(b => b.Angle));
+            }
+        }
+
+        [Fact]
         public void WordWrapContinuesLongTextOnTheNextRow()
         {
             bool wrap = ParseFileClass.useWordWrap;

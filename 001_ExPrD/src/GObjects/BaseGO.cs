@@ -262,10 +262,11 @@ namespace ExPrD.GObjects
             {
                 _screenTransform = screen.Transform;
                 //rotate
-                Matrix rotateMatrix = new Matrix();
-                // Rotates by Angle degrees about the start point.
-                rotateMatrix.RotateAt(Angle, PositionStart);
-                rotateMatrix.Translate(PositionStart.X, PositionStart.Y);
+                Matrix rotateMatrix = screen.Transform;
+                // Turns by Angle degrees anticlockwise, as the PDF export turns text, about the
+                // start point in the pixels the object is painted in, within the transform that is
+                // set (the preview's place and zoom).
+                rotateMatrix.RotateAt(-Angle, getPositionStart(screen, null));
                 screen.Transform = rotateMatrix;
             }
         }
@@ -406,10 +407,12 @@ namespace ExPrD.GObjects
 
         private static BaseGO selectCandidate(List<BaseGO> candidates)
         {
-            dlgSelectCandidate dialog = new dlgSelectCandidate(candidates);
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (dlgSelectCandidate dialog = new dlgSelectCandidate(candidates))
             {
-                return dialog.SelectedBaseGO;
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    return dialog.SelectedBaseGO;
+                }
             }
             return null;
         }
