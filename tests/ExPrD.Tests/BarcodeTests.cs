@@ -1,8 +1,11 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using ExPrD.GObjects;
+using ExPrD.Parsing;
 using ExPrD.Parsing.Tags;
 using Xunit;
 
@@ -10,8 +13,10 @@ namespace ExPrD.Tests
 {
     /// <summary>
     /// Barcodes as BarcodeGO encodes them from a BARCODE tag: the module strings ('1' bar,
-    /// '0' space) of the linear symbologies and the image of a QR code.
+    /// '0' space) of the linear symbologies and the image of a QR code; and barcodes of a print
+    /// file as its page paints them.
     /// </summary>
+    [Collection("ParseSettings")]
     public class BarcodeTests
     {
         /// <summary>
@@ -24,6 +29,50 @@ namespace ExPrD.Tests
             BarcodeTag tag = new BarcodeTag("<BARCODE #=A," + properties + ">", bookmarks,
                 new PointF(400, 200), new PointF(0, 0));
             return new BarcodeGO(tag, Color.Black, Color.White, 0F, new Font(FontFamily.GenericSansSerif, 8F));
+        }
+
+        /// <summary>
+        /// Loads the print-file line and gives the barcode of its first page.
+        /// </summary>
+        private static BarcodeGO Load(string line)
+        {
+            string[] lines = { line };
+            new ExprdClass() { ShowWaitingForm = false }.LoadLines(ref lines);
+            return ParseSettings.getPage(0).getGObjects().OfType<BarcodeGO>().Single();
+        }
+
+        /// <summary>
+        /// Paints the barcode alone on the first page's surface at 100 DPI, where a hundredth of an
+        /// inch is a pixel.
+        /// </summary>
+        private static Bitmap Paint(BarcodeGO go)
+        {
+            Bitmap bmp = new Bitmap(600, 400);
+            bmp.SetResolution(100, 100);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                g.PageUnit = GraphicsUnit.Pixel;
+                go.Paint(g, ParseSettings.getPage(0));
+            }
+            return bmp;
+        }
+
+        /// <summary>
+        /// The first and last column holding a dark pixel in the rows from top to bottom.
+        /// </summary>
+        private static Tuple<int, int> DarkColumns(Bitmap bmp, int top, int bottom)
+        {
+            int first = -1, last = -1;
+            for (int x = 0; x < bmp.Width; x++)
+                for (int y = top; y < bottom; y++)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.5f)
+                    {
+                        if (first == -1) first = x;
+                        last = x;
+                        break;
+                    }
+            return Tuple.Create(first, last);
         }
 
         private static List<string> Bitmap(BarcodeGO go)
@@ -104,12 +153,63 @@ namespace ExPrD.Tests
         [InlineData("TYPE=EAN13,VALUE=400638133393A")]
         [InlineData("TYPE=39,VALUE=abc")]
         [InlineData("TYPE=GS1_128C,VALUE=10AB")]
+        [InlineData("TYPE=INTERLEAVED_2_OF_5,VALUE=1\uFF12")]
         public void InvalidValue_LeavesNoBarsToPaint(string properties)
         {
             BarcodeGO go = Build(properties);
 
             Assert.Null(Bitmap(go));
             Assert.Equal(0F, go.getBarWidth(96F));
+        }
+
+        [Fact]
+        public void CaptionWiderThanTheBarsIsShrunkOrSpreadOverItsWidth()
+        {
+            // Code 39 of "A" takes 38 modules: 2 pixels each in the 80 pixel box, 76 for the bars.
+            // Each caption joins all the values; the first is a little wider than the bars in the
+            // 8 point font, the second far wider even when shrunk.
+            foreach (string values in new[] { "A,12345678901", "A,BCDEFGHIJKLMNOPQRSTUVWXYZ,ABCDEFGHIJKLMNOPQRSTUVWXYZ" })
+            {
+                BarcodeGO go = Load("<R3><C3><#a><R+3><C+8><BARCODE#a,TYPE=39,VALUES={" + values + "},SHOWMODE=CODETEXT>");
+                using (Bitmap bmp = Paint(go))
+                {
+                    int top = (int)go.PositionStart.Y, bottom = (int)go.PositionEnd.Y;
+                    Tuple<int, int> bars = DarkColumns(bmp, top + 2, bottom - 2);
+                    Tuple<int, int> caption = DarkColumns(bmp, bottom + 1, bottom + 40);
+                    Assert.Equal(75, bars.Item2 - bars.Item1);
+                    if (go.BarcodeText.Length == 12)
+                    {
+                        // shrunk to the bars and spread over them
+                        Assert.InRange(caption.Item1, bars.Item1 - 1, bars.Item1 + 4);
+                        Assert.InRange(caption.Item2, bars.Item2 - 12, bars.Item2 + 2);
+                    }
+                    else
+                    {
+                        // each character at its own place, from the bars' left on
+                        Assert.InRange(caption.Item1, bars.Item1 - 1, bars.Item1 + 4);
+                        Assert.True(caption.Item2 - caption.Item1 > 90, "caption spans " + caption);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void CloneShowsTheCaptionWhereTheOriginalDoes()
+        {
+            BarcodeGO go = Load("<R3><C3><#a><R+3><C+30><BARCODE#a,TYPE=39,VALUE=AB12,SHOWMODE=CODETEXT,TEXTOFFSET=20>");
+            BarcodeGO clone = (BarcodeGO)go.Clone();
+
+            Assert.Equal(BarcodeShowMode.BarcodeWithText, clone.ShowMode);
+            Assert.Equal(20, clone.TextOffset);
+            using (Bitmap original = Paint(go))
+            using (Bitmap copy = Paint(clone))
+            {
+                int bottom = (int)go.PositionEnd.Y;
+                // the caption 20 pixels below the bars, in both
+                Assert.Equal(-1, DarkColumns(copy, bottom + 1, bottom + 20).Item1);
+                Assert.NotEqual(-1, DarkColumns(copy, bottom + 20, bottom + 40).Item1);
+                Assert.Equal(DarkColumns(original, bottom + 20, bottom + 40), DarkColumns(copy, bottom + 20, bottom + 40));
+            }
         }
     }
 }

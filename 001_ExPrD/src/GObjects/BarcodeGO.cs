@@ -52,10 +52,10 @@ namespace ExPrD.GObjects
         }
 
         /// <summary>
-        /// The constructor always overwrites this, so the initializer only matters for objects
-        /// built with the short constructor, such as clones.
+        /// The constructor always overwrites this and a clone copies it, so the initializer only
+        /// matters for objects built with the short constructor alone.
         /// </summary>
-        internal int TextOffset { get; } = BARCODE_TEXT_VERTICAL_OFFSET;
+        internal int TextOffset { get; private set; } = BARCODE_TEXT_VERTICAL_OFFSET;
         internal Color TextColor { get; set; } = Color.Black;
         const float BARCODE_TEXT_HEIGHT = 80F;
 
@@ -67,9 +67,11 @@ namespace ExPrD.GObjects
         internal override BaseGO Clone()
         {
             // The clone starts from the short constructor, so every field the full constructor
-            // would set must be copied here; ShowMode has no setter and stays at its default.
+            // would set must be copied here.
             var objectToOutput = new BarcodeGO(Color, Angle)
             {
+                ShowMode = this.ShowMode,
+                TextOffset = this.TextOffset,
                 BarcodeImageGO = this.BarcodeImageGO != null ? (ImageGO)this.BarcodeImageGO.Clone() : null,
                 BarcodeText = this.BarcodeText,
                 ExplicitPageNumber = this.ExplicitPageNumber,
@@ -348,9 +350,8 @@ namespace ExPrD.GObjects
                         bool allNumbers = true;
                         for (int i = 0; i < barcode.Length; i++)
                         {
-                            // char.IsNumber also accepts non-ASCII digits; getNumber later rejects
-                            // them and drops the bitmap.
-                            allNumbers &= char.IsNumber(barcode[i]);
+                            // Only the ASCII digits that getNumber encodes count as numbers.
+                            allNumbers &= getNumber(barcode, i) != -1;
                             if (!allNumbers)
                             {
                                 break;
@@ -432,7 +433,7 @@ namespace ExPrD.GObjects
                 return _barcodeType;
             }
         }
-        internal BarcodeShowMode ShowMode { get; }
+        internal BarcodeShowMode ShowMode { get; private set; }
 
         internal float getHeight(float DPI)
         {
@@ -753,11 +754,14 @@ namespace ExPrD.GObjects
                 }
                 else
                 {
-                    f = Procedures.getFontForDPI(TextFont, screen.DpiY);
+                    f = Procedures.getFontForDPI(TextFont, screen.DpiY, fontSize);
                 }
 
                 currentSize = screen.MeasureString(BarcodeText, f);
                 delta = textRectangle.Width - currentSize.Width;
+                // Justify spreads the characters over the bars, or over the text's own width
+                // while it is still wider than them.
+                oneCharacterLength = Math.Max(textRectangle.Width, currentSize.Width) / BarcodeText.Length;
                 // Check if text can be increased
                 if (delta > 0 && (delta/BarcodeText.Length) >1)
                 {
@@ -765,8 +769,8 @@ namespace ExPrD.GObjects
                     wrongText = false;
                     break;
                 }
-                //If not check if text can be decreased
-                if (delta < 0)
+                //If not check if text can be decreased (a font needs a size above zero)
+                if (delta < 0 && fontSize > 1.0F)
                 {
                     fontSize -= 1.0F;
                 }
@@ -825,6 +829,7 @@ namespace ExPrD.GObjects
                     textRectangle.Location.X, textRectangle.Location.Y,
                     textRectangle.Width, textRectangle.Height);
             }
+            sf.Dispose();
         }
 
         internal PointF TextPositionStart
