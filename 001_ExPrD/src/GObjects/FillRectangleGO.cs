@@ -10,14 +10,14 @@ namespace ExPrD.GObjects
         Pen _linePen;
 
         /// <summary>
-        /// Only RGB is copied, so both colours in the clone lose their alpha.
+        /// Both colours are copied whole, alpha included.
         /// </summary>
         internal override BaseGO Clone()
         {
             var obj = new FillRectangleGO(new PointF(this.PositionStart.X, this.PositionStart.Y),
                                                                                              new PointF(this.PositionEnd.X, this.PositionEnd.Y),
-            Color.FromArgb(_linePen.Color.R, _linePen.Color.G, _linePen.Color.B),
-            Color.FromArgb(this.Color.R, this.Color.G, this.Color.B),
+            _linePen.Color,
+            this.Color,
             _borders.Clone(),
             Angle)
             { OffsetX = OffsetX, OffsetY = OffsetY };

@@ -73,16 +73,18 @@ namespace ExPrD.GObjects
             BeforePaint(screen);
 
             Font font = Procedures.getFontForDPI(_textFont, screen.DpiY, 0);
-            StringFormat format = new StringFormat(StringFormatFlags.NoFontFallback);
-            format.Alignment = StringAlignment.Near;
-            format.Trimming = StringTrimming.Character;
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoFontFallback))
+            {
+                format.Alignment = StringAlignment.Near;
+                format.Trimming = StringTrimming.Character;
 
-            // Each nesting level indents the text by 10 units, measured from the page's custom
-            // area.
-            float xNew = ((PositionStart.X - oPage.PageCustomArea.X) + (_depth * 10));
-            float yNew = (PositionStart.Y - oPage.PageCustomArea.Y);
-            screen.DrawString(_text, font, AppCache.Instance.GetSolidBrush(Color),
-                new PointF(xNew * screen.DpiX / 100, yNew * screen.DpiY / 100), format);
+                // Each nesting level indents the text by 10 units, measured from the page's custom
+                // area.
+                float xNew = ((PositionStart.X - oPage.PageCustomArea.X) + (_depth * 10));
+                float yNew = (PositionStart.Y - oPage.PageCustomArea.Y);
+                screen.DrawString(_text, font, AppCache.Instance.GetSolidBrush(Color),
+                    new PointF(xNew * screen.DpiX / 100, yNew * screen.DpiY / 100), format);
+            }
 
             AfterPaint(screen);
         }

@@ -11,8 +11,11 @@ namespace ExPrD.Utils
         public Image GenerateImageQrCode(string qrcode, int size)
         {
             QRCodeEncoder encoder = new QRCodeEncoder();
-            var qrBitMap = encoder.Encode(qrcode);
-            return CreateImageReductionForBigQR(qrBitMap, size);
+            // The reduction is always a new bitmap, so the encoded one is freed here.
+            using (var qrBitMap = encoder.Encode(qrcode))
+            {
+                return CreateImageReductionForBigQR(qrBitMap, size);
+            }
         }
 
         //Ak sa vygeneruje velký QR kód musíme ho zmenšiť
