@@ -135,10 +135,13 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void HtmlExportWritesIndexAndAPageFilePerPage()
+        public void HtmlExportWritesIndexAndAPageFilePerPageAndLeavesTheUsersFolders()
         {
             open();
             string folder = Path.Combine(_dir, "html");
+            // a folder of the user's in the target folder
+            Directory.CreateDirectory(Path.Combine(folder, "notes"));
+            File.WriteAllText(Path.Combine(folder, "notes", "keep.txt"), "mine");
             string error;
 
             Assert.Equal(ExportResult.RESULT_OK, Procedures.saveHtmlFile(folder, out error));
@@ -146,6 +149,7 @@ namespace ExPrD.Tests
             Assert.Contains("page1.html", File.ReadAllText(Path.Combine(folder, "index.html")));
             Assert.Contains("Boxed&nbsp;text", File.ReadAllText(Path.Combine(folder, "page1.html")));
             Assert.Contains("Second&nbsp;page&nbsp;Zebra", File.ReadAllText(Path.Combine(folder, "page2.html")));
+            Assert.Equal("mine", File.ReadAllText(Path.Combine(folder, "notes", "keep.txt")));
         }
 
         [Fact]

@@ -24,6 +24,10 @@ namespace ExPrD.Export
         private List<int> _exportedPages;
         private PageClass currentPage;
         private int _barcodesCount;
+        /// <summary>
+        /// The name in the img folder of each image file copied there in this export.
+        /// </summary>
+        private Dictionary<String, String> _imageFiles = new Dictionary<String, String>();
         private static ImageFormat BARCODE_IMG_FORMAT = ImageFormat.Bmp;
 
         internal ExportHTML() : base() { }
@@ -36,6 +40,7 @@ namespace ExPrD.Export
             try
             {
                 this._barcodesCount = 0;
+                this._imageFiles.Clear();
                 this._outputDir = outputDir;
                 this._pagesCount = ParseSettings.PagesCount;
                 try
@@ -327,15 +332,28 @@ namespace ExPrD.Export
             float heightRatio = Math.Max(1f, img.Height / height);
             float ratio = Math.Max(widthRatio, heightRatio);
 
-            return "<img src=\"img/" + Path.GetFileName(imageGO.FileName) + "\" width=\"" + getFloatString(img.Width / ratio) + "\" height=\"" + getFloatString(img.Height / ratio) + "\" style=\"" + imageCssPosition + "\" alt=\"" + Path.GetFileName(imageGO.FileName) + "\"/>";
+            String localName;
+            if (!this._imageFiles.TryGetValue(imageGO.FileName, out localName))
+                localName = Path.GetFileName(imageGO.FileName);
+
+            return "<img src=\"img/" + localName + "\" width=\"" + getFloatString(img.Width / ratio) + "\" height=\"" + getFloatString(img.Height / ratio) + "\" style=\"" + imageCssPosition + "\" alt=\"" + localName + "\"/>";
         }
         private void copyImageLocally(String path)
         {
             try
             {
                 DirectoryInfo dirInfo = Directory.CreateDirectory(this._outputDir + "\\" + "img");
-                
-                string localFile = this._outputDir + "\\" + "img" + "\\" + Path.GetFileName(path);
+
+                // An image of the same name from another folder gets a name of its own.
+                String localName;
+                if (!this._imageFiles.TryGetValue(path, out localName))
+                {
+                    localName = Path.GetFileName(path);
+                    for (int i = 1; this._imageFiles.ContainsValue(localName); i++)
+                        localName = Path.GetFileNameWithoutExtension(path) + "_" + i.ToString() + Path.GetExtension(path);
+                    this._imageFiles.Add(path, localName);
+                }
+                string localFile = this._outputDir + "\\" + "img" + "\\" + localName;
                 if (!File.Exists(localFile))
                     File.Copy(path, localFile);
             }
@@ -441,9 +459,9 @@ namespace ExPrD.Export
             if (textGO.TextFont.Underline)
                 textStyleDef = "text-decoration: underline; ";
             if (textGO.TextFont.Strikeout)
-                textStyleDef = "text-decoration: line-through; ";
+                textStyleDef = textGO.TextFont.Underline ? "text-decoration: underline line-through; " : "text-decoration: line-through; ";
             if (textGO.TextFont.Bold)
-                textStyleDef = "font-weight: bold; ";
+                textStyleDef += "font-weight: bold; ";
 
             String textRes;
             if (textGO.IsLink)
@@ -467,7 +485,9 @@ namespace ExPrD.Export
                 if (fileNamesToCompare.Contains(file.Name) || file.Name.StartsWith(FRAME_NAME_TO_OPEN_PAGE))
                     file.Delete();
             }
-            foreach (DirectoryInfo dir in dirInfo.GetDirectories())
+            // Only the folder of the images and barcodes this export writes; the user's other
+            // folders stay.
+            foreach (DirectoryInfo dir in dirInfo.GetDirectories("img"))
             {
                 Directory.Delete(dir.FullName, true);
             }
