@@ -118,6 +118,27 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void PdfJustifiedTextWiderThanItsBoxGoesOnLinesBelowEachOther()
+        {
+            string words = "Justified text that is much wider than its box from column three to column thirty";
+            File.WriteAllText(_file, "<C3><JUSTIFY=C30>" + words + "\r\n", Encoding.ASCII);
+            new ExprdClass() { ShowWaitingForm = false }.FileName = _file;
+            string pdf = Path.Combine(_dir, "justify.pdf");
+            string error;
+            Assert.True(ExportResult.RESULT_OK == Procedures.savePdfFile(pdf, out error), error);
+
+            PdfReader reader = new PdfReader(pdf);
+            string content = Encoding.GetEncoding(1250).GetString(reader.GetPageContent(1));
+            reader.Close();
+            // each shown string of the text with the baseline of the text matrix set before it
+            var lines = System.Text.RegularExpressions.Regex.Matches(content, @"([-\d.]+) Tm(?:(?!Tm)[^(])*\(((?:\\.|[^\\)])*)\)\s*Tj")
+                .Cast<System.Text.RegularExpressions.Match>().Where(m => m.Groups[2].Value.Length > 0 && words.Contains(m.Groups[2].Value)).ToList();
+            Assert.Equal(words, string.Join(" ", lines.Select(m => m.Groups[2].Value)));
+            Assert.True(lines.Count > 1);
+            Assert.Equal(lines.Count, lines.Select(m => m.Groups[1].Value).Distinct().Count());
+        }
+
+        [Fact]
         public void PdfWithAPasswordIsEncrypted()
         {
             open();

@@ -118,9 +118,11 @@ namespace ExPrD.Export
                     this.setCompression(Settings.DefaultPaperSizeSettings);
                     _doc.SetMargins( m.Left * DPI_PDF / 100.0f, m.Right * DPI_PDF / 100.0f, m.Top * DPI_PDF / 100.0f, m.Bottom * DPI_PDF / 100.0f );
 
+                    FileStream fs = null;
                     try
                     {
-                        PdfWriter w = PdfWriter.GetInstance( _doc, new FileStream( outputFile, FileMode.Create ) );
+                        fs = new FileStream( outputFile, FileMode.Create );
+                        PdfWriter w = PdfWriter.GetInstance( _doc, fs );
                         // Once either password is set, the file is encrypted with printing as the
                         // only granted permission.
                         if( ExportSettings.PdfPasswordIsSet )
@@ -192,8 +194,19 @@ namespace ExPrD.Export
                     finally
                     {
                         // Closing the document also flushes it to outputFile; it runs after either
-                        // failure catch as well.
-                        _doc.Close();
+                        // failure catch as well. A document without pages throws here, so the
+                        // file is closed on its own.
+                        try
+                        {
+                            _doc.Close();
+                        }
+                        finally
+                        {
+                            if( fs != null )
+                            {
+                                fs.Close();
+                            }
+                        }
                     }
                 }
             }
@@ -535,7 +548,10 @@ namespace ExPrD.Export
                     cb.SetColorFill( this.getColor( textColor ) );
                     ColumnText ct = new ColumnText( cb );
                     Phrase phrase = new Phrase( text, itextFont );
-                    ct.SetSimpleColumn( phrase, getPositionX( start ), getPositionY( start ) - tfSize, getPositionX( end ), getPositionY( start ) - tfSize, 0, Element.ALIGN_JUSTIFIED_ALL );
+                    // The column reaches from the top of the box to the page bottom with a leading
+                    // of one font size, so the first baseline sits one font size below the top as
+                    // in the other cases and text wider than the box goes on below it.
+                    ct.SetSimpleColumn( phrase, getPositionX( start ), 0, getPositionX( end ), getPositionY( start ), tfSize, Element.ALIGN_JUSTIFIED_ALL );
                     ct.Go();
                     cb.Stroke();
 
