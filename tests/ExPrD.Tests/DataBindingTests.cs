@@ -102,6 +102,24 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void MergeData_ReadsADataFileOnlyRead_AndStopsAtAMalformedOne()
+        {
+            string output = tempFile(".xpr");
+            // another reader holds the data file open and shares it only for reading
+            using (new FileStream(data, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                new DBinding(template, data, output).MergeData();
+            }
+            Assert.Equal("     DELIVERY NOTE                                     No. 2024-017",
+                File.ReadAllLines(output, Encoding.GetEncoding("windows-1250"))[2]);
+
+            File.WriteAllText(output, "previous output");
+            DBinding malformed = new DBinding(template, tempFile(".xml", "<DataXml><DataItems><DataItemRegular name=\"number\">No. 1"), output);
+            Assert.Throws<InvalidDataException>(() => malformed.MergeData());
+            Assert.Equal("previous output", File.ReadAllText(output));
+        }
+
+        [Fact]
         public void MergeData_MissingOrBadTemplate_KeepsPreviousLines()
         {
             DBinding missing = new DBinding(template + ".missing", data, "");

@@ -33,8 +33,9 @@ namespace ExPrD.DataBinding {
         }
         
         /// <summary>
-        /// Does nothing when either input file is missing or the template or data cannot be loaded;
-        /// lines then keeps its previous contents.
+        /// Does nothing when either input file is missing or the template cannot be loaded; lines
+        /// then keeps its previous contents. A data file that cannot be read throws, before the
+        /// output file or lines are touched.
         /// </summary>
         internal void MergeData() {
             if (File.Exists(menoZostavy) && File.Exists(menoXmlDat))
@@ -44,12 +45,12 @@ namespace ExPrD.DataBinding {
                 try
                 {
                     informacie = ExPrStD.Procedures.loadFromXml(menoZostavy, new XmlFile());
-                    dataOzostavy = loadDataFromFile(menoXmlDat);
                 }
                 catch
                 {
                     return;
                 }
+                dataOzostavy = loadDataFromFile(menoXmlDat);
                 
                 // Regular items set the text of the template item with the same name; table items
                 // set single cells. Names with no matching template item are ignored.
@@ -113,8 +114,9 @@ namespace ExPrD.DataBinding {
             return null;
         }
         /// <summary>
-        /// Any read or parse failure yields an empty DataXml, so the caller sees no items rather
-        /// than an exception.
+        /// Opens the file for reading only, so a read-only file, or one another program has open
+        /// for reading, can be read. A read or parse failure throws InvalidDataException naming
+        /// the file.
         /// </summary>
         internal DataXml loadDataFromFile(string fileName)
         {
@@ -127,16 +129,16 @@ namespace ExPrD.DataBinding {
                 // external entities.
                 readerSettings.DtdProcessing = DtdProcessing.Ignore;
                 readerSettings.XmlResolver = null;
-                using (FileStream xmlStream = new FileStream(fileName, FileMode.Open))
+                using (FileStream xmlStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (XmlReader xmlReader = XmlReader.Create(xmlStream, readerSettings))
                 {
                     dataFromFile = (DataXml)deserializer.Deserialize(xmlReader);
                 }
                 return dataFromFile;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return new DataXml();
+                throw new InvalidDataException("Data file \"" + fileName + "\" cannot be read: " + ex.Message, ex);
             }
         }
     }

@@ -221,7 +221,19 @@ namespace ExPrint
                         {
                             ExPrD.DataBinding.DBinding db = new ExPrD.DataBinding.DBinding(ea.DataBindingTemplatePath, ea.DataBindingDataPath, ea.DataBindingNewFileName);
 
-                            db.MergeData();
+                            // A data file that cannot be read stops the run, so nothing prints or
+                            // exports a template that was not filled.
+                            try
+                            {
+                                db.MergeData();
+                            }
+                            catch (Exception ex)
+                            {
+                                debugError("Data binding", ex);
+                                ExPrD.Procedures.ShowError("Nastala chyba pri vkladani udajov do zostavy.\n" + ex.Message, MessageBoxButtons.OK);
+                                cleanBeforeExit(ea);
+                                return;
+                            }
                         }
 
                         // This check comes after the merge, so data binding runs whatever the

@@ -152,10 +152,10 @@ namespace ExPrD.Forms
                 }
                 catch (Exception ex)
                 {
-                    // On failure the error is appended to a log file and the dialog stays open for
-                    // another try.
+                    // On failure the error is appended to a log file in the temp folder, where the
+                    // program keeps its other logs, and the dialog stays open for another try.
                     MessageBox.Show("Nastala chyba pri vkladani udajov do zostavy. Podrobnosti chyby su v logdbin.txt.", "Chyba!");
-                    FileStream stream = new FileStream("C:\\tmp\\logdbin.txt", FileMode.Append, FileAccess.Write);
+                    FileStream stream = new FileStream(Path.Combine(Path.GetTempPath(), "logdbin.txt"), FileMode.Append, FileAccess.Write);
                     StreamWriter writer = new StreamWriter(stream);
                     writer.WriteLine(DateTime.Now.ToString() + ", " + ex.Message + ", " + ex.StackTrace);
                     writer.Close();
