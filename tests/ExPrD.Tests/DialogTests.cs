@@ -245,6 +245,18 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void JsonApiActionButtonWithoutAMessageTypeSendsNothing()
+        {
+            using (frmJsonApi form = new frmJsonApi())
+            {
+                Button action = control<Button>(form, "btnAction");
+                form.GetType().GetMethod("btnAction_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { action, EventArgs.Empty });
+                Assert.Equal("", control<RichTextBox>(form, "richRequest").Text);
+            }
+        }
+
+        [Fact]
         public void StructureTreeShowsEachPageWithItsObjects()
         {
             string[] lines = { "first", "<C20>second", "\fthird" };

@@ -51,7 +51,12 @@ namespace ExPrD.Forms
             // empty instead of showing the previous call.
             this.richRequest.Clear();
             this.richResponse.Clear();
-            ExPrintMessageTypes messageType = (ExPrintMessageTypes) ((Button) sender).Tag;
+            // The designer's Action button shares this handler but carries no message type in
+            // its Tag; it sends nothing.
+            if (!(((Button) sender).Tag is ExPrintMessageTypes messageType))
+            {
+                return;
+            }
             switch (messageType)
             {
                 case ExPrintMessageTypes.LicenseUpdate:
@@ -99,7 +104,10 @@ namespace ExPrD.Forms
 
         private void btnShowSettingsDB_Click(object sender, EventArgs e)
         {
-            new frmSettingsDB().ShowDialog(this);
+            using (frmSettingsDB form = new frmSettingsDB())
+            {
+                form.ShowDialog(this);
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -109,7 +117,10 @@ namespace ExPrD.Forms
 
         private void btnSettings_Click(object sender, EventArgs e)
         {
-            new frmSettings().ShowDialog(this);
+            using (frmSettings form = new frmSettings())
+            {
+                form.ShowDialog(this);
+            }
         }
 
         protected override void Dispose(bool disposing)
