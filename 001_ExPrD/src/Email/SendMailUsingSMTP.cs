@@ -22,38 +22,43 @@ namespace ExPrD.Email
             {
                 string content = "Testing";
 
-                MailMessage mailMsg = new MailMessage();
+                using (MailMessage mailMsg = new MailMessage())
+                {
 
-                // From 
-                mailMsg.From = new MailAddress("sender@mail.example");
-                // To
-                mailMsg.To.Add("recipient@mail.example");
+                    // From 
+                    mailMsg.From = new MailAddress("sender@mail.example");
+                    // To
+                    mailMsg.To.Add("recipient@mail.example");
 
-                // subject
-                mailMsg.Subject = "Student Form";
-                mailMsg.IsBodyHtml = true;
-                // content to sent
-                mailMsg.Body = content;
-                // set email importance
-                mailMsg.Priority = System.Net.Mail.MailPriority.High;
-                //Add attachment files
-                mailMsg.Attachments.Add(new System.Net.Mail.Attachment(path));
+                    // subject
+                    mailMsg.Subject = "Student Form";
+                    mailMsg.IsBodyHtml = true;
+                    // content to sent
+                    mailMsg.Body = content;
+                    // set email importance
+                    mailMsg.Priority = System.Net.Mail.MailPriority.High;
+                    //Add attachment files
+                    mailMsg.Attachments.Add(new System.Net.Mail.Attachment(path));
 
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587);
-                // Turned off so the explicit NetworkCredential set below is sent instead of the
-                // Windows logon.
-                smtp.UseDefaultCredentials = false;
-                // credentials for gmail acc to sent email 
-                smtp.Credentials = new NetworkCredential("username","password");
-                // sent on port 587
-                smtp.Port = 587;
-                // specify gmail smtp server
-                smtp.Host = "smtp.gmail.com";
-                // enable ssl
-                smtp.EnableSsl = true;
+                    using (SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587))
+                    {
+                        // Turned off so the explicit NetworkCredential set below is sent instead of
+                        // the Windows logon.
+                        smtp.UseDefaultCredentials = false;
+                        // credentials for gmail acc to sent email, kept in the application's settings
+                        smtp.Credentials = new NetworkCredential(Properties.Settings.Default.SmtpUserName, Properties.Settings.Default.SmtpPassword);
+                        // sent on port 587
+                        smtp.Port = 587;
+                        // specify gmail smtp server
+                        smtp.Host = "smtp.gmail.com";
+                        // enable ssl
+                        smtp.EnableSsl = true;
 
-                 // Blocks until the server accepts the message, or throws.
-                 smtp.Send(mailMsg);
+                        // Blocks until the server accepts the message, or throws. Leaving the using
+                        // blocks closes the attached file.
+                        smtp.Send(mailMsg);
+                    }
+                }
 
 
             }

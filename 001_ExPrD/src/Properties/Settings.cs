@@ -86,6 +86,24 @@ namespace ExPrD.Properties
             get { return (string)this["DbRelativePath"]; }
         }
 
+        /// <summary>
+        /// The account SendMailUsingSMTP logs on to its mail server with; the application's
+        /// config file can give another one without a rebuild.
+        /// </summary>
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("username")]
+        public string SmtpUserName
+        {
+            get { return (string)this["SmtpUserName"]; }
+        }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("password")]
+        public string SmtpPassword
+        {
+            get { return (string)this["SmtpPassword"]; }
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("Orange")]
         public Color FocusColor
