@@ -606,9 +606,8 @@ namespace ExPrD.Database
         /// <param name="key">Name of the key to get data for.</param>
         private int getSettingsCount(string key)
         {
-            // This returns int.MinValue on error. saveSettingsValue treats any non-zero count as
-            // "key exists" and runs an UPDATE, which changes no rows when the key is absent, yet
-            // it still reports success.
+            // This returns int.MinValue on error, and saveSettingsValue then saves nothing and
+            // reports the failure.
             int count = int.MinValue;
             // There is no lock here because this runs inside saveSettingsValue's lock. It also
             // opens and closes the connection itself, so the caller opens the connection only
@@ -869,6 +868,11 @@ namespace ExPrD.Database
                     if (testUnique)
                     {
                         count = getSettingsCount(key);
+                        // The count failed, so whether the key has a row is unknown.
+                        if (count == int.MinValue)
+                        {
+                            return false;
+                        }
                     }
                     this._dbConn.Open();
                     if (count == 0)
