@@ -118,6 +118,27 @@ namespace ExPrD.Tests
         }
 
         [Fact]
+        public void PdfJustifiedTextWiderThanItsBoxGoesOnLinesBelowEachOther()
+        {
+            string words = "Justified text that is much wider than its box from column three to column thirty";
+            File.WriteAllText(_file, "<C3><JUSTIFY=C30>" + words + "\r\n", Encoding.ASCII);
+            new ExprdClass() { ShowWaitingForm = false }.FileName = _file;
+            string pdf = Path.Combine(_dir, "justify.pdf");
+            string error;
+            Assert.True(ExportResult.RESULT_OK == Procedures.savePdfFile(pdf, out error), error);
+
+            PdfReader reader = new PdfReader(pdf);
+            string content = Encoding.GetEncoding(1250).GetString(reader.GetPageContent(1));
+            reader.Close();
+            // each shown string of the text with the baseline of the text matrix set before it
+            var lines = System.Text.RegularExpressions.Regex.Matches(content, @"([-\d.]+) Tm(?:(?!Tm)[^(])*\(((?:\\.|[^\\)])*)\)\s*Tj")
+                .Cast<System.Text.RegularExpressions.Match>().Where(m => m.Groups[2].Value.Length > 0 && words.Contains(m.Groups[2].Value)).ToList();
+            Assert.Equal(words, string.Join(" ", lines.Select(m => m.Groups[2].Value)));
+            Assert.True(lines.Count > 1);
+            Assert.Equal(lines.Count, lines.Select(m => m.Groups[1].Value).Distinct().Count());
+        }
+
+        [Fact]
         public void PdfWithAPasswordIsEncrypted()
         {
             open();
@@ -135,10 +156,13 @@ namespace ExPrD.Tests
         }
 
         [Fact]
-        public void HtmlExportWritesIndexAndAPageFilePerPage()
+        public void HtmlExportWritesIndexAndAPageFilePerPageAndLeavesTheUsersFolders()
         {
             open();
             string folder = Path.Combine(_dir, "html");
+            // a folder of the user's in the target folder
+            Directory.CreateDirectory(Path.Combine(folder, "notes"));
+            File.WriteAllText(Path.Combine(folder, "notes", "keep.txt"), "mine");
             string error;
 
             Assert.Equal(ExportResult.RESULT_OK, Procedures.saveHtmlFile(folder, out error));
@@ -146,6 +170,7 @@ namespace ExPrD.Tests
             Assert.Contains("page1.html", File.ReadAllText(Path.Combine(folder, "index.html")));
             Assert.Contains("Boxed&nbsp;text", File.ReadAllText(Path.Combine(folder, "page1.html")));
             Assert.Contains("Second&nbsp;page&nbsp;Zebra", File.ReadAllText(Path.Combine(folder, "page2.html")));
+            Assert.Equal("mine", File.ReadAllText(Path.Combine(folder, "notes", "keep.txt")));
         }
 
         [Fact]
