@@ -113,7 +113,7 @@ namespace ExPrD
         private Type getColumnType(DataGridViewColumn col) {
             // These types must match the values setData writes: bool for checkboxes, int for id
             // and page columns, decimal for offsets and angle, strings otherwise.
-            if (col.GetType() == Type.GetType("System.Windows.Forms.DataGridViewCheckBoxColumn")) { return Type.GetType("System.Boolean"); }
+            if (col.GetType() == typeof(DataGridViewCheckBoxColumn)) { return Type.GetType("System.Boolean"); }
 
             if (col == colObjectId || col == colPage || col == colExplicitPageNumber) { return Type.GetType("System.Int32"); }
 

@@ -259,7 +259,7 @@ namespace ExPrD.Tests
         [Fact]
         public void StructureTreeShowsEachPageWithItsObjects()
         {
-            string[] lines = { "first", "<C20>second", "\fthird" };
+            string[] lines = { "first", "<C20>second", "\fthird <#PAGENUM>" };
             new ExprdClass() { ShowWaitingForm = false }.LoadLines(ref lines);
             using (ExprdTreeControl tree = new ExprdTreeControl())
             {
@@ -268,6 +268,17 @@ namespace ExPrD.Tests
                 Assert.Equal(2, pages.Nodes.Count);
                 Assert.Equal(ExPrD.Parsing.ParseSettings.getPage(0).GObjectsCount, pages.Nodes[0].Nodes.Count);
                 Assert.Equal(ExPrD.Parsing.ParseSettings.getPage(1).GObjectsCount, pages.Nodes[1].Nodes.Count);
+
+                // the filter looks in the texts, not in the check boxes' True and False (the page
+                // number's text is the one that contains a page number)
+                DataGridView objects = control<DataGridView>(tree, "dgObjects");
+                int all = objects.Rows.Count;
+                control<TextBox>(tree, "txtFilter").Text = "rue";
+                Assert.Equal(0, objects.Rows.Count);
+                control<TextBox>(tree, "txtFilter").Text = "econ";
+                Assert.Equal(1, objects.Rows.Count);
+                control<TextBox>(tree, "txtFilter").Text = "";
+                Assert.Equal(all, objects.Rows.Count);
             }
         }
 
