@@ -827,18 +827,18 @@ namespace Excel
                 }
                 else
                 {
-                    // Two-letter columns: for column 28, firstLetter = 27 % 26 + 1 = 2 (B) and
-                    // secondLetter = 27 / 26 = 1 (A), giving "AB". Column 256 gives 255 % 26 + 1 =
+                    // Two-letter columns: for column 28, lastLetter = 27 % 26 + 1 = 2 (B) and
+                    // firstLetter = 27 / 26 = 1 (A), giving "AB". Column 256 gives 255 % 26 + 1 =
                     // 22 (V) and 255 / 26 = 9 (I), giving "IV".
-                    int firstLetter = (column - 1) % _alphabet.Length + 1;
-                    int secondLetter = (column - 1) / _alphabet.Length;
+                    int lastLetter = (column - 1) % _alphabet.Length + 1;
+                    int firstLetter = (column - 1) / _alphabet.Length;
 
                     // Cannot happen under the 256-column limit above; kept as a guard for the
                     // two-letter limit.
-                    if (secondLetter > _alphabet.Length) // up to second digit only
+                    if (firstLetter > _alphabet.Length) // up to second digit only
                         return location;
 
-                    location = _alphabet[secondLetter - 1].ToString() + _alphabet[firstLetter - 1].ToString() + row.ToString();
+                    location = _alphabet[firstLetter - 1].ToString() + _alphabet[lastLetter - 1].ToString() + row.ToString();
                 }
             }
             return location;

@@ -225,9 +225,9 @@ namespace Excel
             {
                 this.colMax = column;
             }
-            // Text is written only when row <= 65536 and column <= 256. Any other cell is skipped
-            // without an error.
-            if (((((this.m_objSheet != null) && (this.m_objSheet.Cells != null)) && (row <= 0x10000)) && (column <= 0x100)))
+            // Text is written only when row <= MAX_EXCEL_ROWS and column <= MAX_EXCEL_COLUMNS. Any
+            // other cell is skipped without an error.
+            if (this.m_objSheet != null && this.m_objSheet.Cells != null && row <= MAX_EXCEL_ROWS && column <= MAX_EXCEL_COLUMNS)
             {
                 this.m_objSheet.Cells[row, column] = text;
             }
@@ -265,11 +265,11 @@ namespace Excel
         {
             if (this.m_objRange != null)
             {
-                this.m_objRange.Font.Bold = flags & 1;
-                this.m_objRange.Font.Italic = flags & 2;
+                this.m_objRange.Font.Bold = flags & (int)FontFlags.Bold;
+                this.m_objRange.Font.Italic = flags & (int)FontFlags.Italic;
                 this.m_objRange.Font.Size = size;
-                this.m_objRange.Font.Strikethrough = flags & 8;
-                this.m_objRange.Font.Underline = (flags & 4) != 0 ? Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleSingle : Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleNone;
+                this.m_objRange.Font.Strikethrough = flags & (int)FontFlags.StrikeThrough;
+                this.m_objRange.Font.Underline = (flags & (int)FontFlags.Underline) != 0 ? Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleSingle : Microsoft.Office.Interop.Excel.XlUnderlineStyle.xlUnderlineStyleNone;
             }
         }
 
@@ -315,49 +315,49 @@ namespace Excel
         /// </summary>
         private bool saveAs(string output)
         {
-            bool flag = false;
+            bool success = false;
             if (this.m_objBook != null)
             {
                 try
                 {
                     this.m_objBook.SaveCopyAs(output);
-                    flag = true;
+                    success = true;
                 }
                 catch (Exception)
                 {
                 }
             }
-            return flag;
+            return success;
         }
 
         /// <summary>
         /// Converts a 1-based row and column into a cell address such as "B7". Any row or column
-        /// outside 1..65536 and 1..256 yields "A1" rather than an error. Column 27 gives index 0
-        /// and num2 1, so "AA"; column 256 gives index 21 and num2 9, so "IV".
+        /// outside 1..65536 and 1..256 yields "A1" rather than an error. Column 27 gives lastLetter
+        /// 0 and firstLetter 1, so "AA"; column 256 gives lastLetter 21 and firstLetter 9, so "IV".
         /// </summary>
         private static string getExcelLocation(int row, int column)
         {
-            string str = "A1";
-            if ((((row > 0) && (column > 0)) && (row <= 0x10000)) && (column <= 0x100))
+            string location = "A1";
+            if (row > 0 && column > 0 && row <= MAX_EXCEL_ROWS && column <= MAX_EXCEL_COLUMNS)
             {
                 if (column <= _alphabet.Length)
                 {
-                    str = _alphabet[column - 1].ToString() + row.ToString();
+                    location = _alphabet[column - 1].ToString() + row.ToString();
                 }
                 else
                 {
-                    // Only the two-letter form is built here. index is the last letter and num2
-                    // the first; column 52 gives 25 and 1, so "AZ".
-                    int index = (column - 1) % _alphabet.Length;
-                    int num2 = (column - 1) / _alphabet.Length;
-                    if (num2 > _alphabet.Length)
+                    // Only the two-letter form is built here; column 52 gives lastLetter 25 and
+                    // firstLetter 1, so "AZ".
+                    int lastLetter = (column - 1) % _alphabet.Length;
+                    int firstLetter = (column - 1) / _alphabet.Length;
+                    if (firstLetter > _alphabet.Length)
                     {
-                        return str;
+                        return location;
                     }
-                    str = _alphabet[num2 - 1].ToString() + _alphabet[index].ToString() + row.ToString();
+                    location = _alphabet[firstLetter - 1].ToString() + _alphabet[lastLetter].ToString() + row.ToString();
                 }
             }
-            return str;
+            return location;
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace Excel
         /// </summary>
         private static int getColumnNumber(string column)
         {
-            int num = 0;
+            int colNumber = 0;
             // Upper-casing first lets "ab" and "AB" map to the same number, since the arithmetic
             // subtracts 'A'.
             column = column.ToUpper();
@@ -379,13 +379,13 @@ namespace Excel
             {
                 if (char.IsLetter(ch))
                 {
-                    num *= _alphabet.Length;
-                    num += (ch - 'A') + 1;
+                    colNumber *= _alphabet.Length;
+                    colNumber += (ch - 'A') + 1;
                     continue;
                 }
                 return -1;
             }
-            return num;
+            return colNumber;
         }
 
         /// <summary>
