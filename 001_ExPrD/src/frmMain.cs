@@ -809,7 +809,7 @@ namespace ExPrD {
                             break;
                         }
                     default: {
-                            if (e.KeyValue == 191) {
+                            if (e.KeyCode == Keys.OemQuestion) {
                                 if (tsTxtBoxFindText.Enabled && tsTxtBoxFindText.Visible) {
                                     tsTxtBoxFindText.Focus();
                                 }
