@@ -1204,7 +1204,7 @@ namespace ExPrD {
                 ExportResult result = exprdViewControl.SaveHtml(folderBrowseDlg.SelectedPath);
                 if (result == ExportResult.RESULT_OK) {
                     if (Settings.HtmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Procedures.OpenFile(folderBrowseDlg.SelectedPath + "/index.html");
+                        Procedures.OpenFile(folderBrowseDlg.SelectedPath + "/index.html");
                     }
                 }
             }
@@ -1223,7 +1223,7 @@ namespace ExPrD {
                     ExportResult result = exprdViewControl.SavePdf(saveFileDialog.FileName);
                     if (result == ExportResult.RESULT_OK) {
                         if (Settings.PdfExportAutoOpenFile || Procedures.ShowQuestion(Questions.openExportedPDF, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                            Process pdfFile = Procedures.OpenFile(saveFileDialog.FileName);
+                            Procedures.OpenFile(saveFileDialog.FileName);
                         }
                     }
                 }
@@ -1737,7 +1737,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1784,7 +1784,7 @@ namespace ExPrD {
             if (getExportFileName(".html")) {
                 if (exprdEditor.SaveHtml(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1849,7 +1849,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (ExPrD.Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
