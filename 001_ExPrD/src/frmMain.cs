@@ -601,7 +601,7 @@ namespace ExPrD {
             if (printValid) {
                 // Margins are hidden during printing and the old value is restored afterwards, so
                 // margin guides shown on screen never reach paper.
-                bool _oldShowMargins = exprdViewControl.ShowMargins;
+                bool oldShowMargins = exprdViewControl.ShowMargins;
 
                 exprdViewControl.ShowMargins = false;
                 if (printDialog.PrinterSettings.IsValid) {
@@ -616,7 +616,7 @@ namespace ExPrD {
                     DebugClass.debugError("Printer invalid.");
                     Procedures.ShowError(Errors.printerInvalid, MessageBoxButtons.OK);
                 }
-                exprdViewControl.ShowMargins = _oldShowMargins;
+                exprdViewControl.ShowMargins = oldShowMargins;
             }
             Settings.printerPrinting = false;
         }
@@ -1526,9 +1526,9 @@ namespace ExPrD {
         /// </summary>
         private void menuFileRecent_Click(object sender, EventArgs e) {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-            int firstIndex = item.Text.IndexOf(' ');
-            if (firstIndex != -1) {
-                String path = item.Text.Substring(firstIndex + 1);
+            int spaceIndex = item.Text.IndexOf(' ');
+            if (spaceIndex != -1) {
+                String path = item.Text.Substring(spaceIndex + 1);
                 if (File.Exists(Path.GetFullPath(path))) {
                     this.openFile(path);
                 } else {
