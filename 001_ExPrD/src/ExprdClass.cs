@@ -225,7 +225,7 @@ namespace ExPrD
                     closePreviousDocument();
                 }
                 DebugClass.debugMessage(DateTime.Now.ToString());
-                DebugClass.debugMessage("Set fileName - " + file.ToString()); 
+                DebugClass.debugMessage("Set fileName - " + file); 
                 // The name is recorded before parsing, so it stays set even if parsing throws.
                 _fileName = Settings.InputFileName = file;
                 if (_fileName != null && !_fileName.Equals(string.Empty))
