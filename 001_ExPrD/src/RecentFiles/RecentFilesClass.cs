@@ -46,8 +46,7 @@ namespace ExPrD.RecentFiles
         /// </summary>
         private string normalizePath(string path)
         {
-            string result = System.IO.Path.GetFullPath(path);
-            return result;
+            return System.IO.Path.GetFullPath(path);
         }
 
         internal void Attach(IObserver observer)
@@ -116,7 +115,7 @@ namespace ExPrD.RecentFiles
         {
             path = normalizePath(path);
 
-            bool can = true;
+            bool canRemove = true;
 
             if (_fileList.Contains(path))
             {
@@ -127,11 +126,11 @@ namespace ExPrD.RecentFiles
                     {
                         // Short-circuits, so once one observer refuses, the remaining observers
                         // are not asked.
-                        can = can && o.CanRemoveFile(path);
+                        canRemove = canRemove && o.CanRemoveFile(path);
                     }
                 }
                 // remove file
-                if (can)
+                if (canRemove)
                 {
                     _fileList.Remove(path);
                 }
@@ -223,8 +222,7 @@ namespace ExPrD.RecentFiles
 
                 doc.AppendChild(root);
 
-                string fn = getRecentFilePath();
-                doc.Save(fn);
+                doc.Save(getRecentFilePath());
 
                 // Reached only if the save did not throw.
                 if (_observers != null)
