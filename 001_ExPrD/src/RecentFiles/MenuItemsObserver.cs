@@ -58,7 +58,7 @@ namespace ExPrD.RecentFiles
                 this._items[i].Visible = false;
                 this._items[i].Text = String.Empty;
             }
-            this._rootMenuItem.Enabled = recentFiles.Count == 0 ? false : true;
+            this._rootMenuItem.Enabled = recentFiles.Count != 0;
         }
 
         internal override void SaveRecentFiles()
