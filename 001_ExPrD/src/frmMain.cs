@@ -601,7 +601,7 @@ namespace ExPrD {
             if (printValid) {
                 // Margins are hidden during printing and the old value is restored afterwards, so
                 // margin guides shown on screen never reach paper.
-                bool _oldShowMargins = exprdViewControl.ShowMargins;
+                bool oldShowMargins = exprdViewControl.ShowMargins;
 
                 exprdViewControl.ShowMargins = false;
                 if (printDialog.PrinterSettings.IsValid) {
@@ -616,7 +616,7 @@ namespace ExPrD {
                     DebugClass.debugError("Printer invalid.");
                     Procedures.ShowError(Errors.printerInvalid, MessageBoxButtons.OK);
                 }
-                exprdViewControl.ShowMargins = _oldShowMargins;
+                exprdViewControl.ShowMargins = oldShowMargins;
             }
             Settings.printerPrinting = false;
         }
@@ -809,7 +809,7 @@ namespace ExPrD {
                             break;
                         }
                     default: {
-                            if (e.KeyValue == 191) {
+                            if (e.KeyCode == Keys.OemQuestion) {
                                 if (tsTxtBoxFindText.Enabled && tsTxtBoxFindText.Visible) {
                                     tsTxtBoxFindText.Focus();
                                 }
@@ -1204,7 +1204,7 @@ namespace ExPrD {
                 ExportResult result = exprdViewControl.SaveHtml(folderBrowseDlg.SelectedPath);
                 if (result == ExportResult.RESULT_OK) {
                     if (Settings.HtmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Procedures.OpenFile(folderBrowseDlg.SelectedPath + "/index.html");
+                        Procedures.OpenFile(folderBrowseDlg.SelectedPath + "/index.html");
                     }
                 }
             }
@@ -1223,7 +1223,7 @@ namespace ExPrD {
                     ExportResult result = exprdViewControl.SavePdf(saveFileDialog.FileName);
                     if (result == ExportResult.RESULT_OK) {
                         if (Settings.PdfExportAutoOpenFile || Procedures.ShowQuestion(Questions.openExportedPDF, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                            Process pdfFile = Procedures.OpenFile(saveFileDialog.FileName);
+                            Procedures.OpenFile(saveFileDialog.FileName);
                         }
                     }
                 }
@@ -1526,9 +1526,9 @@ namespace ExPrD {
         /// </summary>
         private void menuFileRecent_Click(object sender, EventArgs e) {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-            int firstIndex = item.Text.IndexOf(' ');
-            if (firstIndex != -1) {
-                String path = item.Text.Substring(firstIndex + 1);
+            int spaceIndex = item.Text.IndexOf(' ');
+            if (spaceIndex != -1) {
+                String path = item.Text.Substring(spaceIndex + 1);
                 if (File.Exists(Path.GetFullPath(path))) {
                     this.openFile(path);
                 } else {
@@ -1737,7 +1737,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1784,7 +1784,7 @@ namespace ExPrD {
             if (getExportFileName(".html")) {
                 if (exprdEditor.SaveHtml(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Procedures.ShowQuestion(Questions.openExportedHtml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process htmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
@@ -1849,7 +1849,7 @@ namespace ExPrD {
             if (getExportFileName(".xml")) {
                 if (ExPrD.Parsing.ParseSettings.ExportObjects(saveFileDialog.FileName) == ExportResult.RESULT_OK) {
                     if (Settings.XmlExportAutoOpen || Procedures.ShowQuestion(Questions.openExportedXml, MessageBoxButtons.YesNoCancel) == DialogResult.Yes) {
-                        Process xmlFile = Procedures.OpenFile(saveFileDialog.FileName);
+                        Procedures.OpenFile(saveFileDialog.FileName);
                     }
                 }
             }
