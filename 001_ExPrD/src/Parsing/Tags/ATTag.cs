@@ -18,7 +18,7 @@ namespace ExPrD.Parsing.Tags
 
             // Skips four characters and then splits into "Y,X". An empty part keeps the current
             // coordinate, so ",2" changes only X.
-            string[] tmpStrArr = text.Substring(4).TrimEnd(Constants.tagBounds).Split(',');
+            string[] parts = text.Substring(4).TrimEnd(Constants.tagBounds).Split(',');
 
             double
                 x = _x = currentPosition.X,
@@ -28,16 +28,16 @@ namespace ExPrD.Parsing.Tags
             // The multiplier applies to numbers only. Bookmark coordinates are used as they are.
             _multiplier = Settings.GetUnitsMultiplier();
 
-            if (tmpStrArr != null && tmpStrArr.Length > 0)
+            if (parts != null && parts.Length > 0)
             {
-                if (!tmpStrArr[0].Equals(string.Empty))
+                if (!parts[0].Equals(string.Empty))
                 {
-                    y = evaluateExpression(tmpStrArr[0], bookmarks, false);
+                    y = evaluateExpression(parts[0], bookmarks, false);
                 }
                 
-                if (tmpStrArr.Length > 1 && !tmpStrArr[1].Equals(string.Empty))
+                if (parts.Length > 1 && !parts[1].Equals(string.Empty))
                 {
-                    x = evaluateExpression(tmpStrArr[1], bookmarks, true);
+                    x = evaluateExpression(parts[1], bookmarks, true);
                 }
                 
                 _position = new PointF((float)x, (float)y);

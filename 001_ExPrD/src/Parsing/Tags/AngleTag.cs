@@ -11,10 +11,10 @@ namespace ExPrD.Parsing.Tags
             : base(TagType.AngleTag)
         {
 
-            string tmp = text.TrimEnd(Constants.tagBounds);
+            string value = text.TrimEnd(Constants.tagBounds);
 
             try {
-                _value = (float)Procedures.getDoubleFromString(tmp, "AngleTag - bad number");
+                _value = (float)Procedures.getDoubleFromString(value, "AngleTag - bad number");
 
                 // Normalises the angle into the range 0 to 360, so 450 becomes 90 and -90 becomes
                 // 270. Exactly 360 stays 360 because only values above 360 are reduced.

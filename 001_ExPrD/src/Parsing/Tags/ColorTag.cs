@@ -18,13 +18,11 @@ namespace ExPrD.Parsing.Tags
             string fgColor = "<" + Constants.strFGCOLOR + "=";
             string bgColor = "<" + Constants.strBGCOLOR + "=";
 
-            int iLen = ("<" + Constants.strFGCOLOR + "=").Length;
-
             if (text.StartsWith(fgColor) || text.StartsWith(bgColor))
             {
-                string tmp = text.Substring(iLen).TrimEnd(Constants.tagBounds);
+                string value = text.Substring(fgColor.Length).TrimEnd(Constants.tagBounds);
 
-                _color = Procedures.getColorFromParams(tmp);
+                _color = Procedures.getColorFromParams(value);
             }
             else {
                 DebugClass.debugError("ColorTag is not typed correctly: \"" + text + "\"");

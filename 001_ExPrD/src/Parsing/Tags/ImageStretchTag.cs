@@ -8,11 +8,11 @@ namespace ExPrD.Parsing.Tags
         internal ImageStretchTag(string text)
             : base(TagType.ImageStretchTag)
         {
-            string tmp = text.TrimEnd(Constants.tagBounds);
+            string value = text.TrimEnd(Constants.tagBounds);
 
             // Only "YES", in any case, turns stretching on. Anything else, including " YES" with a
             // space or an empty value, leaves it off.
-            _value = (tmp.ToUpper() == "YES");
+            _value = (value.ToUpper() == "YES");
 
         }
 

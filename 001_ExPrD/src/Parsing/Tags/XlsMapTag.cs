@@ -15,9 +15,7 @@ namespace ExPrD.Parsing.Tags
 
             // Skips nine characters. The rest is a list such as "C3@D,C5@7": column 3 maps to
             // GetColumnNumber("D") and column 5 maps to 7.
-            string tmp = text.Substring(9).TrimEnd(Constants.tagBounds);
-
-            string[] mappings = tmp.Split(',');
+            string[] mappings = text.Substring(9).TrimEnd(Constants.tagBounds).Split(',');
             string[] map;
             double exprdCol = -1;
             int xlsCol = 0;
