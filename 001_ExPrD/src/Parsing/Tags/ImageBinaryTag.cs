@@ -17,18 +17,18 @@ namespace ExPrD.Parsing.Tags
         {
             // The bookmark name is the text between the first '#' and the first '='. When there is
             // no '#', nothing is set and Base64stringImage stays null.
-            int iDataEndPos = text.IndexOf('#');
-            if (iDataEndPos != -1) {
-                int iStOfBase64Index = text.IndexOf('=');
-                if (iStOfBase64Index != -1) {
-                    iDataEndPos++;
-                    string fromBookmark = text.Substring(iDataEndPos, iStOfBase64Index - iDataEndPos);
+            int iHashPos = text.IndexOf('#');
+            if (iHashPos != -1) {
+                int iEqualPos = text.IndexOf('=');
+                if (iEqualPos != -1) {
+                    iHashPos++;
+                    string fromBookmark = text.Substring(iHashPos, iEqualPos - iHashPos);
                     _endPosition = currentPosition;
                     _startPosition = Procedures.getBookmark(bookmarks, fromBookmark);
                     // The data starts two characters after '=' and drops the last two characters
                     // of the text. Example: length 20 with '=' at index 5 gives start 7, length
                     // 11.
-                    Base64stringImage = text.Substring(iStOfBase64Index + 2, text.Length - 2 - 2 - iStOfBase64Index);
+                    Base64stringImage = text.Substring(iEqualPos + 2, text.Length - 2 - 2 - iEqualPos);
                 }
                 else {
                     DebugClass.debugError("ImageBinaryTag is not typed correctly: \"" + text + "\"");

@@ -52,9 +52,8 @@ namespace ExPrD.Parsing.Tags
             }
 
 
-            for (int L = 0; L < Math.Min(4, parts.Length); L++) {
-                string partStr = parts[L].Trim();
-                marginValues[L] = Procedures.GetDoubleValueInInches(partStr, "LeftTopTag is not typed correctly: \"" + text + "\"");
+            for (int i = 0; i < Math.Min(4, parts.Length); i++) {
+                marginValues[i] = Procedures.GetDoubleValueInInches(parts[i].Trim(), "LeftTopTag is not typed correctly: \"" + text + "\"");
             }
 
         }
