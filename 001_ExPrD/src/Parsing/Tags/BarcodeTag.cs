@@ -38,8 +38,7 @@ namespace ExPrD.Parsing.Tags
 
             _endPosition = currentPosition;
             _startPosition = fromPosition;
-            object oTmp;
-            oTmp = null;
+            object oValue = null;
 
             // Exceptions from parsing and from the Convert calls below are not caught in this
             // constructor, so they reach the caller.
@@ -51,25 +50,25 @@ namespace ExPrD.Parsing.Tags
                 _startPosition = Procedures.getBookmark(bookmarks, anchor);
             }
 
-            oTmp = oTagProperties.GetProperty("ANGLE");
+            oValue = oTagProperties.GetProperty("ANGLE");
 
-            oTmp = oTagProperties.GetProperty("CHECKSUM");
+            oValue = oTagProperties.GetProperty("CHECKSUM");
 
-            oTmp = oTagProperties.GetProperty("ENCODE");
-            if (oTmp != null) {
-                Encode = oTmp.ToString();
+            oValue = oTagProperties.GetProperty("ENCODE");
+            if (oValue != null) {
+                Encode = oValue.ToString();
             }
 
-            oTmp = oTagProperties.GetProperty("ERRCORRECTION");
-            if (oTmp != null) {
-                ErrorCorrection = oTmp.ToString();
+            oValue = oTagProperties.GetProperty("ERRCORRECTION");
+            if (oValue != null) {
+                ErrorCorrection = oValue.ToString();
             }
 
-            oTmp = oTagProperties.GetProperty("SHOWMODE");
-            if (oTmp != null) {
+            oValue = oTagProperties.GetProperty("SHOWMODE");
+            if (oValue != null) {
                 // Any SHOWMODE other than CODETEXT, including unknown text, means barcode only.
                 // When SHOWMODE is absent, ShowMode keeps the enum default.
-                switch (oTmp.ToString().ToUpper())
+                switch (oValue.ToString().ToUpper())
                 {
                     case "CODETEXT":
                         ShowMode = BarcodeShowMode.BarcodeWithText;
@@ -80,33 +79,33 @@ namespace ExPrD.Parsing.Tags
                 }
             }
 
-            oTmp = oTagProperties.GetProperty("SCALE");
-            if (oTmp != null) {
+            oValue = oTagProperties.GetProperty("SCALE");
+            if (oValue != null) {
                 // Convert.ToInt32 throws FormatException on non-numeric text, which aborts the
                 // whole tag.
-                Scale = Convert.ToInt32(oTmp);
+                Scale = Convert.ToInt32(oValue);
             }
 
-            oTmp = oTagProperties.GetProperty("TEXTALIGN");
-            if (oTmp != null) {
-                TextAlign = ParseFileClass.GetTextAlign(oTmp);
+            oValue = oTagProperties.GetProperty("TEXTALIGN");
+            if (oValue != null) {
+                TextAlign = ParseFileClass.GetTextAlign(oValue);
             }
 
-            oTmp = oTagProperties.GetProperty("TEXTOFFSET");
-            if (oTmp != null) {
-                TextOffset = Convert.ToInt32(oTmp);
+            oValue = oTagProperties.GetProperty("TEXTOFFSET");
+            if (oValue != null) {
+                TextOffset = Convert.ToInt32(oValue);
             }
 
-            oTmp = oTagProperties.GetProperty("TEXTCOLOR");
-            if (oTmp != null) {
-                TextColor = Procedures.getColorFromParams(oTmp.ToString().ToUpper());
+            oValue = oTagProperties.GetProperty("TEXTCOLOR");
+            if (oValue != null) {
+                TextColor = Procedures.getColorFromParams(oValue.ToString().ToUpper());
             }
 
-            oTmp = oTagProperties.GetProperty("TYPE");
-            if (oTmp != null) {
+            oValue = oTagProperties.GetProperty("TYPE");
+            if (oValue != null) {
                 // TYPE is matched in any case. Unknown names become Unsupported, and an absent
                 // TYPE leaves the enum default.
-                switch (oTmp.ToString().ToUpper())
+                switch (oValue.ToString().ToUpper())
                 {
                     case ("EAN13"):
                         {
@@ -163,22 +162,22 @@ namespace ExPrD.Parsing.Tags
                 }
             }
 
-            oTmp = oTagProperties.GetProperty("VALUE");
-            if (oTmp != null) {
+            oValue = oTagProperties.GetProperty("VALUE");
+            if (oValue != null) {
                 _values = new List<string>();
-                _values.Add(oTmp.ToString());
+                _values.Add(oValue.ToString());
             }
 
             // Read after VALUE, so VALUES wins when both are given. The cast needs the {a,b} array
             // form; a plain VALUES=x is a string and throws InvalidCastException.
-            oTmp = oTagProperties.GetProperty("VALUES");
-            if (oTmp != null) {
-                _values = (List<string>)oTmp;
+            oValue = oTagProperties.GetProperty("VALUES");
+            if (oValue != null) {
+                _values = (List<string>)oValue;
             }
 
-            oTmp = oTagProperties.GetProperty("VERSION");
-            if (oTmp != null) {
-                Version = Convert.ToInt32(oTmp);
+            oValue = oTagProperties.GetProperty("VERSION");
+            if (oValue != null) {
+                Version = Convert.ToInt32(oValue);
             }
 
         }

@@ -18,16 +18,16 @@ namespace ExPrD.Parsing.Tags
 
             try
             {
-                object oTmp;
+                object oValue;
                 TagProperties oTagProperties = new TagProperties(text);
 
-                oTmp = oTagProperties.GetProperty("PAGES");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("PAGES");
+                if (oValue != null)
                 {
                     // PAGES is a semicolon list, for example "ODD;1;LAST", handled left to right.
                     // ALL, EVEN and ODD each overwrite all three flags, so the last of them wins.
                     // Numbers and LAST add to the page list instead.
-                    string[] oPages = oTmp.ToString().Split(';');
+                    string[] oPages = oValue.ToString().Split(';');
                     if (oPages != null)
                     {
                         foreach (string s in oPages)
@@ -79,36 +79,36 @@ namespace ExPrD.Parsing.Tags
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("HEIGHT");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("HEIGHT");
+                if (oValue != null)
                 {
                     // Stored in hundredths of an inch, so 1.5 inches becomes 150. Any exception
                     // here skips all remaining properties; the outer catch logs it.
-                    hfObj.Height = 100 * Procedures.GetDoubleValueInInches(oTmp.ToString(),
-                        "HeaderFooterTag:HEIGHT is not typed correctly: \"" + oTmp.ToString() + "\"");
+                    hfObj.Height = 100 * Procedures.GetDoubleValueInInches(oValue.ToString(),
+                        "HeaderFooterTag:HEIGHT is not typed correctly: \"" + oValue.ToString() + "\"");
                 }
 
-                oTmp = oTagProperties.GetProperty("WIDTH");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("WIDTH");
+                if (oValue != null)
                 {
-                    hfObj.Width = 100 * Procedures.GetDoubleValueInInches(oTmp.ToString(),
-                        "HeaderFooterTag:WIDTH is not typed correctly: \"" + oTmp.ToString() + "\"");
+                    hfObj.Width = 100 * Procedures.GetDoubleValueInInches(oValue.ToString(),
+                        "HeaderFooterTag:WIDTH is not typed correctly: \"" + oValue.ToString() + "\"");
                 }
 
-                oTmp = oTagProperties.GetProperty("SHOW_AREA");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("SHOW_AREA");
+                if (oValue != null)
                 {
                     // Only "1", "YES" or "TRUE" turn the area on, with the words compared in any
                     // case. Any other value, including an empty one, turns it off.
-                    hfObj.ShowAreaBackColor = (oTmp.ToString() == "1") || (oTmp.ToString().ToUpper() == "YES") || (oTmp.ToString().ToUpper() == "TRUE");
+                    hfObj.ShowAreaBackColor = (oValue.ToString() == "1") || (oValue.ToString().ToUpper() == "YES") || (oValue.ToString().ToUpper() == "TRUE");
                 }
 
-                oTmp = oTagProperties.GetProperty("AREA_BGCOLOR");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("AREA_BGCOLOR");
+                if (oValue != null)
                 {
                     // Commas separate properties inside the tag, so colour components are written
                     // with semicolons and converted back to commas before parsing.
-                    hfObj.AreaBackColor = Procedures.getColorFromParams(oTmp.ToString().Replace(';', ','));
+                    hfObj.AreaBackColor = Procedures.getColorFromParams(oValue.ToString().Replace(';', ','));
                 }
             } catch (Exception ex) {
                 DebugClass.debugError("[HeaderFooterTag] Processing '" + text + "' failed with an exception:", ex);

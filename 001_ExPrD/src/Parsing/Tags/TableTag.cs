@@ -22,164 +22,160 @@ namespace ExPrD.Parsing.Tags
             // every property below fails.
             oTable.StartColumnX = startPoint.X;
             try {
-                int iTmp; object oTmp;
+                object oValue;
                 // TagProperties upper-cases property names, so the lookups below do not depend on
                 // how the template spells the case. If the constructor throws, for example on an
                 // unclosed quote or brace, no property is applied, but the start column is already
                 // set.
                 TagProperties oTagProperties = new TagProperties(text);
 
-                oTmp = oTagProperties.GetProperty("BORDERS");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDERS");
+                if (oValue != null)
                 {
                     try
                     {
                         // Convert.ToInt32 throws on text that is not a plain integer, such as
                         // "2px". The catch below logs it and the table is left as it was.
-                        iTmp = Convert.ToInt32(oTmp.ToString());
                         // SetBorders receives the raw integer and decides what it means.
-                        oTable.Borders.SetBorders(iTmp);
+                        oTable.Borders.SetBorders(Convert.ToInt32(oValue.ToString()));
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDERS: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDERS: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("BORDER_WIDTH");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_WIDTH");
+                if (oValue != null)
                 {
                     try
                     {
-                        iTmp = Convert.ToInt32(oTmp.ToString());
-                        oTable.Borders.BorderWidth = iTmp;
+                        oTable.Borders.BorderWidth = Convert.ToInt32(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("INNER_BORDER_WIDTH");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("INNER_BORDER_WIDTH");
+                if (oValue != null)
                 {
                     try
                     {
-                        iTmp = Convert.ToInt32(oTmp.ToString());
-                        oTable.BorderWidthInner = iTmp;
+                        oTable.BorderWidthInner = Convert.ToInt32(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_WIDTH: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("INNER_BORDER_COLOR");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("INNER_BORDER_COLOR");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorInner = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorInner = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
 
-                oTmp = oTagProperties.GetProperty("HEADER_BORDER_WIDTH");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("HEADER_BORDER_WIDTH");
+                if (oValue != null)
                 {
                     try
                     {
-                        iTmp = Convert.ToInt32(oTmp.ToString());
-                        oTable.BorderWidthHeader = iTmp;
+                        oTable.BorderWidthHeader = Convert.ToInt32(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing HEADER_BORDER_WIDTH: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing HEADER_BORDER_WIDTH: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("HEADER_BORDER_COLOR");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("HEADER_BORDER_COLOR");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorHeader = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorHeader = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing INNER_BORDER_COLOR: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
 
                 // The colour text is handed to getColorFromParams unchanged. If that call throws,
                 // only this one colour is skipped.
-                oTmp = oTagProperties.GetProperty("BORDER_COLOR");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_COLOR");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColor = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColor = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("BORDER_COLOR_LEFT");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_COLOR_LEFT");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorLeft = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorLeft = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_LEFT: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_LEFT: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("BORDER_COLOR_RIGHT");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_COLOR_RIGHT");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorRight = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorRight = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_RIGHT: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_RIGHT: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("BORDER_COLOR_TOP");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_COLOR_TOP");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorTop = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorTop = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_TOP: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_TOP: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
 
-                oTmp = oTagProperties.GetProperty("BORDER_COLOR_BOTTOM");
-                if (oTmp != null)
+                oValue = oTagProperties.GetProperty("BORDER_COLOR_BOTTOM");
+                if (oValue != null)
                 {
                     try
                     {
-                        oTable.BorderColorBottom = Procedures.getColorFromParams(oTmp.ToString());
+                        oTable.BorderColorBottom = Procedures.getColorFromParams(oValue.ToString());
                     }
                     catch (Exception x)
                     {
-                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_BOTTOM: '" + oTmp.ToString() + "' failed with an exception:", x);
+                        DebugClass.debugError("[TableTag] Processing BORDER_COLOR_BOTTOM: '" + oValue.ToString() + "' failed with an exception:", x);
                     }
                 }
             } catch (Exception ex) {
