@@ -64,28 +64,28 @@ namespace ExPrD.Parsing.Tags
                     continue;
                 }
 
-                int iStartStringPost = _content.IndexOf(STRING_START1);
-                iEqualPos = iStartStringPost;
+                int iStartStringPos = _content.IndexOf(STRING_START1);
+                iEqualPos = iStartStringPos;
                 // The quoted form is chosen when its opening appears before the next comma, or in
                 // the last entry, which has no comma after it. A quoted value may therefore contain
                 // commas. Double quotes are tried first, then single quotes, then arrays.
-                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos)) // in "=\"" case
+                if (iStartStringPos > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos)) // in "=\"" case
                 {
                     parseNextProperty(STRING_START1, STRING_END1, iEqualPos);
                     continue;
                 }
 
-                iStartStringPost = _content.IndexOf(STRING_START2);
-                iEqualPos = iStartStringPost;
-                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
+                iStartStringPos = _content.IndexOf(STRING_START2);
+                iEqualPos = iStartStringPos;
+                if (iStartStringPos > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
                 {
                     parseNextProperty(STRING_START2, STRING_END2, iEqualPos);
                     continue;
                 }
 
-                iStartStringPost = _content.IndexOf(ARRAY_START);
-                iEqualPos = iStartStringPost;
-                if (iStartStringPost > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
+                iStartStringPos = _content.IndexOf(ARRAY_START);
+                iEqualPos = iStartStringPos;
+                if (iStartStringPos > 0 && (iCommaPos == -1 || iCommaPos > iEqualPos))
                 {
                     parseNextArray(iEqualPos);
                     continue;
