@@ -38,7 +38,6 @@ namespace ExPrD.Parsing
             get { return _pages; }
             set
             {
-                _pages = null;
                 _pages = value;
             }
         }
@@ -171,9 +170,9 @@ namespace ExPrD.Parsing
             // Store basic settings
             XmlNode setXML = doc.CreateElement("settings");
 
-            XmlNode pagesXML = doc.CreateElement("PagesCount");
-            pagesXML.InnerText = PagesCount.ToString();
-            setXML.AppendChild(pagesXML);
+            XmlNode pagesCountXML = doc.CreateElement("PagesCount");
+            pagesCountXML.InnerText = PagesCount.ToString();
+            setXML.AppendChild(pagesCountXML);
 
             XmlNode appNameXML = doc.CreateElement("AppName");
             appNameXML.InnerText = Settings.Title;
@@ -184,15 +183,15 @@ namespace ExPrD.Parsing
             XmlNode appLocationXML = doc.CreateElement("AppLocation");
             appLocationXML.InnerText = Assembly.GetExecutingAssembly().Location;
             setXML.AppendChild(appLocationXML);
-            DateTime exeDate = File.GetLastWriteTime(Assembly.GetExecutingAssembly().Location);
+            DateTime exeWriteTime = File.GetLastWriteTime(Assembly.GetExecutingAssembly().Location);
             XmlNode appWriteTimeXML = doc.CreateElement("AppLastWriteTime");
             // Both dates use the local culture's short date and long time formats, so the text
             // differs between machines.
-            appWriteTimeXML.InnerText = exeDate.ToShortDateString() + " " + exeDate.ToLongTimeString();
+            appWriteTimeXML.InnerText = exeWriteTime.ToShortDateString() + " " + exeWriteTime.ToLongTimeString();
             setXML.AppendChild(appWriteTimeXML);
-            DateTime exeDate2 = File.GetCreationTime(Assembly.GetExecutingAssembly().Location);
+            DateTime exeCreationTime = File.GetCreationTime(Assembly.GetExecutingAssembly().Location);
             XmlNode appCreateTimeXML = doc.CreateElement("AppCreationTime");
-            appCreateTimeXML.InnerText = exeDate2.ToShortDateString() + " " + exeDate2.ToLongTimeString();
+            appCreateTimeXML.InnerText = exeCreationTime.ToShortDateString() + " " + exeCreationTime.ToLongTimeString();
             setXML.AppendChild(appCreateTimeXML);
 
             root.AppendChild(setXML);
@@ -230,16 +229,16 @@ namespace ExPrD.Parsing
             root.AppendChild(objAllPagesXML);
 
 			// Store pages
-			XmlNode pagesXML_ = doc.CreateElement("pages");
+			XmlNode pagesXML = doc.CreateElement("pages");
 
 			// _pages is only created by ClearSettings or the Pages setter, so exporting before
 			// either has run throws here, outside the try block below.
 			foreach (PageClass page in _pages)
 			{
 				XmlNode pageXML = page.GetXmlNode(doc);
-				pagesXML_.AppendChild(pageXML);
+				pagesXML.AppendChild(pageXML);
 			}
-			root.AppendChild(pagesXML_);
+			root.AppendChild(pagesXML);
 
             // Only the save is guarded; errors while building the document propagate to the
             // caller.
