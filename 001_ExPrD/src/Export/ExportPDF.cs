@@ -185,11 +185,11 @@ namespace ExPrD.Export
                         ExportMessage = de.Message;
                     }
                     
-                    catch (Exception ioe) 
+                    catch (Exception ex) 
                     {
-                        DebugClass.debugError("PDF general exception: ", ioe );
+                        DebugClass.debugError("PDF general exception: ", ex );
                         exportStatus = ExportResult.RESULT_FAILED;
-                        ExportMessage = ioe.Message;
+                        ExportMessage = ex.Message;
                     }
                     finally
                     {
@@ -247,14 +247,13 @@ namespace ExPrD.Export
                     // A barcode whose first value is empty draws nothing, neither image nor text.
                     if( !bgo.BarcodeFirstValue.Equals( String.Empty ) )
                     {
-                        ImageGO barcodeGO;
+                        ImageGO barcodeImage;
 
-                        BarcodeType bt = bgo.BarcodeType;
-                        switch (bt)
+                        switch (bgo.BarcodeType)
                         {
                             default:
-                            barcodeGO = bgo.GetImageGO(this.currentPage);
-                            this.exportImageGO(barcodeGO, cb);
+                            barcodeImage = bgo.GetImageGO(this.currentPage);
+                            this.exportImageGO(barcodeImage, cb);
 
                             if(bgo.ShowMode == BarcodeShowMode.BarcodeWithText)
                             {
@@ -265,18 +264,18 @@ namespace ExPrD.Export
                                 // shrinks by factor d so it fits the box, but is never enlarged.
                                 // The result is turned back into layout units (points to
                                 // hundredths of an inch) before being added to the text start X.
-                                if (barcodeGO != null)
+                                if (barcodeImage != null)
                                 {
                                     tps = bgo.TextPositionStart;
 
                                     float x = Math.Abs(this.getPositionX(bgo.PositionEnd) - this.getPositionX(bgo.PositionStart));
                                     float y = Math.Abs(this.getPositionY(bgo.PositionEnd) - this.getPositionY(bgo.PositionStart));
 
-                                    float dx = Math.Max(1, barcodeGO.ImageWidth / x);
-                                    float dy = Math.Max(1, barcodeGO.ImageHeight / y);
+                                    float dx = Math.Max(1, barcodeImage.ImageWidth / x);
+                                    float dy = Math.Max(1, barcodeImage.ImageHeight / y);
                                     float d = Math.Max(dx, dy);
 
-                                    float xz = barcodeGO.ImageWidth / d;
+                                    float xz = barcodeImage.ImageWidth / d;
                                     xz /= DPI_PDF;
                                     xz *= 100;
                                     tpe.X = tps.X + xz;
@@ -418,7 +417,7 @@ namespace ExPrD.Export
 
                 // Transparent pixels get the object's colour, as GetInstance(Image, BaseColor) gave
                 // them; this package reads only the image's bytes.
-                iTextSharp.text.Image image1;
+                iTextSharp.text.Image pdfImage;
                 System.Drawing.Image source = image.getImage();
                 using (Bitmap flat = new Bitmap(source.Width, source.Height))
                 {
@@ -427,18 +426,18 @@ namespace ExPrD.Export
                         g.Clear(image.Color);
                         g.DrawImage(source, 0, 0, flat.Width, flat.Height);
                     }
-                    image1 = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(flat, typeof(byte[])));
+                    pdfImage = iTextSharp.text.Image.GetInstance((byte[])new ImageConverter().ConvertTo(flat, typeof(byte[])));
                 }
 
-                    float dx = Math.Max(1, image1.Width / x);
-                    float dy = Math.Max(1, image1.Height / y);
+                    float dx = Math.Max(1, pdfImage.Width / x);
+                    float dy = Math.Max(1, pdfImage.Height / y);
                     float d = Math.Max(dx, dy);
 
-                    image1.ScaleAbsolute(image1.Width / d, image1.Height / d);
+                    pdfImage.ScaleAbsolute(pdfImage.Width / d, pdfImage.Height / d);
 
-                    image1.SetAbsolutePosition(getPositionX(image.PositionStart), getPositionY(image.PositionStart) - image1.ScaledHeight);
+                    pdfImage.SetAbsolutePosition(getPositionX(image.PositionStart), getPositionY(image.PositionStart) - pdfImage.ScaledHeight);
 
-                    cb.AddImage(image1, true);
+                    cb.AddImage(pdfImage, true);
                     cb.Stroke();
             }
         }
@@ -446,26 +445,26 @@ namespace ExPrD.Export
         private void printText( string text, TextAlign align, System.Drawing.Font textFont, System.Drawing.Color textColor, float angleRotation, PointF start, PointF end, PdfContentByte cb )
         {
             cb.SaveState();
-            int fontSizeStyle = 0;
+            int fontStyle = 0;
             if( textFont.Underline )
             {
-                fontSizeStyle |= iTextSharp.text.Font.UNDERLINE;
+                fontStyle |= iTextSharp.text.Font.UNDERLINE;
             }
 
             if( textFont.Strikeout )
             {
-                fontSizeStyle |= iTextSharp.text.Font.STRIKETHRU;
+                fontStyle |= iTextSharp.text.Font.STRIKETHRU;
             }
 
             if( textFont.Bold )
             {
                 if( textFont.Italic )
                 {
-                    fontSizeStyle |= iTextSharp.text.Font.BOLDITALIC;
+                    fontStyle |= iTextSharp.text.Font.BOLDITALIC;
                 }
                 else
                 {
-                    fontSizeStyle |= iTextSharp.text.Font.BOLD;
+                    fontStyle |= iTextSharp.text.Font.BOLD;
                 }
             }
 
@@ -473,7 +472,7 @@ namespace ExPrD.Export
             // place.
             if( textFont.Italic )
             {
-                fontSizeStyle |= iTextSharp.text.Font.ITALIC;
+                fontStyle |= iTextSharp.text.Font.ITALIC;
             }
 
             iTextSharp.text.Font itextFont;
@@ -481,7 +480,7 @@ namespace ExPrD.Export
 
             // The point size is converted for 72 DPI, and text is encoded as CP1250.
             float tfSize = Procedures.GetFontSizeForDPI( textFont.Size, DPI_PDF );
-            itextFont = FontFactory.GetFont( textFont.Name, BaseFont.CP1250, tfSize, fontSizeStyle, this.getColor( textColor ) );
+            itextFont = FontFactory.GetFont( textFont.Name, BaseFont.CP1250, tfSize, fontStyle, this.getColor( textColor ) );
             baseFont = itextFont.BaseFont;
 
             // fall back to Courier when the font cannot be resolved
@@ -490,13 +489,13 @@ namespace ExPrD.Export
                 baseFont = BaseFont.CreateFont( "Courier", BaseFont.CP1250, false );
             }
 
-            // barcodeWidth here is the rendered width of the text, used to draw the underline by
+            // textWidth is the rendered width of the text, used to draw the underline by
             // hand. textStart stays -1 for alignments that draw no underline.
-            float barcodeWidth = 0, lineYOffset = 0, textStart = -1;
+            float textWidth = 0, lineYOffset = 0, textStart = -1;
 
             if (textFont.Underline)
             {
-                barcodeWidth = baseFont.GetWidthPoint( text, tfSize );
+                textWidth = baseFont.GetWidthPoint( text, tfSize );
                 if( textFont.Bold )
                 {
                     // Underline thickness grows with the font size; bold text gets a thicker line.
@@ -517,14 +516,14 @@ namespace ExPrD.Export
                 case TextAlign.Center:
                     float center = getPositionX( end ) - getPositionX( start );
                     center = getPositionX( start ) + center / 2;
-                    textStart = center - (barcodeWidth / 2);
+                    textStart = center - (textWidth / 2);
                     // Text baselines sit one font size below the top of the box.
                     cb.ShowTextAligned( PdfContentByte.ALIGN_CENTER, text, center, -tfSize + getPositionY( start ), angleRotation );
                     break;
 
                 case TextAlign.Right:
                     cb.ShowTextAligned( PdfContentByte.ALIGN_RIGHT, text, getPositionX( end ), -tfSize + getPositionY( start ), angleRotation );
-                    textStart = getPositionX( end ) - barcodeWidth;
+                    textStart = getPositionX( end ) - textWidth;
                     break;
 
                 case TextAlign.Special:
@@ -582,7 +581,7 @@ namespace ExPrD.Export
 
                 cb.SetColorStroke(this.getColor(textColor));
                 cb.MoveTo(textStart, getPositionY(start) - tfSize - 0.2f - lineYOffset);
-                cb.LineTo(textStart + barcodeWidth, getPositionY(start) - tfSize - 0.2f - lineYOffset);
+                cb.LineTo(textStart + textWidth, getPositionY(start) - tfSize - 0.2f - lineYOffset);
 
                 cb.Stroke();
             }
