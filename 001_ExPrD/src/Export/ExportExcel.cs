@@ -35,19 +35,19 @@ namespace ExPrD.Export
 
             if (textGO.TextFont.Bold)
             {
-                key |= 1;
+                key |= (int)Export2.FontFlags.Bold;
             }
             if (textGO.TextFont.Italic)
             {
-                key |= 2;
+                key |= (int)Export2.FontFlags.Italic;
             }
             if (textGO.TextFont.Strikeout)
             {
-                key |= 8;
+                key |= (int)Export2.FontFlags.StrikeThrough;
             }
             if (textGO.TextFont.Underline)
             {
-                key |= 4;
+                key |= (int)Export2.FontFlags.Underline;
             }
 
             // The size goes above the style bits, so it cannot change them.
@@ -82,9 +82,9 @@ namespace ExPrD.Export
             string location;
 
             key = 0;
-            key |= 1;
-            key |= 4;
-            key += (MAX_ALIGNMENTS + Convert.ToInt32(20)) << Export2.TotalFlagBits;
+            key |= (int)Export2.FontFlags.Bold;
+            key |= (int)Export2.FontFlags.Underline;
+            key += (MAX_ALIGNMENTS + 20) << Export2.TotalFlagBits;
 
             location = "A1,B2,C3,D1:D5";
 
@@ -152,9 +152,9 @@ namespace ExPrD.Export
             try
             {
                 // optimize only for 1F param - not pagewise!
-                PageClass _page = ParseSettings.getPage(0);
+                PageClass page = ParseSettings.getPage(0);
 
-                if (_page != null)
+                if (page != null)
                 {
                     try
                     {
@@ -164,18 +164,18 @@ namespace ExPrD.Export
                             // page loop
                             for (int i = 0; i < ParseSettings.PagesCount; i++)
                             {
-                                _page = ParseSettings.getPage(i);
+                                page = ParseSettings.getPage(i);
 
-                                if (_page != null)
+                                if (page != null)
                                 {
                                     if (UseHeuristics)
                                     {
-                                        heuristicExport(ref _page, ref excelRow);
+                                        heuristicExport(ref page, ref excelRow);
                                     }
                                     else
                                     {
                                         // export all objects
-                                        foreach (BaseGO g in _page.getGObjects())
+                                        foreach (BaseGO g in page.getGObjects())
                                         {
                                             exportGObjectToExcel(g);
                                         } // foreach
@@ -198,7 +198,7 @@ namespace ExPrD.Export
                         else // init failed
                         {
                             exportStatus = ExportResult.RESULT_INIT_FAILED;
-                            ExportMessage = (String)Errors.excelInitFailed;
+                            ExportMessage = Errors.excelInitFailed;
                         } // if
                     } // try
                     catch (Exception e)
@@ -346,18 +346,18 @@ namespace ExPrD.Export
             // inserting
             rowSortArray = new List<float>(rowTable.Count);
 
-            foreach (Object _rowKey in rowTable.Keys)
+            foreach (Object rowKey in rowTable.Keys)
             {
-                rowSortArray.Add((float)_rowKey);
+                rowSortArray.Add((float)rowKey);
             }
 
             rowSortArray.Sort(); // scheme is complete now
 
             colSortArray = new List<int>();
 
-            foreach (Object _colKey in colTable.Keys)
+            foreach (Object colKey in colTable.Keys)
             {
-                colSortArray.Add((int)_colKey);
+                colSortArray.Add((int)colKey);
             }
 
             colSortArray.Sort(); // column table is complete, too
