@@ -438,7 +438,7 @@ namespace ExPrD.Export
             String widthDef = String.Empty;
             String positionPointDef = getCssPosition(textGO.PositionStart);
             String fontColorDef = String.Empty;
-            String fonttDef = ("font-family: " + textGO.TextFont.FontFamily.Name + "; font-size:" + getFloatString(textGO.TextFont.SizeInPoints) + "pt; ");
+            String fontDef = ("font-family: " + textGO.TextFont.FontFamily.Name + "; font-size:" + getFloatString(textGO.TextFont.SizeInPoints) + "pt; ");
             String backgroundColorDef = String.Empty;
             String textStyleDef = String.Empty;
 
@@ -465,9 +465,9 @@ namespace ExPrD.Export
 
             String textRes;
             if (textGO.IsLink)
-                textRes = "<a style=\"" + positionDef + widthDef + positionPointDef + fontColorDef + fonttDef + backgroundColorDef + textStyleDef + "\" href=\"" + getLinkHref(textGO.Text) + "\">";
+                textRes = "<a style=\"" + positionDef + widthDef + positionPointDef + fontColorDef + fontDef + backgroundColorDef + textStyleDef + "\" href=\"" + getLinkHref(textGO.Text) + "\">";
             else
-                textRes = "<div style=\"" + positionDef + widthDef + positionPointDef + fontColorDef + fonttDef + backgroundColorDef + textStyleDef + "\">";
+                textRes = "<div style=\"" + positionDef + widthDef + positionPointDef + fontColorDef + fontDef + backgroundColorDef + textStyleDef + "\">";
             return textRes;
         }
 
