@@ -35,9 +35,8 @@ namespace ExPrD.Export
             if( exporter != null )
             {
                 exporter.export( ea.OutputFilename );
-                ExportResult er = exporter.ExportStatus;
 
-                switch( er )
+                switch( exporter.ExportStatus )
                 {
                     case ExportResult.RESULT_OK:
                         break;
@@ -50,8 +49,7 @@ namespace ExPrD.Export
                     case ExportResult.RESULT_FAILED:
                         if (showWarnings)
                         {
-                            String omsg = String.Format(Errors.exportFailed, exporter.ExportMessage);
-                            Procedures.ShowError(omsg, MessageBoxButtons.OK);
+                            Procedures.ShowError(String.Format(Errors.exportFailed, exporter.ExportMessage), MessageBoxButtons.OK);
                         }
                         break;
                 }
