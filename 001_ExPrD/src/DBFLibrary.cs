@@ -72,7 +72,7 @@ namespace ExPrD
 
       public DBField FieldByName(string name)
       {
-         return (DBField)this[name];
+         return this[name];
       }
 
       public DBField FieldByIndex(int index)
@@ -178,8 +178,8 @@ namespace ExPrD
                      // Latin-1 maps each char back to its single original byte, which is then decoded
                      // as windows-1250 so that accented names come out right.
                      byte[] origBytes = Encoding.GetEncoding("iso-8859-1").GetBytes(new char[] { fieldChar });
-                     byte[] w1250Bytes = Encoding.Convert(Encoding.GetEncoding(Constants.EncodingWindows1250), Encoding.Unicode, origBytes);
-                     char convertedChar = Encoding.Unicode.GetChars(w1250Bytes)[0];
+                     byte[] unicodeBytes = Encoding.Convert(Encoding.GetEncoding(Constants.EncodingWindows1250), Encoding.Unicode, origBytes);
+                     char convertedChar = Encoding.Unicode.GetChars(unicodeBytes)[0];
 
                      f.Name = String.Concat(f.Name, convertedChar.ToString());
                   }
@@ -190,8 +190,8 @@ namespace ExPrD
                f.DataType = r.ReadChar().ToString();
 
                r.ReadBytes(4);
-               f.Length = (int)r.ReadByte();
-               f.NumCollections = (int)r.ReadByte();
+               f.Length = r.ReadByte();
+               f.NumCollections = r.ReadByte();
                r.ReadBytes(14);
                DBFFields.Add(f.Name,f);
                i++;
@@ -235,7 +235,7 @@ namespace ExPrD
             row = new DBFRow(DBFFields.Count);
             for(int i = 0; i < DBFFields.Count; i++)
             {
-               DBField f = (DBField)this.DBFFields[i];
+               DBField f = this.DBFFields[i];
                row[i] = this.m_trimWhiteSpace ? Encoding.GetEncoding(Constants.EncodingWindows1250).GetString(r.ReadBytes(f.Length)).Trim() : Encoding.GetEncoding(Constants.EncodingWindows1250).GetString(r.ReadBytes(f.Length));
             }
          }
@@ -312,7 +312,7 @@ namespace ExPrD
                {
                   //encoding
                   string fieldValue = "";
-                  for(int k = 0; k < ((DataColumn)dt.Columns[j]).MaxLength; k++)
+                  for(int k = 0; k < dt.Columns[j].MaxLength; k++)
                   {
                      if (r.PeekChar() != 0x00)
                         fieldValue = String.Concat(fieldValue, r.ReadChar());
