@@ -92,7 +92,7 @@ namespace ExPrD.DataBinding {
                 // An empty output name means render to text lines instead of a file.
                 if (menoVystupnehoSuboru != string.Empty)
                 {
-                    string str = ParseControl.CreateFileFromControl(DocumentPages.Pages, 798, 1176, true, false, false, menoVystupnehoSuboru);
+                    ParseControl.CreateFileFromControl(DocumentPages.Pages, 798, 1176, true, false, false, menoVystupnehoSuboru);
                 }
                 else
                 {
