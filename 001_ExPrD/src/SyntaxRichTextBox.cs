@@ -280,33 +280,27 @@ namespace ExPrD
         {
             // Colours one line: first resets the whole line to the default colour, then paints
             // every keyword match in the tag colour.
-            int ind = start;
-
             SelectionStart = start;
             SelectionLength = end - start;
             SelectionColor = _defaultFontColor;
             // The keyword pattern is compiled anew on every call, honouring the case-sensitivity
             // setting.
-            string temp_keyWordList = m_keywords;
-            Regex regrex;
+            Regex regex;
 
             if (!_caseSensitiveHighlight)
             {
-                regrex = new Regex(temp_keyWordList, RegexOptions.IgnoreCase);
+                regex = new Regex(m_keywords, RegexOptions.IgnoreCase);
             }
             else
             {
-                regrex = new Regex(temp_keyWordList);
+                regex = new Regex(m_keywords);
             }
 
-            for (Match match = regrex.Match(line); match.Success; match = match.NextMatch())
+            for (Match match = regex.Match(line); match.Success; match = match.NextMatch())
             {
                 // display 'tags'
-                int i = start + match.Index;
-                int j = match.Length;
-
-                SelectionStart = i;
-                SelectionLength = j;
+                SelectionStart = start + match.Index;
+                SelectionLength = match.Length;
                 SelectionColor = _tagColor;
             } // for
         }
@@ -334,21 +328,21 @@ namespace ExPrD
 
             // Text is read once into a local string, because each Text read copies the whole
             // content out of the control.
-            String ptr = Text;
+            String text = Text;
 
             // Under Mono every colour change lays the text out again, so a long file took minutes;
             // there the same colouring is loaded at once as RTF.
             if (Type.GetType("Mono.Runtime") != null)
             {
-                newSyntaxRtf(ptr);
+                newSyntaxRtf(text);
                 CausesValidation = true;
                 return;
             }
 
             // walk through all text
-            for (int i = 0; i < ptr.Length; i++, pos++)
+            for (int i = 0; i < text.Length; i++, pos++)
             {
-                char curChar = ptr[i];
+                char curChar = text[i];
 
                 // get all tags
                 if (curChar == '<')
@@ -570,7 +564,6 @@ namespace ExPrD
 
         internal ExportResult SavePdf(string filename)
         {
-            // stub
             return ExportResult.RESULT_OK;
         } // SavePdf
 
@@ -629,7 +622,7 @@ namespace ExPrD
                 DialogResult dlgRes = DialogResult.Yes;
                 if (EnableQuestions)
                 {
-                    dlgRes = Procedures.ShowQuestion((String)Questions.findTextAgain, MessageBoxButtons.YesNoCancel);
+                    dlgRes = Procedures.ShowQuestion(Questions.findTextAgain, MessageBoxButtons.YesNoCancel);
                 }
 
                 if (dlgRes == DialogResult.Yes)
@@ -677,7 +670,7 @@ namespace ExPrD
             {
                 if (EnableMessages)
                 {
-                    Procedures.ShowWarning(String.Format((String)Errors.textNotFound, text), MessageBoxButtons.OK);
+                    Procedures.ShowWarning(String.Format(Errors.textNotFound, text), MessageBoxButtons.OK);
                 }
                 return false;
             }
@@ -709,8 +702,7 @@ namespace ExPrD
             // not from 98.5.
             if (Font.Size <= FONT_MAXSIZE - 1.0f)
             {
-                Font ptrFont = new Font(Font.FontFamily, Font.Size + 1.0f, Font.Style);
-                SetEditorFont(ptrFont);
+                SetEditorFont(new Font(Font.FontFamily, Font.Size + 1.0f, Font.Style));
             }
         } // IncreaseEditorFontSize
 
@@ -723,8 +715,7 @@ namespace ExPrD
             // not from 2.5.
             if (Font.Size >= FONT_MINSIZE + 1.0f)
             {
-                Font ptrFont = new Font(Font.FontFamily, Font.Size - 1.0f, Font.Style);
-                SetEditorFont(ptrFont);
+                SetEditorFont(new Font(Font.FontFamily, Font.Size - 1.0f, Font.Style));
             }
         } // DecreaseEditorFontSize
 
