@@ -191,15 +191,15 @@ namespace ExPrD
                     }
                 }
                 #region headers
-                var headerClSuppl = ParseSettings.GetHeaders();
+                var headers = ParseSettings.GetHeaders();
 
                 TreeNode nodeRootHeaders;
                 TreeNode headerNode;
 
 
 
-                nodeRootHeaders = rootNode.Nodes.Add("headers", "Hlavičky (1" + (headerClSuppl.Count > 1 ? "-" + headerClSuppl.Count.ToString() : "") + ")", IMG_HEADER, IMG_HEADER);
-                foreach (var p in headerClSuppl) {
+                nodeRootHeaders = rootNode.Nodes.Add("headers", "Hlavičky (1" + (headers.Count > 1 ? "-" + headers.Count.ToString() : "") + ")", IMG_HEADER, IMG_HEADER);
+                foreach (var p in headers) {
                     idx = 0;
                     headerNode = nodeRootHeaders.Nodes.Add("Header" + p.ID.ToString(), p.ID.ToString() + ". hlavička", IMG_HEADER, IMG_HEADER);
                     foreach (var item in p.Objects) {
@@ -224,13 +224,13 @@ namespace ExPrD
                 #endregion
 
                 #region footers
-                var footerClSuppl = ParseSettings.GetFooters();
+                var footers = ParseSettings.GetFooters();
 
                 TreeNode nodeRootFooters;
                 TreeNode footerNode;
 
-                nodeRootFooters = rootNode.Nodes.Add("footers", "Pätičky (1" + (footerClSuppl.Count > 1 ? "-" + footerClSuppl.Count.ToString() : "") + ")", IMG_FOOTER, IMG_FOOTER);
-                foreach (var p in footerClSuppl) {
+                nodeRootFooters = rootNode.Nodes.Add("footers", "Pätičky (1" + (footers.Count > 1 ? "-" + footers.Count.ToString() : "") + ")", IMG_FOOTER, IMG_FOOTER);
+                foreach (var p in footers) {
                     idx = 0;
                     footerNode = nodeRootFooters.Nodes.Add("Footer" + p.ID.ToString(), p.ID.ToString() + ". pätička", IMG_FOOTER, IMG_FOOTER);
                     foreach (var item in p.Objects) {
@@ -431,9 +431,7 @@ namespace ExPrD
         }
 
         private void filterData() {
-            string txt=getFilter(ref dtNodes, txtFilter.Text);
-
-            dtNodes.DefaultView.RowFilter = txt;
+            dtNodes.DefaultView.RowFilter = getFilter(ref dtNodes, txtFilter.Text);
             // This is read after RowFilter is set, so it counts only visible rows.
             // AllowUserToAddRows is false, so no placeholder row is counted.
             tsLblCountValue.Text = dgObjects.Rows.Count.ToString();
@@ -494,7 +492,6 @@ namespace ExPrD
         private void treeViewPages_AfterSelect(object sender, TreeViewEventArgs e) {
             if (e.Node != null) {
                 if (e.Node.Tag != null) {
-                    DataRow r = (DataRow)e.Node.Tag;
                     dgObjects.ClearSelection();
                 }
             }
