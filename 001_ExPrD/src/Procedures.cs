@@ -95,8 +95,8 @@ namespace ExPrD {
             PointF point = new PointF();
             try
             {
-                point.X = (float)((PointF)bookmarks[bookmarkName]).X;
-                point.Y = (float)((PointF)bookmarks[bookmarkName]).Y;
+                point.X = ((PointF)bookmarks[bookmarkName]).X;
+                point.Y = ((PointF)bookmarks[bookmarkName]).Y;
             }
             catch (Exception e)
             {
@@ -473,19 +473,19 @@ namespace ExPrD {
             DebugClass.debugMessage("EXCEL export started");
             try
             {
-                Export.ExportExcel ex = new Export.ExportExcel();
-                ex.export(output);
-                switch (ex.ExportStatus)
+                Export.ExportExcel ee = new Export.ExportExcel();
+                ee.export(output);
+                switch (ee.ExportStatus)
                 {
                     case Export.ExportResult.RESULT_OK:
 			            break;
                     case Export.ExportResult.RESULT_MISTAKES:
      			        break;
                     case Export.ExportResult.RESULT_FAILED:
-                        error = String.Format(Errors.excelExportFailedError, ex.ExportMessage);
+                        error = String.Format(Errors.excelExportFailedError, ee.ExportMessage);
                         break;
                 }
-                return ex.ExportStatus;
+                return ee.ExportStatus;
             }
             catch (Exception ex)
             {
