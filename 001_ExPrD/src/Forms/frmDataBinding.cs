@@ -73,35 +73,33 @@ namespace ExPrD.Forms
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "XMLfile (*.xml)|*.xml";
-            OpenFileDialog openFileDialog2 = openFileDialog;
             // Only an OK result changes the text box; the dialog is disposed on both paths.
-            if (openFileDialog2.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.templateTbx.Text = openFileDialog2.FileName;
+                this.templateTbx.Text = openFileDialog.FileName;
             }
             else
             {
-                openFileDialog2.Dispose();
+                openFileDialog.Dispose();
                 return;
             }
-            openFileDialog2.Dispose();
+            openFileDialog.Dispose();
         }
 
         private void dataXmlBtn_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "XMLfile (*.xml)|*.xml";
-            OpenFileDialog openFileDialog2 = openFileDialog;
-            if (openFileDialog2.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.dataXmlTbx.Text = openFileDialog2.FileName;
+                this.dataXmlTbx.Text = openFileDialog.FileName;
             }
             else
             {
-                openFileDialog2.Dispose();
+                openFileDialog.Dispose();
                 return;
             }
-            openFileDialog2.Dispose();
+            openFileDialog.Dispose();
         }
 
         private void outputBtn_Click(object sender, EventArgs e)
@@ -109,17 +107,16 @@ namespace ExPrD.Forms
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "file (*.xpr)|*.xpr";
             saveFileDialog.DefaultExt = ".xpr";
-            SaveFileDialog saveFileDialog2 = saveFileDialog;
-            if (saveFileDialog2.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.outputTbx.Text = saveFileDialog2.FileName;
+                this.outputTbx.Text = saveFileDialog.FileName;
             }
             else
             {
-                saveFileDialog2.Dispose();
+                saveFileDialog.Dispose();
                 return;
             }
-            saveFileDialog2.Dispose();
+            saveFileDialog.Dispose();
         }
 
         private void outputCbx_CheckedChanged(object sender, EventArgs e)
