@@ -7,11 +7,11 @@ namespace ExPrD.Forms
 {
     internal partial class frmDataBinding : Form
     {
-        private bool _createOF;
+        private bool _createOutputFile;
 
         public DBinding dbinding;
 
-        private bool _deleteFOE;
+        private bool _deleteFileOnEnd;
 
         /// <summary>
         /// Properties are set after InitializeComponent because the CreateOutputFile setter touches
@@ -35,14 +35,14 @@ namespace ExPrD.Forms
         {
             get
             {
-                return this._createOF;
+                return this._createOutputFile;
             }
             set
             {
-                this._createOF = value;
-                this.outputTbx.Enabled = this._createOF;
-                this.outputBtn.Enabled = this._createOF;
-                this.deleteFileCbx.Enabled = this._createOF;
+                this._createOutputFile = value;
+                this.outputTbx.Enabled = this._createOutputFile;
+                this.outputBtn.Enabled = this._createOutputFile;
+                this.deleteFileCbx.Enabled = this._createOutputFile;
             }
         }
 
@@ -61,11 +61,11 @@ namespace ExPrD.Forms
         {
             get
             {
-                return this._deleteFOE;
+                return this._deleteFileOnEnd;
             }
             set
             {
-                this._deleteFOE = value;
+                this._deleteFileOnEnd = value;
             }
         }
 
