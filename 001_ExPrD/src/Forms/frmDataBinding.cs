@@ -7,11 +7,11 @@ namespace ExPrD.Forms
 {
     internal partial class frmDataBinding : Form
     {
-        private bool _createOF;
+        private bool _createOutputFile;
 
         public DBinding dbinding;
 
-        private bool _deleteFOE;
+        private bool _deleteFileOnEnd;
 
         /// <summary>
         /// Properties are set after InitializeComponent because the CreateOutputFile setter touches
@@ -35,14 +35,14 @@ namespace ExPrD.Forms
         {
             get
             {
-                return this._createOF;
+                return this._createOutputFile;
             }
             set
             {
-                this._createOF = value;
-                this.outputTbx.Enabled = this._createOF;
-                this.outputBtn.Enabled = this._createOF;
-                this.deleteFileCbx.Enabled = this._createOF;
+                this._createOutputFile = value;
+                this.outputTbx.Enabled = this._createOutputFile;
+                this.outputBtn.Enabled = this._createOutputFile;
+                this.deleteFileCbx.Enabled = this._createOutputFile;
             }
         }
 
@@ -61,11 +61,11 @@ namespace ExPrD.Forms
         {
             get
             {
-                return this._deleteFOE;
+                return this._deleteFileOnEnd;
             }
             set
             {
-                this._deleteFOE = value;
+                this._deleteFileOnEnd = value;
             }
         }
 
@@ -73,35 +73,33 @@ namespace ExPrD.Forms
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "XMLfile (*.xml)|*.xml";
-            OpenFileDialog openFileDialog2 = openFileDialog;
             // Only an OK result changes the text box; the dialog is disposed on both paths.
-            if (openFileDialog2.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.templateTbx.Text = openFileDialog2.FileName;
+                this.templateTbx.Text = openFileDialog.FileName;
             }
             else
             {
-                openFileDialog2.Dispose();
+                openFileDialog.Dispose();
                 return;
             }
-            openFileDialog2.Dispose();
+            openFileDialog.Dispose();
         }
 
         private void dataXmlBtn_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "XMLfile (*.xml)|*.xml";
-            OpenFileDialog openFileDialog2 = openFileDialog;
-            if (openFileDialog2.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.dataXmlTbx.Text = openFileDialog2.FileName;
+                this.dataXmlTbx.Text = openFileDialog.FileName;
             }
             else
             {
-                openFileDialog2.Dispose();
+                openFileDialog.Dispose();
                 return;
             }
-            openFileDialog2.Dispose();
+            openFileDialog.Dispose();
         }
 
         private void outputBtn_Click(object sender, EventArgs e)
@@ -109,17 +107,16 @@ namespace ExPrD.Forms
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "file (*.xpr)|*.xpr";
             saveFileDialog.DefaultExt = ".xpr";
-            SaveFileDialog saveFileDialog2 = saveFileDialog;
-            if (saveFileDialog2.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.outputTbx.Text = saveFileDialog2.FileName;
+                this.outputTbx.Text = saveFileDialog.FileName;
             }
             else
             {
-                saveFileDialog2.Dispose();
+                saveFileDialog.Dispose();
                 return;
             }
-            saveFileDialog2.Dispose();
+            saveFileDialog.Dispose();
         }
 
         private void outputCbx_CheckedChanged(object sender, EventArgs e)
