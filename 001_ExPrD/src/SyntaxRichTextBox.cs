@@ -564,6 +564,7 @@ namespace ExPrD
 
         internal ExportResult SavePdf(string filename)
         {
+            // stub
             return ExportResult.RESULT_OK;
         } // SavePdf
 
