@@ -108,15 +108,14 @@ namespace ExPrD.Common
         {
             get                 
             {
-                // Height is given as the A4 width constant, which equals the A5 height of 827.
-                return new PaperSizeSettings(PaperKind.A5.ToString(), A5_WIDTH, A4_WIDTH, false, PaperKind.A5);
+                return new PaperSizeSettings(PaperKind.A5.ToString(), A5_WIDTH, A5_HEIGHT, false, PaperKind.A5);
             }
         }
         internal static PaperSizeSettings PaperA5Rotated
         {
             get                 
             {
-                return new PaperSizeSettings(PaperKind.A5Rotated.ToString(), A5_WIDTH, A4_WIDTH, true, PaperKind.A5Rotated);
+                return new PaperSizeSettings(PaperKind.A5Rotated.ToString(), A5_WIDTH, A5_HEIGHT, true, PaperKind.A5Rotated);
             }
         }
         /// <summary>
