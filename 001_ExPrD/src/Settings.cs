@@ -1599,22 +1599,22 @@ namespace ExPrD
                 
         internal static CultureInfo GetCultureInfo(SupportedLanguages lang)
         {
-            CultureInfo ciSK = null;
+            CultureInfo culture = null;
 
             switch (lang)
             {
                 case SupportedLanguages.Slovak:
-                    ciSK = new CultureInfo("sk");                    
+                    culture = new CultureInfo("sk");                    
                 break;
                 case SupportedLanguages.English:
-                    ciSK = new CultureInfo("en");
+                    culture = new CultureInfo("en");
                 break;
                 
                 default:
                     // Only Slovak and English map to a culture. Any other value throws.
                     throw new NotImplementedException("GetCultureInfo for language '" + lang.ToString() + "' is not implemented!");
             }
-            return ciSK;
+            return culture;
         }
 
         internal static SupportedLanguages GetUserLanguage()
