@@ -665,7 +665,7 @@ namespace ExPrD
             return IntPtr.Size == 8;
         }
 
-        internal static string GetDefaultLanguge()
+        internal static string GetDefaultLanguage()
         {
             return DBConnection.Instance.GetSettingsValueString("lng");
         }
@@ -1619,7 +1619,7 @@ namespace ExPrD
 
         internal static SupportedLanguages GetUserLanguage()
         {
-            string lang = GetDefaultLanguge().ToUpperInvariant();
+            string lang = GetDefaultLanguage().ToUpperInvariant();
 
             // Matching ignores case. Any other value, including an empty one, falls back to
             // Slovak.

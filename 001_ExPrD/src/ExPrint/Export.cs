@@ -476,7 +476,7 @@ namespace ExPrint
 
         public static string Language
         {
-            get { return ExPrD.Settings.GetDefaultLanguge(); }
+            get { return ExPrD.Settings.GetDefaultLanguage(); }
         }
 
         /// <summary>
