@@ -583,9 +583,9 @@ namespace ExPrD
                 borders.Tables.Add("settings");
                 DBConnection.Instance.FillSettingsDataset(ref borders, "settings");
 
-                foreach (DataRow obj in borders.Tables["settings"].Select("[key] = 'Borders.Object'"))
+                foreach (DataRow row in borders.Tables["settings"].Select("[key] = 'Borders.Object'"))
                 {
-                    objectsWithBorders.Add(obj["strval"].ToString());
+                    objectsWithBorders.Add(row["strval"].ToString());
                 }               
                 
                 EnableNetworkCalls = Properties.Settings.Default.EnableNetworkCalls;
@@ -975,9 +975,9 @@ namespace ExPrD
                 objectsWithBorders = value;                
                 DBConnection.Instance.RemoveSettingsValues("Borders.Object");
 
-                foreach (string obj in objectsWithBorders)
+                foreach (string objectName in objectsWithBorders)
                 {
-                    DBConnection.Instance.SetSettingsValue("Borders.Object", obj, false);
+                    DBConnection.Instance.SetSettingsValue("Borders.Object", objectName, false);
                 }                
             }
         }
@@ -1259,27 +1259,27 @@ namespace ExPrD
 
         internal static void ShowSettingsConsole()
         {
-            StringBuilder str = new StringBuilder();
+            StringBuilder text = new StringBuilder();
             
-            str.Append("ExPrint version: ");
-            str.Append(ProgramName);
-            str.Append("\n");
+            text.Append("ExPrint version: ");
+            text.Append(ProgramName);
+            text.Append("\n");
 
-            str.Append("Properties\n");
+            text.Append("Properties\n");
             foreach (SettingsProperty prop in Properties.Settings.Default.Properties)
             {                
-                str.Append(Properties.Settings.Default.Properties[prop.Name].Name);
-                str.Append(" [value: ");
+                text.Append(Properties.Settings.Default.Properties[prop.Name].Name);
+                text.Append(" [value: ");
                 if (Properties.Settings.Default.PropertyValues[prop.Name] != null)
                 {
-                    str.Append(Properties.Settings.Default.PropertyValues[prop.Name].PropertyValue);
+                    text.Append(Properties.Settings.Default.PropertyValues[prop.Name].PropertyValue);
                 }
-                str.Append(" | PropertyType: ");
-                str.Append(Properties.Settings.Default.Properties[prop.Name].PropertyType);
-                str.Append("]\n");         
+                text.Append(" | PropertyType: ");
+                text.Append(Properties.Settings.Default.Properties[prop.Name].PropertyType);
+                text.Append("]\n");         
             }            
 
-            ExPrD.Procedures.ShowInformation(str.ToString(), MessageBoxButtons.OK);
+            ExPrD.Procedures.ShowInformation(text.ToString(), MessageBoxButtons.OK);
         }
                 
         #region Save to registry
@@ -1516,10 +1516,10 @@ namespace ExPrD
                     propsToAdd[0] = Properties.Settings.Default.Properties[prop.Name].Name;
                     if (Properties.Settings.Default.PropertyValues[prop.Name] != null)
                     {
-                        string str = Properties.Settings.Default.PropertyValues[prop.Name].SerializedValue.ToString();
+                        string value = Properties.Settings.Default.PropertyValues[prop.Name].SerializedValue.ToString();
                         // Line breaks are removed so that each setting stays on one CSV row.
-                        str = str.Replace("\r\n", "");
-                        propsToAdd[1] = str;
+                        value = value.Replace("\r\n", "");
+                        propsToAdd[1] = value;
                     }
                     else
                     {
