@@ -1049,13 +1049,13 @@ namespace ExPrD.Database
                         adapter.Fill(ds, tblName);
                     }
 
-                    foreach (DataRow dr1 in ds.Tables[0].Rows)
+                    foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         // This relies on hbDate being stored in DATETIME_FORMAT. Its fixed-width
                         // year-month-day, 24-hour and milliseconds layout sorts as text in the
                         // same order as in time, so ORDER BY ... DESC LIMIT 1 gets the latest
                         // record.
-                        retVal = Convert.ToDateTime(dr1["hbDate"].ToString());
+                        retVal = Convert.ToDateTime(row["hbDate"].ToString());
                         break;
                     }
                 }
