@@ -1157,7 +1157,7 @@ namespace ExPrD.Database
             // Each default goes through testUnique = true. An existing key is updated, not
             // skipped, so calling this resets every listed setting to its default value.
             Instance.SetSettingsValue(SETTINGS_ATTACHMENT_PDF, true);
-            Instance.SetSettingsValue(SETTINGS_DB_USER_ID, -1);
+            Instance.SetSettingsValue(SETTINGS_DB_USER_ID, Constants.USER_ID_NOT_SET);
             Instance.SetSettingsValue(SETTINGS_DEFAULT_PRINTER_NAME_PREVIEW, "");
             Instance.SetSettingsValue(SETTINGS_DEFAULT_PRINTER_NAME_PRINT, "");
             Instance.SetSettingsValue(SETTINGS_EXPORT_IGNORE_ERRORS, false);
