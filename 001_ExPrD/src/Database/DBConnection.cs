@@ -408,8 +408,7 @@ namespace ExPrD.Database
         /// </summary>
         internal int GetTotalRunsCount()
         {
-            int retVal = this.getIntValueFromView("viewRunsCountTotal", "RunsCountTotal");
-            return retVal;
+            return this.getIntValueFromView("viewRunsCountTotal", "RunsCountTotal");
         }
         /// <summary>
         /// Test if current user is in user log table.
