@@ -408,8 +408,7 @@ namespace ExPrD.Database
         /// </summary>
         internal int GetTotalRunsCount()
         {
-            int retVal = this.getIntValueFromView("viewRunsCountTotal", "RunsCountTotal");
-            return retVal;
+            return this.getIntValueFromView("viewRunsCountTotal", "RunsCountTotal");
         }
         /// <summary>
         /// Test if current user is in user log table.
@@ -1049,13 +1048,13 @@ namespace ExPrD.Database
                         adapter.Fill(ds, tblName);
                     }
 
-                    foreach (DataRow dr1 in ds.Tables[0].Rows)
+                    foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         // This relies on hbDate being stored in DATETIME_FORMAT. Its fixed-width
                         // year-month-day, 24-hour and milliseconds layout sorts as text in the
                         // same order as in time, so ORDER BY ... DESC LIMIT 1 gets the latest
                         // record.
-                        retVal = Convert.ToDateTime(dr1["hbDate"].ToString());
+                        retVal = Convert.ToDateTime(row["hbDate"].ToString());
                         break;
                     }
                 }
@@ -1157,7 +1156,7 @@ namespace ExPrD.Database
             // Each default goes through testUnique = true. An existing key is updated, not
             // skipped, so calling this resets every listed setting to its default value.
             Instance.SetSettingsValue(SETTINGS_ATTACHMENT_PDF, true);
-            Instance.SetSettingsValue(SETTINGS_DB_USER_ID, -1);
+            Instance.SetSettingsValue(SETTINGS_DB_USER_ID, Constants.USER_ID_NOT_SET);
             Instance.SetSettingsValue(SETTINGS_DEFAULT_PRINTER_NAME_PREVIEW, "");
             Instance.SetSettingsValue(SETTINGS_DEFAULT_PRINTER_NAME_PRINT, "");
             Instance.SetSettingsValue(SETTINGS_EXPORT_IGNORE_ERRORS, false);
