@@ -563,26 +563,24 @@ namespace ExPrD.GObjects
                 double height = Math.Ceiling(Convert.ToDouble(PositionEnd.Y - PositionStart.Y));
                 height = Procedures.ConvertForDpi(height, DPI_BARCODE_IMAGE);
 
-                // The names are swapped: widthInt holds the height and heightInt the width, and
-                // the Bitmap is built from them in that swapped order.
-                int widthInt = Convert.ToInt32(height);
-                int heightInt = Convert.ToInt32(width);
+                int bitmapHeight = Convert.ToInt32(height);
+                int bitmapWidth = Convert.ToInt32(width);
                 float dpi = 96;
 
-                var bounds = oPage.getRectangleFromPoints(new PointF(0, 0), new PointF(heightInt, widthInt), dpi, dpi);
+                var bounds = oPage.getRectangleFromPoints(new PointF(0, 0), new PointF(bitmapWidth, bitmapHeight), dpi, dpi);
                 // Bar width is floored to whole pixels and the bitmap width shrunk to bars times
                 // that width, so no partial column is left.
                 float barcodeBarWidth = (float)Math.Floor((double)(bounds.Width / _numberBarsNeeded));
-                heightInt = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * (float)_numberBarsNeeded));
+                bitmapWidth = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * (float)_numberBarsNeeded));
                 // Room is added for the debug border pen so the outline is not clipped at the
                 // bitmap edge.
                 if (Settings.DrawBorders(ObjectType))
                 {
-                    widthInt += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
-                    heightInt += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
+                    bitmapHeight += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
+                    bitmapWidth += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
                 }
                 
-                var myBitmap = new Bitmap(heightInt, widthInt);
+                var myBitmap = new Bitmap(bitmapWidth, bitmapHeight);
                 using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(myBitmap))//get this image's graphics surface for drawing upon
                 {
                     graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
