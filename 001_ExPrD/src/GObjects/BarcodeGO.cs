@@ -416,7 +416,7 @@ namespace ExPrD.GObjects
             {
                 if ((barcode[position] >= '0') && (barcode[position] <= '9'))
                 {
-                    return (int)(barcode[position] - '0');
+                    return barcode[position] - '0';
                 }
             }
             return -1;
@@ -570,8 +570,8 @@ namespace ExPrD.GObjects
                 var bounds = oPage.getRectangleFromPoints(new PointF(0, 0), new PointF(bitmapWidth, bitmapHeight), dpi, dpi);
                 // Bar width is floored to whole pixels and the bitmap width shrunk to bars times
                 // that width, so no partial column is left.
-                float barcodeBarWidth = (float)Math.Floor((double)(bounds.Width / _numberBarsNeeded));
-                bitmapWidth = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * (float)_numberBarsNeeded));
+                float barcodeBarWidth = (float)Math.Floor(bounds.Width / _numberBarsNeeded);
+                bitmapWidth = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * _numberBarsNeeded));
                 // Room is added for the debug border pen so the outline is not clipped at the
                 // bitmap edge.
                 if (Settings.DrawBorders(ObjectType))
@@ -587,7 +587,6 @@ namespace ExPrD.GObjects
                     graphics.PageUnit = GraphicsUnit.Pixel;
                     float realBarcodeWidth = 0;
                     RectangleF newBarcodeRect = new RectangleF(0, 0, myBitmap.Width, myBitmap.Height);
-                    Pen p = AppCache.Instance.GetPen(Color.Blue, 1F);
                     paintBarcode(graphics, newBarcodeRect, ref realBarcodeWidth);
                 }
 
@@ -617,9 +616,9 @@ namespace ExPrD.GObjects
             {
                 // Whole-pixel bar width keeps every module the same width; the leftover space at
                 // the right stays unpainted.
-                float barcodeBarWidth = (float)Math.Floor((double)(barcodeRect.Width / _numberBarsNeeded));
+                float barcodeBarWidth = (float)Math.Floor(barcodeRect.Width / _numberBarsNeeded);
 
-                realBarcodeWidth = barcodeBarWidth * (float)_numberBarsNeeded;
+                realBarcodeWidth = barcodeBarWidth * _numberBarsNeeded;
 
                 PointF currentPosition = barcodeRect.Location;
                 PointF emptyPosition = new PointF();
@@ -862,7 +861,7 @@ namespace ExPrD.GObjects
 
             // update BarcodeText
             XmlNode barcodeTextNode = xml.CreateElement("BarcodeText");
-            barcodeTextNode.InnerText = BarcodeText.ToString();
+            barcodeTextNode.InnerText = BarcodeText;
             node.AppendChild(barcodeTextNode);
 
             //update BarcodeValues
