@@ -490,7 +490,7 @@ namespace ExPrD.GObjects
             BeforePaint(screen);
             // The text caption uses this same box, so it sits below the bars whatever the barcode
             // type.
-            RectangleF boudingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
+            RectangleF boundingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
             float barcodeRealWidth = 0F;
 
             switch (_barcodeType )
@@ -504,7 +504,7 @@ namespace ExPrD.GObjects
                 case BarcodeType.GS1_128C:
                 case BarcodeType.Interleaved2of5:
                     // calculate and verify if the barcode box will be enough for painting the barcode
-                    paintBarcode(screen, boudingBox, ref barcodeRealWidth);
+                    paintBarcode(screen, boundingBox, ref barcodeRealWidth);
                     break;
 
                 case BarcodeType.QR_Code:
@@ -524,7 +524,7 @@ namespace ExPrD.GObjects
                     break;
 
                 case BarcodeShowMode.BarcodeWithText:
-                    paintBarcodeText(screen, boudingBox, barcodeRealWidth);
+                    paintBarcodeText(screen, boundingBox, barcodeRealWidth);
                     break;
             }
 

@@ -57,14 +57,14 @@ namespace ExPrD.GObjects
             base.Paint(screen, oPage);
             BeforePaint(screen);
 
-            RectangleF boudingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
+            RectangleF boundingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
 
-            screen.FillRectangle(AppCache.Instance.GetSolidBrush(Color), boudingBox);
+            screen.FillRectangle(AppCache.Instance.GetSolidBrush(Color), boundingBox);
 
             if (Settings.DrawBorders(ObjectType))
             {
                 screen.DrawRectangle(Settings.DrawBordersPen,
-                    boudingBox.Location.X, boudingBox.Location.Y, boudingBox.Width, boudingBox.Height);
+                    boundingBox.Location.X, boundingBox.Location.Y, boundingBox.Width, boundingBox.Height);
             }
 
             // The shared pen's width is changed for each side; sides with zero or negative width
@@ -72,22 +72,22 @@ namespace ExPrD.GObjects
             if (_borders.Left > 0)
             {
                 _linePen.Width = _borders.Left;
-                screen.DrawLine(_linePen, boudingBox.Location, new PointF(boudingBox.Left, boudingBox.Bottom));
+                screen.DrawLine(_linePen, boundingBox.Location, new PointF(boundingBox.Left, boundingBox.Bottom));
             }
             if (_borders.Top > 0)
             {
                 _linePen.Width = _borders.Top;
-                screen.DrawLine(_linePen, boudingBox.Location, new PointF(boudingBox.Right, boudingBox.Top));
+                screen.DrawLine(_linePen, boundingBox.Location, new PointF(boundingBox.Right, boundingBox.Top));
             }
             if (_borders.Right > 0)
             {
                 _linePen.Width = _borders.Right;
-                screen.DrawLine(_linePen, new PointF(boudingBox.Right, boudingBox.Top), new PointF(boudingBox.Right, boudingBox.Bottom));
+                screen.DrawLine(_linePen, new PointF(boundingBox.Right, boundingBox.Top), new PointF(boundingBox.Right, boundingBox.Bottom));
             }
             if (_borders.Bottom > 0)
             {
                 _linePen.Width = _borders.Bottom;
-                screen.DrawLine(_linePen, new PointF(boudingBox.Left, boudingBox.Bottom), new PointF(boudingBox.Right, boudingBox.Bottom));
+                screen.DrawLine(_linePen, new PointF(boundingBox.Left, boundingBox.Bottom), new PointF(boundingBox.Right, boundingBox.Bottom));
             }
 
             AfterPaint(screen);
