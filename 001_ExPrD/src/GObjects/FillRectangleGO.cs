@@ -14,14 +14,13 @@ namespace ExPrD.GObjects
         /// </summary>
         internal override BaseGO Clone()
         {
-            var obj = new FillRectangleGO(new PointF(this.PositionStart.X, this.PositionStart.Y),
+            return new FillRectangleGO(new PointF(this.PositionStart.X, this.PositionStart.Y),
                                                                                              new PointF(this.PositionEnd.X, this.PositionEnd.Y),
             _linePen.Color,
             this.Color,
             _borders.Clone(),
             Angle)
             { OffsetX = OffsetX, OffsetY = OffsetY };
-            return obj;
         }
 
         internal FillRectangleGO(PointF positionStart, PointF positionEnd,

@@ -112,7 +112,7 @@ namespace ExPrD.GObjects
 
         internal override BaseGO Clone()
         {
-            ImageGO obj = new ImageGO(new PointF(PositionStart.X, PositionStart.Y), new PointF(PositionEnd.X, PositionEnd.Y),
+            return new ImageGO(new PointF(PositionStart.X, PositionStart.Y), new PointF(PositionEnd.X, PositionEnd.Y),
                 _image != null ? (Image)_image.Clone() : null, Angle)
             {
                 FileName = FileName,
@@ -123,7 +123,6 @@ namespace ExPrD.GObjects
                 ExplicitPageNumber = ExplicitPageNumber,
                 Hidden = Hidden
             };
-            return obj;
         }
 
         internal override void Paint(Graphics screen, PageClass oPage)
