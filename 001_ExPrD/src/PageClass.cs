@@ -204,7 +204,7 @@ namespace ExPrD {
                             // page sees it.
                             obj.ExplicitPageNumber = this.PageNumber;
                             obj.Paint(e.Graphics, this);
-                            obj.ExplicitPageNumber = -1;
+                            obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                         }
                     }
                 }
@@ -214,7 +214,7 @@ namespace ExPrD {
                 foreach (var obj in ObjectsAllPages) {
                     obj.ExplicitPageNumber = this.PageNumber;
                     obj.Paint(e.Graphics, this);
-                    obj.ExplicitPageNumber = -1;
+                    obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                 }
                 // Page objects already had their page number replaced in addObject, so they need
                 // no explicit page number.
@@ -231,7 +231,7 @@ namespace ExPrD {
                         foreach (var obj in footer.Objects) {
                             obj.ExplicitPageNumber = this.PageNumber;
                             obj.Paint(e.Graphics, this);
-                            obj.ExplicitPageNumber = -1;
+                            obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                         }
                     }
                 }
