@@ -255,9 +255,7 @@ namespace ExPrD {
         }
 
         private RectangleF getPageCustomAreaRectangle() {
-            var rectF = new RectangleF(PageCustomArea.Location, new SizeF(GetRealPageWidth(), GetRealPageHeight()));
-
-            return rectF;
+            return new RectangleF(PageCustomArea.Location, new SizeF(GetRealPageWidth(), GetRealPageHeight()));
         }
 
 
@@ -296,8 +294,8 @@ namespace ExPrD {
                 $", PageSettings.BoundsRectangle={bounds}" +
                 $", pageCustomAreaTemplate={templatePageCustomArea}");
 
-            templateHardMarginX = (float)_pageSettings.HardMarginX;
-            templateHardMarginY = (float)_pageSettings.HardMarginY;
+            templateHardMarginX = _pageSettings.HardMarginX;
+            templateHardMarginY = _pageSettings.HardMarginY;
         }
 
         internal bool findText(string text) {
@@ -307,7 +305,7 @@ namespace ExPrD {
                     numTextsFound += ((TextGO)_objects[i]).findText(text);
                 }
             }
-            return (numTextsFound > 0) ? true : false;
+            return numTextsFound > 0;
         }
 
         internal void clearFocusedText() {
