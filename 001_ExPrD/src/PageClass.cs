@@ -669,13 +669,13 @@ namespace ExPrD {
         /// Shifts MarginBounds up and left by the hard margins scaled by the graphics DPI.
         /// </summary>
         public Rectangle getPrinterBoundsRectangle(PrintPageEventArgs e) {
-            int graphicsWidth = (int)(e.PageSettings.HardMarginX * 100.0 / e.Graphics.DpiX);
-            int graphicsHeight = (int)(e.PageSettings.HardMarginY * 100.0 / e.Graphics.DpiY);
+            int offsetX = (int)(e.PageSettings.HardMarginX * 100.0 / e.Graphics.DpiX);
+            int offsetY = (int)(e.PageSettings.HardMarginY * 100.0 / e.Graphics.DpiY);
 
-            var rectF = e.MarginBounds;
-            rectF.Offset(-graphicsWidth, -graphicsHeight);
+            var bounds = e.MarginBounds;
+            bounds.Offset(-offsetX, -offsetY);
 
-            return rectF;
+            return bounds;
         }
         #endregion
     }
