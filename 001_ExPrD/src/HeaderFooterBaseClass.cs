@@ -65,12 +65,12 @@ namespace ExPrD
         /// <summary>
         /// Last page number defined for the AREA
         /// </summary>
-        public const int LAST_PAGE_NUMBER = 2147483647;
+        public const int LAST_PAGE_NUMBER = int.MaxValue;
 
         /// <summary>
         /// Constant value which represents all pages except «LAST_PAGE_NUMBER»
         /// </summary>
-        public const int EXCEPT_LAST_PAGE_NUMBER = -2147483648;
+        public const int EXCEPT_LAST_PAGE_NUMBER = int.MinValue;
 
 
 
