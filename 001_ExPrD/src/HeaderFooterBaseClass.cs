@@ -299,8 +299,8 @@ namespace ExPrD
             var sPages = string.Empty;
             // Hashtable keys come back in no guaranteed order, so the page list may not be sorted.
             // With no pages the element is left empty.
-            foreach (int int32Key in htPages.Keys) {
-                sPages += int32Key + ",";
+            foreach (int pageNumber in htPages.Keys) {
+                sPages += pageNumber + ",";
             }
             pagesNode.InnerText = sPages.TrimEnd(',');
             settingsNode.AppendChild(pagesNode);
