@@ -39,7 +39,7 @@ namespace ExPrD.Utils
         {
             // Returns a new bitmap that the caller owns. The source bitmap is not disposed here.
             Bitmap result = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage((Image)result))
+            using (Graphics g = Graphics.FromImage(result))
                 g.DrawImage(bmp, 0, 0, width, height);
             return result;
         }
