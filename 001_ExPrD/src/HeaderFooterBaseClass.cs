@@ -65,12 +65,12 @@ namespace ExPrD
         /// <summary>
         /// Last page number defined for the AREA
         /// </summary>
-        public const int LAST_PAGE_NUMBER = 2147483647;
+        public const int LAST_PAGE_NUMBER = int.MaxValue;
 
         /// <summary>
         /// Constant value which represents all pages except «LAST_PAGE_NUMBER»
         /// </summary>
-        public const int EXCEPT_LAST_PAGE_NUMBER = -2147483648;
+        public const int EXCEPT_LAST_PAGE_NUMBER = int.MinValue;
 
 
 
@@ -299,8 +299,8 @@ namespace ExPrD
             var sPages = string.Empty;
             // Hashtable keys come back in no guaranteed order, so the page list may not be sorted.
             // With no pages the element is left empty.
-            foreach (int int32Key in htPages.Keys) {
-                sPages += int32Key + ",";
+            foreach (int pageNumber in htPages.Keys) {
+                sPages += pageNumber + ",";
             }
             pagesNode.InnerText = sPages.TrimEnd(',');
             settingsNode.AppendChild(pagesNode);

@@ -204,7 +204,7 @@ namespace ExPrD {
                             // page sees it.
                             obj.ExplicitPageNumber = this.PageNumber;
                             obj.Paint(e.Graphics, this);
-                            obj.ExplicitPageNumber = -1;
+                            obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                         }
                     }
                 }
@@ -214,7 +214,7 @@ namespace ExPrD {
                 foreach (var obj in ObjectsAllPages) {
                     obj.ExplicitPageNumber = this.PageNumber;
                     obj.Paint(e.Graphics, this);
-                    obj.ExplicitPageNumber = -1;
+                    obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                 }
                 // Page objects already had their page number replaced in addObject, so they need
                 // no explicit page number.
@@ -231,7 +231,7 @@ namespace ExPrD {
                         foreach (var obj in footer.Objects) {
                             obj.ExplicitPageNumber = this.PageNumber;
                             obj.Paint(e.Graphics, this);
-                            obj.ExplicitPageNumber = -1;
+                            obj.ExplicitPageNumber = BaseGO.PAGE_NUMBER_NOT_SET;
                         }
                     }
                 }
@@ -255,9 +255,7 @@ namespace ExPrD {
         }
 
         private RectangleF getPageCustomAreaRectangle() {
-            var rectF = new RectangleF(PageCustomArea.Location, new SizeF(GetRealPageWidth(), GetRealPageHeight()));
-
-            return rectF;
+            return new RectangleF(PageCustomArea.Location, new SizeF(GetRealPageWidth(), GetRealPageHeight()));
         }
 
 
@@ -296,8 +294,8 @@ namespace ExPrD {
                 $", PageSettings.BoundsRectangle={bounds}" +
                 $", pageCustomAreaTemplate={templatePageCustomArea}");
 
-            templateHardMarginX = (float)_pageSettings.HardMarginX;
-            templateHardMarginY = (float)_pageSettings.HardMarginY;
+            templateHardMarginX = _pageSettings.HardMarginX;
+            templateHardMarginY = _pageSettings.HardMarginY;
         }
 
         internal bool findText(string text) {
@@ -307,7 +305,7 @@ namespace ExPrD {
                     numTextsFound += ((TextGO)_objects[i]).findText(text);
                 }
             }
-            return (numTextsFound > 0) ? true : false;
+            return numTextsFound > 0;
         }
 
         internal void clearFocusedText() {
@@ -671,13 +669,13 @@ namespace ExPrD {
         /// Shifts MarginBounds up and left by the hard margins scaled by the graphics DPI.
         /// </summary>
         public Rectangle getPrinterBoundsRectangle(PrintPageEventArgs e) {
-            int graphicsWidth = (int)(e.PageSettings.HardMarginX * 100.0 / e.Graphics.DpiX);
-            int graphicsHeight = (int)(e.PageSettings.HardMarginY * 100.0 / e.Graphics.DpiY);
+            int offsetX = (int)(e.PageSettings.HardMarginX * 100.0 / e.Graphics.DpiX);
+            int offsetY = (int)(e.PageSettings.HardMarginY * 100.0 / e.Graphics.DpiY);
 
-            var rectF = e.MarginBounds;
-            rectF.Offset(-graphicsWidth, -graphicsHeight);
+            var bounds = e.MarginBounds;
+            bounds.Offset(-offsetX, -offsetY);
 
-            return rectF;
+            return bounds;
         }
         #endregion
     }

@@ -416,7 +416,7 @@ namespace ExPrD.GObjects
             {
                 if ((barcode[position] >= '0') && (barcode[position] <= '9'))
                 {
-                    return (int)(barcode[position] - '0');
+                    return barcode[position] - '0';
                 }
             }
             return -1;
@@ -490,7 +490,7 @@ namespace ExPrD.GObjects
             BeforePaint(screen);
             // The text caption uses this same box, so it sits below the bars whatever the barcode
             // type.
-            RectangleF boudingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
+            RectangleF boundingBox = oPage.getRectangleFromPoints(PositionStart, PositionEnd, screen.DpiX, screen.DpiY);
             float barcodeRealWidth = 0F;
 
             switch (_barcodeType )
@@ -504,7 +504,7 @@ namespace ExPrD.GObjects
                 case BarcodeType.GS1_128C:
                 case BarcodeType.Interleaved2of5:
                     // calculate and verify if the barcode box will be enough for painting the barcode
-                    paintBarcode(screen, boudingBox, ref barcodeRealWidth);
+                    paintBarcode(screen, boundingBox, ref barcodeRealWidth);
                     break;
 
                 case BarcodeType.QR_Code:
@@ -524,7 +524,7 @@ namespace ExPrD.GObjects
                     break;
 
                 case BarcodeShowMode.BarcodeWithText:
-                    paintBarcodeText(screen, boudingBox, barcodeRealWidth);
+                    paintBarcodeText(screen, boundingBox, barcodeRealWidth);
                     break;
             }
 
@@ -563,33 +563,30 @@ namespace ExPrD.GObjects
                 double height = Math.Ceiling(Convert.ToDouble(PositionEnd.Y - PositionStart.Y));
                 height = Procedures.ConvertForDpi(height, DPI_BARCODE_IMAGE);
 
-                // The names are swapped: widthInt holds the height and heightInt the width, and
-                // the Bitmap is built from them in that swapped order.
-                int widthInt = Convert.ToInt32(height);
-                int heightInt = Convert.ToInt32(width);
+                int bitmapHeight = Convert.ToInt32(height);
+                int bitmapWidth = Convert.ToInt32(width);
                 float dpi = 96;
 
-                var bounds = oPage.getRectangleFromPoints(new PointF(0, 0), new PointF(heightInt, widthInt), dpi, dpi);
+                var bounds = oPage.getRectangleFromPoints(new PointF(0, 0), new PointF(bitmapWidth, bitmapHeight), dpi, dpi);
                 // Bar width is floored to whole pixels and the bitmap width shrunk to bars times
                 // that width, so no partial column is left.
-                float barcodeBarWidth = (float)Math.Floor((double)(bounds.Width / _numberBarsNeeded));
-                heightInt = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * (float)_numberBarsNeeded));
+                float barcodeBarWidth = (float)Math.Floor(bounds.Width / _numberBarsNeeded);
+                bitmapWidth = Convert.ToInt32(Math.Ceiling(barcodeBarWidth * _numberBarsNeeded));
                 // Room is added for the debug border pen so the outline is not clipped at the
                 // bitmap edge.
                 if (Settings.DrawBorders(ObjectType))
                 {
-                    widthInt += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
-                    heightInt += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
+                    bitmapHeight += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
+                    bitmapWidth += Convert.ToInt32(Math.Ceiling(Settings.DrawBordersPen.Width));
                 }
                 
-                var myBitmap = new Bitmap(heightInt, widthInt);
+                var myBitmap = new Bitmap(bitmapWidth, bitmapHeight);
                 using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(myBitmap))//get this image's graphics surface for drawing upon
                 {
                     graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                     graphics.PageUnit = GraphicsUnit.Pixel;
                     float realBarcodeWidth = 0;
                     RectangleF newBarcodeRect = new RectangleF(0, 0, myBitmap.Width, myBitmap.Height);
-                    Pen p = AppCache.Instance.GetPen(Color.Blue, 1F);
                     paintBarcode(graphics, newBarcodeRect, ref realBarcodeWidth);
                 }
 
@@ -619,9 +616,9 @@ namespace ExPrD.GObjects
             {
                 // Whole-pixel bar width keeps every module the same width; the leftover space at
                 // the right stays unpainted.
-                float barcodeBarWidth = (float)Math.Floor((double)(barcodeRect.Width / _numberBarsNeeded));
+                float barcodeBarWidth = (float)Math.Floor(barcodeRect.Width / _numberBarsNeeded);
 
-                realBarcodeWidth = barcodeBarWidth * (float)_numberBarsNeeded;
+                realBarcodeWidth = barcodeBarWidth * _numberBarsNeeded;
 
                 PointF currentPosition = barcodeRect.Location;
                 PointF emptyPosition = new PointF();
@@ -864,7 +861,7 @@ namespace ExPrD.GObjects
 
             // update BarcodeText
             XmlNode barcodeTextNode = xml.CreateElement("BarcodeText");
-            barcodeTextNode.InnerText = BarcodeText.ToString();
+            barcodeTextNode.InnerText = BarcodeText;
             node.AppendChild(barcodeTextNode);
 
             //update BarcodeValues
