@@ -25,7 +25,7 @@ namespace ExPrD.Forms
         private Button btnAction;
         private Button btnDebug;
         private Button btnShowSettingsDB;
-        private Button button1;
+        private Button btnDefaultSettings;
         private Button btnSettings;
 
         public frmJsonApi()
@@ -81,7 +81,7 @@ namespace ExPrD.Forms
             }
             // Sleeps 2000 ms on the UI thread before reading the results, so the form does not
             // respond for that time.
-            Thread.Sleep(0x7d0);
+            Thread.Sleep(2000);
             if (ExPrintServer.Instance.LastRequest != null)
             {
                 this.richRequest.Text = ExPrintServer.Instance.LastRequest.ToString();
@@ -110,7 +110,7 @@ namespace ExPrD.Forms
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnDefaultSettings_Click(object sender, EventArgs e)
         {
             Settings.initDefaultSystemValuesInDB("sk");
         }
@@ -143,75 +143,75 @@ namespace ExPrD.Forms
             this.btnAction = new Button();
             this.btnDebug = new Button();
             this.btnShowSettingsDB = new Button();
-            this.button1 = new Button();
+            this.btnDefaultSettings = new Button();
             this.btnSettings = new Button();
             base.SuspendLayout();
             this.btnClose.DialogResult = DialogResult.Cancel;
-            this.btnClose.Location = new Point(0x286, 0x1e7);
+            this.btnClose.Location = new Point(646, 487);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new Size(0x4b, 0x17);
+            this.btnClose.Size = new Size(75, 23);
             this.btnClose.TabIndex = 0;
             this.btnClose.Text = "&Close";
             this.btnClose.UseVisualStyleBackColor = true;
             this.btnClose.Click += new EventHandler(this.btnClose_Click);
-            this.richResponse.Location = new Point(0x180, 0x9f);
+            this.richResponse.Location = new Point(384, 159);
             this.richResponse.Name = "richResponse";
-            this.richResponse.Size = new Size(0x151, 0x142);
+            this.richResponse.Size = new Size(337, 322);
             this.richResponse.TabIndex = 1;
             this.richResponse.Text = "";
-            this.richRequest.Location = new Point(12, 0x9f);
+            this.richRequest.Location = new Point(12, 159);
             this.richRequest.Name = "richRequest";
-            this.richRequest.Size = new Size(0x16e, 0x142);
+            this.richRequest.Size = new Size(366, 322);
             this.richRequest.TabIndex = 2;
             this.richRequest.Text = "";
             this.lblRequest.AutoSize = true;
-            this.lblRequest.Location = new Point(12, 0x8f);
+            this.lblRequest.Location = new Point(12, 143);
             this.lblRequest.Name = "lblRequest";
-            this.lblRequest.Size = new Size(0x32, 13);
+            this.lblRequest.Size = new Size(50, 13);
             this.lblRequest.TabIndex = 3;
             this.lblRequest.Text = "Request:";
             this.lblResponse.AutoSize = true;
-            this.lblResponse.Location = new Point(0x17d, 0x8f);
+            this.lblResponse.Location = new Point(381, 143);
             this.lblResponse.Name = "lblResponse";
-            this.lblResponse.Size = new Size(0x3a, 13);
+            this.lblResponse.Size = new Size(58, 13);
             this.lblResponse.TabIndex = 4;
             this.lblResponse.Text = "Response:";
             this.flowLayoutPanel1.Location = new Point(12, 12);
             this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-            this.flowLayoutPanel1.Size = new Size(0x2c5, 0x80);
+            this.flowLayoutPanel1.Size = new Size(709, 128);
             this.flowLayoutPanel1.TabIndex = 5;
-            this.btnAction.Location = new Point(12, 0x1e7);
+            this.btnAction.Location = new Point(12, 487);
             this.btnAction.Name = "btnAction";
-            this.btnAction.Size = new Size(0x4b, 0x17);
+            this.btnAction.Size = new Size(75, 23);
             this.btnAction.TabIndex = 6;
             this.btnAction.Text = "Action";
             this.btnAction.UseVisualStyleBackColor = true;
             this.btnAction.Click += new EventHandler(this.btnAction_Click);
-            this.btnDebug.Location = new Point(0x5d, 0x1e7);
+            this.btnDebug.Location = new Point(93, 487);
             this.btnDebug.Name = "btnDebug";
-            this.btnDebug.Size = new Size(0x4b, 0x17);
+            this.btnDebug.Size = new Size(75, 23);
             this.btnDebug.TabIndex = 7;
             this.btnDebug.Text = "DEBUG";
             this.btnDebug.UseVisualStyleBackColor = true;
             this.btnDebug.Click += new EventHandler(this.btnDebug_Click);
-            this.btnShowSettingsDB.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0xee);
-            this.btnShowSettingsDB.Location = new Point(0x180, 0x1e7);
+            this.btnShowSettingsDB.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 238);
+            this.btnShowSettingsDB.Location = new Point(384, 487);
             this.btnShowSettingsDB.Name = "btnShowSettingsDB";
-            this.btnShowSettingsDB.Size = new Size(0x71, 0x17);
+            this.btnShowSettingsDB.Size = new Size(113, 23);
             this.btnShowSettingsDB.TabIndex = 8;
             this.btnShowSettingsDB.Text = "DB Settings ...";
             this.btnShowSettingsDB.UseVisualStyleBackColor = true;
             this.btnShowSettingsDB.Click += new EventHandler(this.btnShowSettingsDB_Click);
-            this.button1.Location = new Point(0xfc, 0x1e7);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(0x7e, 0x17);
-            this.button1.TabIndex = 9;
-            this.button1.Text = "Default settings";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click);
-            this.btnSettings.Location = new Point(0x1f7, 0x1e7);
+            this.btnDefaultSettings.Location = new Point(252, 487);
+            this.btnDefaultSettings.Name = "btnDefaultSettings";
+            this.btnDefaultSettings.Size = new Size(126, 23);
+            this.btnDefaultSettings.TabIndex = 9;
+            this.btnDefaultSettings.Text = "Default settings";
+            this.btnDefaultSettings.UseVisualStyleBackColor = true;
+            this.btnDefaultSettings.Click += new EventHandler(this.btnDefaultSettings_Click);
+            this.btnSettings.Location = new Point(503, 487);
             this.btnSettings.Name = "btnSettings";
-            this.btnSettings.Size = new Size(0x71, 0x17);
+            this.btnSettings.Size = new Size(113, 23);
             this.btnSettings.TabIndex = 10;
             this.btnSettings.Text = "Settings ...";
             this.btnSettings.UseVisualStyleBackColor = true;
@@ -219,9 +219,9 @@ namespace ExPrD.Forms
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
-            base.ClientSize = new Size(0x2dd, 0x20a);
+            base.ClientSize = new Size(733, 522);
             base.Controls.Add(this.btnSettings);
-            base.Controls.Add(this.button1);
+            base.Controls.Add(this.btnDefaultSettings);
             base.Controls.Add(this.btnShowSettingsDB);
             base.Controls.Add(this.btnDebug);
             base.Controls.Add(this.btnAction);
